@@ -716,7 +716,7 @@ namespace Ralvelia
 				case 2:
 					// state_timer goes from 0 to 1 here, ramping the filter up and the volume down
 					// over one second before quitting.
-					audio.AdjustMusicFilter( state_timer );
+					audio.AdjustMusicFilter( state_timer, hyper_mode );
 					audio.AdjustMusicVolume( ( 1.0f - state_timer ) );
 
 					

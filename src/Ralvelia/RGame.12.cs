@@ -502,7 +502,7 @@ public partial class RGame{
 			}
 		}
 		last_it = it;
-		item_manager.CreateItem(pos, it);
+		item_manager.CreateItem(pos, it, -1, -1);
 	}
 
 	public Vector2 ClosestPlayerPosition(Vector2 pos){

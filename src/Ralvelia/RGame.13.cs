@@ -1,4 +1,3 @@
-using ProtocolCielo;
 using UnityEngine;
 
 namespace Ralvelia

@@ -729,10 +729,5 @@ namespace Ralvelia
 					GameServices.SetAchievementComplete(j);
 			}
 		}
-
-		public struct AtlasCoord
-		{
-			public int left, top, width, height;
-		}
 	}
 }

@@ -465,24 +465,6 @@ public partial class RGame {
 		}
 	}
 
-	public struct TouchStruct {
-		public bool active;				// Is the player touching the screen?
-		public bool ended;				// Have we just released the player's touch?
-		public bool holding;			// Has the player been touching the screen for ## frames?
-		public bool holding_intent;		// Has the player been holding *down* a direction for ## frames?
-
-		public int id;					// ID of last touch. -1 if inactive.
-
-		public int fingertap;			// # of fingers on screen related to starting touch
-		public int fingers;				// # of mobile fingers on screen currently
-		public int frames_active;		// Frames since player first tapped. 0 while innactive.
-		public int frames_holding;		// Frames since player first *held* instead of tap.
-										// Does not count delay.
-
-		public UnityEngine.Vector2 center;
-		public UnityEngine.Vector2 position;
-		public UnityEngine.Vector2 intent;
-	};
 
 	/// <summary>
 	/// Adds one trail mark per frame at the touch point only while paused, outside gameplay or in

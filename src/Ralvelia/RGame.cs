@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Ralvelia.Json;
 
 namespace Ralvelia
 {
@@ -517,15 +516,6 @@ namespace Ralvelia
 		public bool touch_button = true;
 
 	
-		public class TouchStruct
-		{
-			public bool active;
-			public int fingerId;
-			public Vector2 position;
-			public Vector2 lastPosition;
-			public Vector2 moveVector;
-			public float time_tapped;
-		}
 		public TouchStruct touch = new TouchStruct();
 
 		public ControlStruct control_options = new ControlStruct();
