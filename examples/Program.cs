@@ -122,11 +122,17 @@ public class Host {
 		Frame();
 	}
 
+	// One finger held at game point X,Y for N frames (the hold actions).
 	public void Touch(float x, float y, int frames) {
+		Swipe(x, y, x, y, frames);
+	}
+
+	// One finger dragged from game point X1,Y1 to X2,Y2 over N frames, then lifted (the chapter select's page swipe).
+	public void Swipe(float x1, float y1, float x2, float y2, int frames) {
 		Touch t = new Touch();
-		t.position = ScreenPoint(x, y);
-		for (int i = 0; i < frames; i++) {
-			t.phase = (i == 0 ? TouchPhase.Began : TouchPhase.Stationary);
+		for (int i = 0; i <= frames; i++) {
+			t.position = ScreenPoint(x1 + (x2 - x1) * i / frames, y1 + (y2 - y1) * i / frames);
+			t.phase = (i == 0 ? TouchPhase.Began : TouchPhase.Moved);
 			Input.SetTouches(new Touch[] { t });
 			Frame();
 		}
@@ -141,6 +147,14 @@ public class Host {
 		StringWriter w = new StringWriter();
 		w.WriteLine("state " + game.game_state + " sub " + game.sub_state + " wave " + game.wave_num + " score " + game.score_total
 			+ " vp " + game.victory_points + " music " + (audio.current_track < 0 ? "-" : audio.GetTrackName(audio.current_track)));
+		if (game.game_state == GameState.GS_GAMEPLAY) {
+			// What gameplay draws but no UI element carries: the ship, its upgrades, and the counts on the field.
+			Player p = game.player_manager.player[0];
+			w.WriteLine("  ship (" + p.position.x.ToString("0") + "," + p.position.y.ToString("0") + ")" + (p.alive ? "" : " destroyed")
+				+ " health " + p.health + " segments " + p.segments_full + " upgrades " + string.Join(",", p.upgrade) + " points " + p.upgrade_points
+				+ " | enemies " + game.enemy_manager.num_enemies + " shots " + game.projectile_manager.num_player_projectiles + "/" + game.projectile_manager.num_enemy_projectiles
+				+ " items " + game.item_manager.num_items + (game.paused ? " | paused" : ""));
+		}
 		for (int layer = 0; layer < game.ui_manager.Length; layer++) {
 			foreach (UIElement e in game.ui_manager[layer].ui_element) {
 				if (e == null || !e.alive) continue;
@@ -148,9 +162,10 @@ public class Host {
 				foreach (string s in new string[] { e.display_string, e.display_string2, e.display_string3, e.display_string4 }) {
 					if (!string.IsNullOrEmpty(s)) w.Write(" | " + s);
 				}
-				w.WriteLine();
+				w.WriteLine(e.alpha > 0.0f ? "" : " (hidden)");
 			}
 		}
+		if (PopupManager.SHOW_POPUP) w.WriteLine("  news popup");
 		return w.ToString();
 	}
 
@@ -165,6 +180,7 @@ public class Host {
 			case "key": Hold((KeyCode)Enum.Parse(typeof(KeyCode), a[1]), 1); break;
 			case "hold": Hold((KeyCode)Enum.Parse(typeof(KeyCode), a[1]), int.Parse(a[2])); break;
 			case "touch": Touch(float.Parse(a[1]), float.Parse(a[2]), int.Parse(a[3])); break;
+			case "swipe": Swipe(float.Parse(a[1]), float.Parse(a[2]), float.Parse(a[3]), float.Parse(a[4]), int.Parse(a[5])); break;
 			case "show": output.Write(Show()); break;
 			case "quit": return false;
 			default: output.WriteLine("unknown command: " + a[0]); break;
@@ -177,6 +193,13 @@ public class Host {
 	}
 
 	public static void Main(string[] args) {
+		// $RELEASE_URL (a URL or folder) stands in for the game's release folder: the more-games list and the news.
+		string release = Environment.GetEnvironmentVariable("RELEASE_URL");
+		if (!string.IsNullOrEmpty(release)) {
+			MoreGames.release_file_url = release + "/MoreGamesData.txt";
+			MoreGames.news_file_url = release + "/NewsData.txt";
+			MoreGames.news_texture_url = release + "/NewsImage.png";
+		}
 		Host host = new Host();
 		string line;
 		while ((line = Console.ReadLine()) != null && host.Command(line, Console.Out)) {

@@ -833,7 +833,7 @@ namespace Ralvelia
 			{
 				for( int m = 0; m < COUNT; m++ ) { if( menu_ui[m] > -1 ) { ui_manager[ UI_LAYER ].ui_element[menu_ui[m]].flash = false; } }
 				
-				ui_manager[ UI_LAYER ].ui_element[menu_ui[selection]].flash = true;
+				if( menu_ui[selection] > -1 ) { ui_manager[ UI_LAYER ].ui_element[menu_ui[selection]].flash = true; }
 			}
 		}
 		

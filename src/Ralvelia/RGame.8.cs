@@ -287,7 +287,7 @@ public partial class RGame
 		int index;
 		Vector2 center = SCREEN_CENTER;
 			
-		index = ui_manager[1].CreateUIElement(center, 7000, major ? UIElementType.STORY_BAR : UIElementType.STORY_TEXT, s, s2);
+		index = ui_manager[1].CreateUIElement(center, 7000, major ? UIElementType.STORY_MAJOR : UIElementType.STORY_SCROLL, s, s2);
 		// Story elements show themselves once anim time passes this value, which is why lines must
 		// be added in display order.
 		ui_manager[1].ui_element[index].anim_state4 = time_delay_total;	// Specific time at which this item is displayed onscreen ("x" is visible at "y" seconds into anim time)
