@@ -22,7 +22,11 @@ public class Host {
 	public Host() {
 		Screen.width = 1280;
 		Screen.height = 720;
+		Time.time = 0.0f;
 		Time.timeSinceLevelLoad = 0.0f;
+		// The phone lies level in landscape until a `tilt` command.
+		Input.acceleration = Vector3.zero;
+		Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
 		Application.quitRequested = false;
 		foreach (GameObject old in scene) {
 			UnityEngine.Object.Destroy(old);
@@ -55,6 +59,12 @@ public class Host {
 		Call(manager, "Awake");
 		popup.Start();
 		game = (RGame)typeof(UnityManager).GetField("game", ANY).GetValue(manager);
+		// The overlay camera shows the overlay bounds across the whole screen, as the game reads a finger on its
+		// slider: a fraction of the screen's width is that fraction of the overlay's width (RGame.13.cs, UpdateDynamicSlider).
+		Camera overlay = manager.overlay_camera;
+		overlay.transform.position = new Vector3((game.OVERLAY_LEFT + game.OVERLAY_RIGHT) * 0.5f, -(game.OVERLAY_TOP + game.OVERLAY_BOTTOM) * 0.5f,
+			-(game.OVERLAY_BOTTOM - game.OVERLAY_TOP) * 0.5f * Mathf.Sqrt(3.0f));
+		overlay.aspect = (game.OVERLAY_RIGHT - game.OVERLAY_LEFT) / (game.OVERLAY_BOTTOM - game.OVERLAY_TOP);
 	}
 
 	private static GameObject NewObject(string name) {
@@ -81,6 +91,7 @@ public class Host {
 
 	public void Frame() {
 		Time.deltaTime = FRAME_TIME;
+		Time.time += FRAME_TIME;
 		Time.timeSinceLevelLoad += FRAME_TIME;
 		Call(manager, "Update");
 		Call(manager, "LateUpdate");
@@ -111,6 +122,15 @@ public class Host {
 		Frame();
 	}
 
+	// Where a finger lands: in play (not paused) on the on-screen controls, which the overlay camera draws;
+	// elsewhere as ScreenPoint.
+	public Vector3 TouchPoint(float x, float y) {
+		if (game.game_state == GameState.GS_GAMEPLAY && !game.paused) {
+			return manager.overlay_camera.WorldToScreenPoint(new Vector3(x, -y, 0.0f));
+		}
+		return ScreenPoint(x, y);
+	}
+
 	public void Tap(float x, float y) {
 		Click(() => ScreenPoint(x, y));
 	}
@@ -131,7 +151,7 @@ public class Host {
 	public void Swipe(float x1, float y1, float x2, float y2, int frames) {
 		Touch t = new Touch();
 		for (int i = 0; i <= frames; i++) {
-			t.position = ScreenPoint(x1 + (x2 - x1) * i / frames, y1 + (y2 - y1) * i / frames);
+			t.position = TouchPoint(x1 + (x2 - x1) * i / frames, y1 + (y2 - y1) * i / frames);
 			t.phase = (i == 0 ? TouchPhase.Began : TouchPhase.Moved);
 			Input.SetTouches(new Touch[] { t });
 			Frame();
@@ -154,6 +174,7 @@ public class Host {
 				+ " health " + p.health + " segments " + p.segments_full + " upgrades " + string.Join(",", p.upgrade) + " points " + p.upgrade_points
 				+ " | enemies " + game.enemy_manager.num_enemies + " shots " + game.projectile_manager.num_player_projectiles + "/" + game.projectile_manager.num_enemy_projectiles
 				+ " items " + game.item_manager.num_items + (game.paused ? " | paused" : ""));
+			w.WriteLine("  controls" + Controls());
 		}
 		for (int layer = 0; layer < game.ui_manager.Length; layer++) {
 			foreach (UIElement e in game.ui_manager[layer].ui_element) {
@@ -169,6 +190,21 @@ public class Host {
 		return w.ToString();
 	}
 
+	// The on-screen controls of the chosen layout, as the game draws them (RGame.3.cs): index, centre, size, held.
+	private string Controls() {
+		string s = "";
+		for (int i = 0; i < game.buttons.Length; i++) {
+			bool shown = (i < 2 ? !game.tilt_movement : i == 3 || (i == 5 && game.double_button_super)
+				|| (!game.touch_button && (i == 2 || (i == 4 && game.double_button_warp))));
+			if (!shown) continue;
+			s += " | " + i + " (" + game.buttons_center[i].x.ToString("0") + "," + game.buttons_center[i].y.ToString("0") + ") "
+				+ (i < 2 && game.touch_movement ? "slider" : game.buttons[i].width.ToString("0") + "x" + game.buttons[i].height.ToString("0"))
+				+ (game.buttons_active[i] > 0 ? " held" : "");
+		}
+		return s + " | pause (" + game.pause_center.x.ToString("0") + "," + game.pause_center.y.ToString("0") + ") "
+			+ game.pause_button.width.ToString("0") + "x" + game.pause_button.height.ToString("0") + (game.pause_active > 0 ? " held" : "");
+	}
+
 	// Runs one command; false once the program is to end.
 	public bool Command(string line, TextWriter output) {
 		string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -181,6 +217,7 @@ public class Host {
 			case "hold": Hold((KeyCode)Enum.Parse(typeof(KeyCode), a[1]), int.Parse(a[2])); break;
 			case "touch": Touch(float.Parse(a[1]), float.Parse(a[2]), int.Parse(a[3])); break;
 			case "swipe": Swipe(float.Parse(a[1]), float.Parse(a[2]), float.Parse(a[3]), float.Parse(a[4]), int.Parse(a[5])); break;
+			case "tilt": Input.acceleration = new Vector3(float.Parse(a[1]), 0.0f, 0.0f); break;
 			case "show": output.Write(Show()); break;
 			case "quit": return false;
 			default: output.WriteLine("unknown command: " + a[0]); break;

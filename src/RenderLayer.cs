@@ -10,23 +10,12 @@ public class RenderLayer : MonoBehaviour {
 	public Mesh mesh;
 
 	/// <summary>
-	/// Creates the mesh with max_quads empty quads, so it is valid before the game hands over its
-	/// own arrays. Each quad is two triangles, (0,1,3) and (3,1,2), as in RGame.InitXArrays.
+	/// Creates the layer's mesh and shows it through the MeshFilter. UnityManager.Awake then hands it
+	/// the game's own arrays of max_quads quads through InitializeArryas.
 	/// </summary>
 	public void InitRenderLayer(int max_quads) {
 		mesh = new Mesh();
 		GetComponent<MeshFilter>().mesh = mesh;
-
-		int[] triangles = new int[max_quads * 6];
-		for( int i = 0; i < max_quads; i++ ) {
-			triangles[i * 6] = i * 4;
-			triangles[i * 6 + 1] = i * 4 + 1;
-			triangles[i * 6 + 2] = i * 4 + 3;
-			triangles[i * 6 + 3] = i * 4 + 3;
-			triangles[i * 6 + 4] = i * 4 + 1;
-			triangles[i * 6 + 5] = i * 4 + 2;
-		}
-		InitializeArryas(new Vector3[max_quads * 4], new Vector2[max_quads * 4], new Color[max_quads * 4], triangles);
 	}
 
 	/// <summary>

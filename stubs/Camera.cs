@@ -9,6 +9,14 @@ namespace UnityEngine
 		// Vertical field of view in degrees.
 		public float fov { get; set; } = 60f;
 		public Color backgroundColor { get; set; }
+		private float aspect_set;
+
+		// Width over height of the view: the screen's, unless set (the view is then stretched to the screen).
+		public float aspect
+		{
+			get { return aspect_set > 0f ? aspect_set : (float)Screen.width / Screen.height; }
+			set { aspect_set = value; }
+		}
 
 		// The Camera of the live object named "Main Camera".
 		public static Camera main
@@ -24,7 +32,7 @@ namespace UnityEngine
 		private void ViewScale(out float sx, out float sy)
 		{
 			sy = (float)Math.Tan(fov * 0.5f * Math.PI / 180.0);
-			sx = sy * Screen.width / Screen.height;
+			sx = sy * aspect;
 		}
 
 		// Screen origin bottom left, in pixels; the camera looks along its local +z with +y up.

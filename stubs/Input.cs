@@ -57,11 +57,6 @@ namespace UnityEngine
 			return keys_held.Contains(key) && !keys_prev.Contains(key);
 		}
 
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return !keys_held.Contains(key) && keys_prev.Contains(key);
-		}
-
 		public static bool GetMouseButton(int button)
 		{
 			return buttons_held.Contains(button);

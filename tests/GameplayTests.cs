@@ -1,5 +1,6 @@
 // A chapter played wave by wave (jobs J10-J15 in shared/jobs.md), driven through the Host as the start program drives it.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Ralvelia;
@@ -14,15 +15,20 @@ public class GameplayTests {
 		Assert.True(done(), "never " + what + "\n" + host.Show());
 	}
 
-	// Main menu, PLAY, chapter 1, START, tap through the story: gameplay on wave 1 behind its TUTORIAL overlay.
-	static Host StartChapter1() {
-		Host host = Game.Start();
+	// Main menu, PLAY, chapter 1, START: the chapter's story, up to its TAP TO CONTINUE.
+	static Host StoryOfChapter1(Host host) {
 		Game.Tap(host, "PLAY");
 		UIElement tile = host.game.ui_manager[1].ui_element.First(e => e.alive && e.type == UIElementType.MODE_ITEM && e.display_string2 == "1");
 		host.Tap(tile.position.x, tile.position.y);
 		host.Frames(40);
 		Game.Tap(host, "START");
 		Until(host, () => Game.Element(host, "TAP TO CONTINUE") != null, 600, "story end");
+		return host;
+	}
+
+	// Then tap through the story: gameplay on wave 1 behind its TUTORIAL overlay.
+	static Host StartChapter1(Host host = null) {
+		StoryOfChapter1(host = host ?? Game.Start());
 		Game.Tap(host, "TAP TO CONTINUE");
 		Assert.Equal(GameState.GS_GAMEPLAY, host.game.game_state);
 		Assert.NotNull(host.game.ui_manager[2].ui_element.FirstOrDefault(e => e.alive && e.type == UIElementType.TUTORIAL));
@@ -363,5 +369,76 @@ public class GameplayTests {
 		Until(host, () => g.time_bomb == 0.0f, 400, "slowdown end");
 		host.Frame();
 		Assert.True(g.row_manager.accelerator >= normal);
+	}
+
+	// Options, CONTROLS stepped on `steps` times (SLIDER, ARCADE, TILT), DONE, then wave 1 of chapter 1 in play.
+	static Host PlayWithControls(int steps) {
+		Host host = Game.Start();
+		Game.Tap(host, "OPTIONS");
+		UIElement controls = Game.Element(host, "CONTROLS");
+		for (int i = 0; i < steps; i++) {
+			host.Tap(controls.position.x + 300, controls.position.y);
+			host.Frames(40);
+		}
+		Game.Tap(host, "DONE");
+		Dismiss(StartChapter1(host));
+		return host;
+	}
+
+	// A finger on the on-screen controls where `show` prints them, aimed as the start program aims it in play, and the tilt.
+	[Fact]
+	public void TouchAndTiltControlsAnswerInPlay() {
+		Host host = PlayWithControls(0);
+		RGame g = host.game;
+		Player p = g.player_manager.player[0];
+		Assert.True(g.touch_movement);
+		host.Touch(g.buttons_center[0].x, g.buttons_center[0].y, 60);
+		Assert.True(p.position.x < 400, host.Show());
+		host.Touch(g.buttons_center[1].x, g.buttons_center[1].y, 60);
+		Assert.True(p.position.x > 900, host.Show());
+
+		host = PlayWithControls(1);
+		g = host.game;
+		p = g.player_manager.player[0];
+		Assert.False(g.touch_movement || g.touch_button);
+		host.Touch(g.buttons_center[0].x, g.buttons_center[0].y, 60);
+		Assert.True(p.position.x < 400, host.Show());
+		float x = p.position.x;
+		host.Touch(g.buttons_center[1].x, g.buttons_center[1].y, 60);
+		Assert.True(p.position.x > x + 300, host.Show());
+		host.Touch(g.buttons_center[2].x, g.buttons_center[2].y, 2);
+		Assert.True(p.flipped);
+		p.segments_full = 2;
+		host.Frames(2);
+		Dismiss(host);
+		host.Touch(g.buttons_center[3].x, g.buttons_center[3].y, 2);
+		Assert.Equal(1, p.segments_full);
+
+		host = PlayWithControls(2);
+		p = host.game.player_manager.player[0];
+		Assert.True(host.game.tilt_movement);
+		host.Command("tilt 0.4", TextWriter.Null);
+		host.Frames(30);
+		Assert.True(p.position.x > 800, host.Show());
+		host.Command("tilt -0.4", TextWriter.Null);
+		host.Frames(60);
+		Assert.True(p.position.x < 500, host.Show());
+	}
+
+	// The clock times a touch: held for 2 s it is no tap, a short one is, and two short ones close together are a double tap.
+	[Fact]
+	public void ATouchHeldLongIsNoTapAndTwoQuickOnesAreADoubleTap() {
+		Host host = StoryOfChapter1(Game.Start());
+		host.Touch(640, 660, 120);
+		host.Frames(30);
+		Assert.Equal(GameState.GS_STORY, host.game.game_state);
+		host.Touch(640, 660, 5);
+		host.Frames(30);
+		Assert.Equal(GameState.GS_GAMEPLAY, host.game.game_state);
+		Dismiss(host);
+		host.Touch(640, 300, 3);
+		Assert.Equal(0, host.game.double_tap_count);
+		host.Touch(640, 300, 3);
+		Assert.Equal(1, host.game.double_tap_count);
 	}
 }
