@@ -124,7 +124,7 @@ public class AudioLayer : MonoBehaviour {
 	public void PlayCuePitched(int effect, Vector2 pos, float pitch) {
 		Vector3 sound_pos = new Vector3((pos.x-x_offset)*x_scale, (pos.y-y_offset)*y_scale, 0);
 		GameObject new_sound = new GameObject("Pitched Sound effect");
-		new_sound.transform.position = pos;
+		new_sound.transform.position = sound_pos;
 		AudioSource new_source = new_sound.AddComponent<AudioSource>();
 		new_source.clip = sound_effects[effect];
 		new_source.volume = sound_effects_volume[effect]*volume_fx;

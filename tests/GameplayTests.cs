@@ -118,6 +118,19 @@ public class GameplayTests {
 		int health = p.health;
 		Until(host, () => p.health < health, 3000, "hit");
 		Assert.True(g.hit_count > 0);
+
+		// A gem's pitched cue sounds where the plain cues at the ship do (clips of 1 s, so that their objects stay).
+		host.audio.sound_effects[28].length = host.audio.sound_effects[30].length = 1.0f;
+		g.sound_super_full = g.sound_ammo = 0;
+		p.segments_full = 0;
+		p.AddPower(1.0f);
+		Assert.Equal(GameObject.Find("One shot audio").transform.position, GameObject.Find("Pitched Sound effect").transform.position);
+
+		// When the ship warps, a warper whose row is full elsewhere keeps its own cell.
+		host.Hold(KeyCode.Tab, 1);
+		int[] row = Enumerable.Range(0, 12).Select(c => g.enemy_manager.CreateEnemy(g.row_manager.CalculatePosition(2, c), c == 5 ? EnemyType.WARPER : EnemyType.DRONE, 2, c)).ToArray();
+		g.enemy_manager.PlayerWarp(p);
+		Assert.Equal(row, Enumerable.Range(0, 12).Select(c => g.row_manager.row_enemy[2, c]).ToArray());
 	}
 
 	[Fact]
@@ -191,6 +204,10 @@ public class GameplayTests {
 		points = p.upgrade_points;
 		long vp = g.victory_points;
 		Game.Tap(host, "GET MORE");
+		// The +10 tier answers too, though an earlier screen's button stood over it.
+		Game.Tap(host, "300");
+		Assert.Equal("300 VICTORY POINTS", Game.Element(host, "+10 TOTAL UPGRADE POINTS").display_string3);
+		Game.Tap(host, "CANCEL");
 		Game.Tap(host, "100");
 		Assert.NotNull(Game.Element(host, "+5 TOTAL UPGRADE POINTS"));
 		Game.Tap(host, "UNLOCK");
@@ -282,6 +299,10 @@ public class GameplayTests {
 		Assert.False(g.pause_shop);
 		Assert.True(g.player_manager.player[0].alive);
 
+		// A pause first: its QUIT stood where RECONFIGURE now stands.
+		host.Hold(KeyCode.JoystickButton10, 1);
+		host.Frames(40);
+		Game.Tap(host, "RESUME");
 		host.Frames(60);
 		DieOnce(host);
 		Game.Tap(host, "RECONFIGURE");

@@ -369,9 +369,10 @@ public class MenuTests {
 		Game.Tap(host, "RESET");
 		Assert.Equal(2.0f, g.mp_filter);
 		Assert.Equal(1.0f, g.mp_pitch);
-		Escape(host);
+		Game.Tap(host, "NEXT");
 		Assert.Equal(0, host.audio.current_track);
-		Game.Tap(host, "DONE");
+		// Back leaves by DONE.
+		Escape(host);
 		Assert.Equal(GameState.GS_MAIN_MENU, g.game_state);
 	}
 

@@ -1576,6 +1576,8 @@ namespace Ralvelia{
 			case EnemyType.WARPER:
 				int n_dest = 0;
 				int col;
+				// With no free column the warper stays where it is.
+				dest_col[0] = column;
 				for(int i = 0; i < 12; i++){
 					col = game.row_manager.row_enemy[row, i];
 					if(col < 0 || !game.enemy_manager.enemy[col].alive){
@@ -1584,7 +1586,7 @@ namespace Ralvelia{
 					}
 				}
 				// Random.Range with ints excludes the upper bound, so rand runs 0 to n_dest-1. If
-				// n_dest is 0 the result is 0 and dest_col[0] keeps whatever value it held before.
+				// n_dest is 0 the result is 0 and dest_col[0] holds the current column.
 				int rand = Random.Range(0, n_dest);
 				if(rand > n_dest){
 					rand = n_dest;

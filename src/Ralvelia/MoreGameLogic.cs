@@ -181,11 +181,13 @@ namespace Ralvelia {
 				if( ntwww.isDone ) {
 					UnityEngine.Debug.Log("Retrieved News texture");
 
-					news_texture = ntwww.texture;
-					PopupManager.promo_tex = news_texture;
+					if( string.IsNullOrEmpty(ntwww.error) ) {
+						news_texture = ntwww.texture;
+						PopupManager.promo_tex = news_texture;
+						news_ready = true;
+					}
 
 					ntwww_done = true;
-					news_ready = true;
 				}
 
 			}

@@ -122,6 +122,7 @@ namespace Ralvelia
 
 		public void Respawn(Vector2 p, int p_num)
 		{
+			position = p;
 			player_num = p_num;
 			entity_num = player_num;
 			alpha = 0.0f;

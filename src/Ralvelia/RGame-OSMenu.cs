@@ -420,13 +420,11 @@ namespace Ralvelia
 				case 1:
 					if( state_timer > 0.5f )
 					{
-						// The hover range is WAVE_STARTS + 7 while only WAVE_STARTS + 6 items are
-						// built on this screen.
-						UpdateMenuSelection( WAVE_STARTS+7, UI_SYS );
+						UpdateMenuSelection( WAVE_STARTS+6, UI_SYS );
 						
 						if( PressedEnter( WAVE_STARTS+5 ) )
 						{
-							HighlightSelection(  WAVE_STARTS+7, UI_SYS, menu_selection );
+							HighlightSelection(  WAVE_STARTS+6, UI_SYS, menu_selection );
 						
 							if( menu_selection > -1 )
 							{

@@ -313,13 +313,13 @@ namespace Ralvelia
 			case 5:
 			{
 				overlay_victory_pulse = 1.0f;
-				// There are 6 selectable items here: the 3 temporary tiers, the unlock, BACK, and
-				// the title stored at menu_ui[6].
-				this.UpdatePauseSelection(6, 2); //Circle through options
+				// There are 5 selectable items here: the 3 temporary tiers, the unlock and BACK.
+				// The title is stored at menu_ui[6].
+				this.UpdatePauseSelection(5, 2); //Circle through options
 
 				if (this.PressedEnter(4, true))
 				{
-					this.HighlightSelection(6, 2, this.pause_selection);
+					this.HighlightSelection(5, 2, this.pause_selection);
 
 					switch(pause_selection)
 					{

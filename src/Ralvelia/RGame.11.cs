@@ -96,11 +96,11 @@ namespace Ralvelia
                 case 2:
                     if (pause_timer > 0.5F)
                     {
-                        UpdatePauseSelection(4, 2);
+                        UpdatePauseSelection(3, 2);
 
                         if (PressedEnter(2, true))
                         {
-                            HighlightSelection(4, 2, pause_selection);
+                            HighlightSelection(3, 2, pause_selection);
 
                             switch (pause_selection)
                             {

@@ -529,7 +529,7 @@ public partial class RGame{
 		float temp2 = Mathf.Abs(pos.x - player_manager.player[0].position.x);
 		float temp;
 		for(int i = 1; i < player_manager.num_players; i++){
-			temp = Mathf.Abs(pos.x - player_manager.player[1].position.x);
+			temp = Mathf.Abs(pos.x - player_manager.player[i].position.x);
 			// Control for dead player
 			if(player_manager.player[i].alive && temp2 > temp){
 				player_num = i;

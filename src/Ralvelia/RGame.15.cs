@@ -279,8 +279,8 @@ namespace Ralvelia
 					break;
 				case 1:
 					input_kb_fire = KeyCode.LeftShift;
-					input_kb_fire_alt = KeyCode.RightControl;
-					input_kb_super = KeyCode.RightShift;
+					input_kb_fire_alt = KeyCode.RightShift;
+					input_kb_super = KeyCode.LeftControl;
 					input_kb_super_alt = KeyCode.RightControl;
 					input_kb_warp = KeyCode.Space;
 					input_kb_warp_alt = KeyCode.None;

@@ -443,8 +443,7 @@ namespace Ralvelia {
 			DrawQuad(pos, size, c,
 			         64);
 			
-			// Width starts at 45 and is jittered again on every MEGABLOCKER, so the random drift
-			// accumulates across enemies in one frame.
+			// Each MEGABLOCKER's width is 45 jittered by up to 1 either way.
 			size = Vector2.right * 45f;
 			
 			//Spawn Tally
@@ -456,7 +455,7 @@ namespace Ralvelia {
 						
 						c.a = (0.35f + 0.6f*e.fire_time) * e.alpha;
 						size.y = 220f + Random.Range(0, 10f) + e.fire_time * 80f;
-						size.x = size.x + Random.Range(-1f, 1f);
+						size.x = 45f + Random.Range(-1f, 1f);
 						DrawQuad(e.position, size, c,
 					    	     59);
 					}

@@ -361,10 +361,9 @@ public partial class RGame
 				{
 					sub_state = 2;
 
-					// This is checked only on wave 1 because the tutorial button is created only
-					// then; menu_rect[0] may otherwise hold a stale rectangle from an earlier
-					// screen.
-					if (wave_num == 1 && upgrade_screen_unlocked && (menu_rect[0].Contains(mouse_position)))
+					// This is checked under the same conditions that create the tutorial button;
+					// menu_rect[0] may otherwise hold a stale rectangle from an earlier screen.
+					if (wave_num == 1 && upgrade_screen_unlocked && !hyper_mode && (menu_rect[0].Contains(mouse_position)))
 					{
 						ui_manager[1].ui_element[menu_ui[0]].flash = true;
 						tutorial_force = true;

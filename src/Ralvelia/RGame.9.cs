@@ -396,7 +396,7 @@ public partial class RGame
 						}
 						else if(FinalWave(wave_num))
 						{
-							vp_base = OVERLAY_UI_MAX_QUADS;
+							vp_base = 25;
 							popup = "CHAPTER COMPLETE";
 						}
 						

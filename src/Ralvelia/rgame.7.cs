@@ -108,7 +108,7 @@ namespace Ralvelia
 					{
 						UpdateMenuSelection (9, 1);
 
-						if (PressedEnter (2, false) && menu_selection > -1)
+						if (PressedEnter (8, false) && menu_selection > -1)
 						{
 							HighlightSelection (9, 1, menu_selection);
 
@@ -855,11 +855,11 @@ namespace Ralvelia
 				case 1:
 					if (state_timer > 0.5f)
 					{
-						UpdateMenuSelection (9, 2);
+						UpdateMenuSelection (8, 2);
 	
 						if (PressedEnter (6, false) && menu_selection > -1)
 						{
-							HighlightSelection (9, 2, menu_selection);
+							HighlightSelection (8, 2, menu_selection);
 
 							switch (menu_selection)
 							{
