@@ -131,6 +131,13 @@ public class GameplayTests {
 		int[] row = Enumerable.Range(0, 12).Select(c => g.enemy_manager.CreateEnemy(g.row_manager.CalculatePosition(2, c), c == 5 ? EnemyType.WARPER : EnemyType.DRONE, 2, c)).ToArray();
 		g.enemy_manager.PlayerWarp(p);
 		Assert.Equal(row, Enumerable.Range(0, 12).Select(c => g.row_manager.row_enemy[2, c]).ToArray());
+
+		// A blaster that spawns on the frame the grid turns flips before it has faded in, then fades in.
+		Enemy blaster = g.enemy_manager.enemy[g.enemy_manager.CreateEnemy(g.row_manager.CalculatePosition(0, 0), EnemyType.BLASTER, 0, 0)];
+		blaster.hp = 1e6f;
+		g.row_manager.accelerator = 1.0f; // as early in a wave, when a blaster flips on the grid's first turn
+		g.enemy_manager.RowFlip();
+		Until(host, () => blaster.alpha > 0.99f, 120, "blaster faded in");
 	}
 
 	[Fact]
@@ -343,6 +350,19 @@ public class GameplayTests {
 		Assert.Equal(GameState.GS_GAMEPLAY, g.game_state);
 		Assert.Equal(101, g.wave_num);
 		Assert.Equal(g.score_total - score, g.score_chapter);
+	}
+
+	[Fact]
+	public void DarkChapterCompleteShowsTheBonusItAdds() {
+		Host host = StartChapter1();
+		RGame g = host.game;
+		g.hyper_mode = true; // dark HOTSHOT scores 3 times; reaching a dark chapter's end by play takes long
+		g.difficulty = 1;
+		g.wave_num = 30;
+		Dismiss(host);
+		ClearWave(host);
+		Until(host, () => g.sub_state == 9, 200, "chapter complete screen");
+		Assert.Equal("150,000", Game.Element(host, "COMPLETION BONUS").display_string);
 	}
 
 	// Only waves 63-79 have layouts; the others play one of those. Chapter 5 (waves 61-90) walks through all 17 and

@@ -371,9 +371,13 @@ public class MenuTests {
 		Assert.Equal(1.0f, g.mp_pitch);
 		Game.Tap(host, "NEXT");
 		Assert.Equal(0, host.audio.current_track);
-		// Back leaves by DONE.
+		// Left paused on TITLE, the main menu's own track, which plays again there. Back leaves by DONE.
+		for (int i = 0; i < 3; i++) Game.Tap(host, "PREV");
+		Game.Tap(host, "PAUSE");
+		Assert.NotNull(Game.Element(host, "TITLE"));
 		Escape(host);
 		Assert.Equal(GameState.GS_MAIN_MENU, g.game_state);
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]

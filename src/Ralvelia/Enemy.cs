@@ -1288,8 +1288,8 @@ namespace Ralvelia{
 				// the rate doubles, so the enemy disappears and returns twice as fast.
 				alpha = Mathf.Min(alpha + (!flipping ? 0.06f : 0.12f) * RGame.FRAMETIME_RATIO, 1.0f);
 			}
-			//Fade out on flip
-			else if(!fade_in && alpha > 0.0f){
+			//Fade out on flip (also from alpha 0, when the flip came before the fade-in)
+			else if(!fade_in){
 				//flip
 				if(flip_delay <= 0.0f){
 					alpha = Mathf.Max(alpha - (!flipping ? 0.06f : 0.12f) * RGame.FRAMETIME_RATIO, 0.0f);

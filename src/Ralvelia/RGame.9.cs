@@ -612,11 +612,11 @@ public partial class RGame
 							ui_manager[(int)U_UI.LAYER_HUD].ui_element[index].display_string3 = "TOTAL SCORE";
 							ui_manager[(int)U_UI.LAYER_HUD].ui_element[index].display_string2 = "BEST - " + ConvertToScore(hyper_mode == false? high_score_normal : high_score_dark);
 							
-							// The displayed bonus is recomputed from
-							// d_score_multiplier[difficulty] and is not read back from AddScore.
-							// Both must agree if the scoring rules change. The long casts stop the
-							// product from overflowing an int.
-							index = ui_manager[(int)U_UI.LAYER_HUD].CreateUIElement(SCREEN_CENTER + Vector2.up*150.0f, 7000, UIElementType.MEDIUM_POPUP, ConvertToScore((long)50000 * (long)d_score_multiplier[difficulty]));
+							// The displayed bonus is recomputed from ScoreMultiplier, as AddScore
+							// applies it, and is not read back from AddScore. Both must agree if the
+							// scoring rules change. The long casts stop the product from
+							// overflowing an int.
+							index = ui_manager[(int)U_UI.LAYER_HUD].CreateUIElement(SCREEN_CENTER + Vector2.up*150.0f, 7000, UIElementType.MEDIUM_POPUP, ConvertToScore((long)50000 * (long)ScoreMultiplier()));
 							ui_manager[(int)U_UI.LAYER_HUD].ui_element[index].display_string2 = "COMPLETION BONUS";
 							
 							index = ui_manager[(int)U_UI.LAYER_HUD].CreateUIElement(SCREEN_CENTER + Vector2.up*240, 7000, UIElementType.MEDIUM_POPUP, ConvertToScore(score_chapter));

@@ -214,8 +214,10 @@ namespace Ralvelia
 					}
 					break;
 				case 2:
-					// The saved music setting is restored before returning to the main menu.
+					// The saved music setting is restored before returning to the main menu, and
+					// applied to the current track, which the main menu keeps if it is the title.
 					audio.music_enabled = music_was_enabled;
+					audio.PlayCurrentTrack (false);
 					ui_manager[1].DestroyAll ();
 					sub_state = 0;
 					next_game_state = GameState.GS_MAIN_MENU;
