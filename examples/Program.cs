@@ -60,7 +60,7 @@ public class Host {
 		popup.Start();
 		game = (RGame)typeof(UnityManager).GetField("game", ANY).GetValue(manager);
 		// The overlay camera shows the overlay bounds across the whole screen, as the game reads a finger on its
-		// slider: a fraction of the screen's width is that fraction of the overlay's width (RGame.13.cs, UpdateDynamicSlider).
+		// slider: a fraction of the screen's width is that fraction of the overlay's width (RGame.ControlOptions.cs, UpdateDynamicSlider).
 		Camera overlay = manager.overlay_camera;
 		overlay.transform.position = new Vector3((game.OVERLAY_LEFT + game.OVERLAY_RIGHT) * 0.5f, -(game.OVERLAY_TOP + game.OVERLAY_BOTTOM) * 0.5f,
 			-(game.OVERLAY_BOTTOM - game.OVERLAY_TOP) * 0.5f * Mathf.Sqrt(3.0f));
@@ -190,7 +190,7 @@ public class Host {
 		return w.ToString();
 	}
 
-	// The on-screen controls of the chosen layout, as the game draws them (RGame.3.cs): index, centre, size, held.
+	// The on-screen controls of the chosen layout, as the game draws them (RGame.Drawing.cs): index, centre, size, held.
 	private string Controls() {
 		string s = "";
 		for (int i = 0; i < game.buttons.Length; i++) {

@@ -44,7 +44,7 @@ public class GameplayTests {
 		Assert.False(host.game.tutorial_screen);
 	}
 
-	// The Tab key (the game's own delete-all-enemies key, RGame.9.cs) once the wave is out: killing them by play takes minutes.
+	// The Tab key (the game's own delete-all-enemies key, RGame.Gameplay.cs) once the wave is out: killing them by play takes minutes.
 	static void ClearWave(Host host) {
 		Until(host, () => host.game.done_spawning && host.game.sub_state == 3, 1200, "done spawning");
 		host.Hold(KeyCode.Tab, 1);

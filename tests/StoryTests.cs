@@ -1,5 +1,5 @@
 // J9 (chapter story intro) and J16 (ending, credits, then the epilogue's story): StoryUpdate, EndingUpdate and
-// AddStoryLine (RGame.8.cs) with the story elements of UIElement.
+// AddStoryLine (RGame.StoryAndSurvival.cs) with the story elements of UIElement.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -12,7 +12,7 @@ public class StoryTests {
 		return host.game.ui_manager[1].ui_element.Where(e => e.alive && !e.fade_die && !others.Contains(e.type)).ToList();
 	}
 
-	// Sets the game as RGame.9.cs (GameplayUpdate sub 6) does when the player taps on after the last chapter
+	// Sets the game as RGame.Gameplay.cs (GameplayUpdate sub 6) does when the player taps on after the last chapter
 	// (mode 4, waves 61-90): reaching it by play takes five chapters.
 	private static void EndingAfterLastChapter(Host host) {
 		RGame game = host.game;
@@ -62,7 +62,7 @@ public class StoryTests {
 	[Fact]
 	public void ShowTutorialOnTheFirstWaveForcesTheTutorial() {
 		Host host = Game.Start();
-		// Set as the first upgrade wave's results do (RGame.9.cs, GameplayUpdate sub 4); reaching it by play takes waves.
+		// Set as the first upgrade wave's results do (RGame.Gameplay.cs, GameplayUpdate sub 4); reaching it by play takes waves.
 		host.game.upgrade_screen_unlocked = true;
 		Game.Tap(host, "PLAY");
 		host.Tap(280, 275);
@@ -71,7 +71,7 @@ public class StoryTests {
 		UIElement tutorial = Game.Element(host, "SHOW TUTORIAL");
 		Assert.False(host.game.tutorial_force);
 		host.Tap(tutorial.position.x, tutorial.position.y);
-		// Read before the wave starts, which forces the tutorial by itself for new players (RGame.9.cs).
+		// Read before the wave starts, which forces the tutorial by itself for new players (RGame.Gameplay.cs).
 		Assert.True(host.game.tutorial_force);
 		Assert.True(tutorial.flash);
 		host.Frames(40);
@@ -137,7 +137,7 @@ public class StoryTests {
 	[Fact]
 	public void SkipOnceTheEpilogueWasReachedLeadsToTheEpilogue() {
 		Host host = Game.Start();
-		// As UnlockWaveStart (RGame.10.cs) records once an epilogue wave has been played.
+		// As UnlockWaveStart (RGame.UpgradeShop.cs) records once an epilogue wave has been played.
 		host.game.stats[5].high_wave = host.game.GetStartWave(5);
 		EndingAfterLastChapter(host);
 		host.Frames(40);

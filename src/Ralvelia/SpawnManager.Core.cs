@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Ralvelia
 {
 	/// <summary>
-	/// Queues a wave's enemies (the WaveOriginal layouts in SpawnManager.cs and SpawnManager.2.cs)
+	/// Queues a wave's enemies (the WaveOriginal layouts in SpawnManager.Waves63To70.cs and SpawnManager.Waves71To79.cs)
 	/// and releases them one by one into the row grid, then flags the wave as fully spawned. Also
 	/// sends the bonus ship (UFO) across when a wave allows it.
 	/// </summary>
