@@ -557,8 +557,8 @@ namespace Ralvelia{
 				}
 				if(!quick){
 					
-					game.achievements.AchieveAdd(4);
-					game.achievements.AchieveVariety(3, (int)type);
+					game.achievements.AchieveAdd(RGame.ACHIEVE_500_ENEMY_KILLS);
+					game.achievements.AchieveVariety(RGame.ACHIEVE_ENEMY_VARIETY_PACK, (int)type);
 					
 					if(game.time_bomb > 0.0f){
 						game.ach_slowdown_kills++;
@@ -601,9 +601,9 @@ namespace Ralvelia{
 						
 					}
 					
-					// Score doubles once unlock_complete[4] is set. For example, a BLASTER is then
-					// worth 400 instead of 200.
-					game.AddScore(score_value * (!game.unlocks.unlock_complete[4] ? 1 : 2));
+					// Score doubles once unlock_complete[RGame.UNLOCK_ENEMY_GEM_BOOST] is set. For example, a
+					// BLASTER is then worth 400 instead of 200.
+					game.AddScore(score_value * (!game.unlocks.unlock_complete[RGame.UNLOCK_ENEMY_GEM_BOOST] ? 1 : 2));
 					
 					// A single orb drops at the centre. Two or more are spaced evenly on a ring of
 					// radius 10 starting at a random angle: four orbs sit 90 degrees apart. An
@@ -1091,10 +1091,10 @@ namespace Ralvelia{
 						// that side. A lower difficulty adds pi/16 per step below 3.
 						if(!alternate){
 							//pulling the rotation toward the players markes the pattern in the same direction as the mines rotation
-							rand += Mathf.PI * 0.5f + (3.0f - (float)game.difficulty) * Mathf.PI * 0.25f * 0.25f;
+							rand += Mathf.PI * 0.5f + (3.0f - game.difficulty) * Mathf.PI * 0.25f * 0.25f;
 						}
 						else{
-							rand -= Mathf.PI * 0.5f - (3.0f - (float)game.difficulty) * Mathf.PI * 0.25f * 0.25f;
+							rand -= Mathf.PI * 0.5f - (3.0f - game.difficulty) * Mathf.PI * 0.25f * 0.25f;
 						}
 						// The number of projectiles is 4 + difficulty, each pi/8 apart. At
 						// difficulty 2 that gives 6 shots spread over 5pi/8.
@@ -1106,10 +1106,10 @@ namespace Ralvelia{
 						//capitalize on these points with blocker megas, they lose track of the rotation very quickly so the pattern gets lost in the shuffle
 						float rand = Random.Range(0.0f, Mathf.PI * 0.25f);
 						if(!alternate){
-							rand += Mathf.PI * 0.5f + (3.0f - (float)game.difficulty) * Mathf.PI * 0.25f * 0.25f;
+							rand += Mathf.PI * 0.5f + (3.0f - game.difficulty) * Mathf.PI * 0.25f * 0.25f;
 						}
 						else{
-							rand -= Mathf.PI * 0.5f - (3.0f - (float)game.difficulty) * Mathf.PI * 0.25f * 0.25f;
+							rand -= Mathf.PI * 0.5f - (3.0f - game.difficulty) * Mathf.PI * 0.25f * 0.25f;
 						}
 						for(int i = 0; i < 4 + game.difficulty; i++){
 							game.projectile_manager.CreateEnemyProjectile(position, rand + i * (Mathf.PI * 0.25f * 0.5f) + Random.Range(-0.2f, 0.2f), true, 3.0f, c_hue, c_spread, c_saturation, -0.05f);
@@ -1337,7 +1337,7 @@ namespace Ralvelia{
 				MaybeFire();
 			}
 			
-			pulse_out = 0.5f + 0.5f * (float)Mathf.Sin(game.pulse + pulse_offset);
+			pulse_out = 0.5f + 0.5f * Mathf.Sin(game.pulse + pulse_offset);
 			
 			flash = Mathf.Max(flash - RGame.FRAMETIME_ACTUAL * 1.5f, 0.0f);
 			UpdateColor();
@@ -1575,12 +1575,12 @@ namespace Ralvelia{
 			switch(type){
 			case EnemyType.WARPER:
 				int n_dest = 0;
-				int col;
+				int e_num;
 				// With no free column the warper stays where it is.
 				dest_col[0] = column;
-				for(int i = 0; i < 12; i++){
-					col = game.row_manager.row_enemy[row, i];
-					if(col < 0 || !game.enemy_manager.enemy[col].alive){
+				for(int i = 0; i < RowManager.NUM_COLUMNS; i++){
+					e_num = game.row_manager.row_enemy[row, i];
+					if(e_num < 0 || !game.enemy_manager.enemy[e_num].alive){
 						dest_col[n_dest] = i;
 						n_dest++;
 					}

@@ -107,15 +107,13 @@ namespace Ralvelia
 		/// </summary>
 		public void WarpWipe(float x, float range)
 		{
-			float adj;
 			for(int i=0;i<MAX_ENEMIES;i++)
 			{
 				if(enemy[i].alive)
 				{
 					if(enemy[i].type == EnemyType.BURNER || enemy[i].type==EnemyType.MEGABURNER)
 					{
-						adj = x - enemy[i].position.x;
-						if(Mathf.Abs(adj) < range)
+						if(Mathf.Abs(x - enemy[i].position.x) < range)
 						{
 							enemy[i].refire=Mathf.Max(30f,enemy[i].refire);
 						}
