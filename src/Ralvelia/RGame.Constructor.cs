@@ -56,7 +56,7 @@ public partial class RGame
                 XtriIndices     = new int[ X_STEPS ][];
 
                 // One CharacterInfo slot for each possible byte-sized character code, 0 to 255.
-                char_infos = new CharacterInfo[ 256 ];
+                char_infos = new CharacterInfo[ NUM_TEXT_CHARS ];
                 char_res_w = 384;
                 char_res_h = 384;
                 char_height =100;
@@ -434,9 +434,9 @@ public partial class RGame
 
 		// Six on-screen buttons; buttons, buttons_center and buttons_active are indexed in
 		// parallel.
-		buttons = new Rect[ 6 ];
-		buttons_center = new Vector2[ 6 ];
-		buttons_active = new int[ 6 ];
+		buttons = new Rect[ (int)ButtonList.NUM_BUTTONS ];
+		buttons_center = new Vector2[ (int)ButtonList.NUM_BUTTONS ];
+		buttons_active = new int[ (int)ButtonList.NUM_BUTTONS ];
 
 		touch_button = true;
 		TOUCH_RANGE = 1.0f;

@@ -4,8 +4,8 @@ namespace Ralvelia {
 	public partial class RGame {
 		private void DrawPlayersBase() { //entities
 			Color c;
-			Vector2 scale;
-			scale = Vector2.zero;
+			Vector2 mouse_pos;
+			mouse_pos = Vector2.zero;
 
 			float damage_ratio = 1f;
 
@@ -29,9 +29,9 @@ namespace Ralvelia {
 						if (mouse_controls) {
 							c = player_manager.player[i].color0;
 							c.a = player_manager.player[i].alpha * 0.8f;
-							scale.y = player_manager.player[i].position.y;
-							scale.x = player_manager.player[i].player_mouse;
-							DrawQuadFlip(scale, player_manager.player[i].scale, c, 53, player_manager.player[i].draw_flipped);
+							mouse_pos.y = player_manager.player[i].position.y;
+							mouse_pos.x = player_manager.player[i].player_mouse;
+							DrawQuadFlip(mouse_pos, player_manager.player[i].scale, c, 53, player_manager.player[i].draw_flipped);
 
 						}
 						c = player_manager.player[i].color;
@@ -78,7 +78,7 @@ namespace Ralvelia {
 
 			float overlay_size = 1f;
 
-			Vector2 scale = Vector2.zero;
+			Vector2 offset = Vector2.zero;
 			Vector2 size = Vector2.zero;
 
 			for (int i=0; i<EnemyManager.MAX_ENEMIES; i++) {
@@ -123,11 +123,11 @@ namespace Ralvelia {
 							size.x = e.scale.x * (e.mega ? Random.Range(1.13f, 1.16f) : Random.Range(1.26f, 1.29f));
 							size.y = size.x * 0.333f;
 							
-							scale.y = (e.flipped ? -1f : 1f) * (e.scale.y * 0.9f);
+							offset.y = (e.flipped ? -1f : 1f) * (e.scale.y * 0.9f);
 							
 							c = HSBColor.ConvertToColor(Random.Range(0.1f, 0.2f), 0.75f, 1f);
 							c.a = e.alpha * (1f - e.super_fade);
-							DrawQuadFlip(e.position+scale, size, c, 57, e.flipped);
+							DrawQuadFlip(e.position+offset, size, c, 57, e.flipped);
 						}
 					} else {
 						overlay_size = e.mega ? 1.18f : 1.31f;
@@ -146,7 +146,7 @@ namespace Ralvelia {
 			Enemy e;
 
 			Vector2 scale = Vector2.zero;
-			Vector2 size = Vector2.zero;
+			Vector2 hit_point = Vector2.zero;
 
 			int i;
 			for (i=0; i<EnemyManager.MAX_ENEMIES; i++) {
@@ -168,65 +168,65 @@ namespace Ralvelia {
 				}
 			}
 
-			float burner_alpha;
+			float burner_scale;
 			Vector2 burner_top = Vector2.right * 50f + Vector2.up * 12f;
 			for (i=0; i<EnemyManager.MAX_ENEMIES; i++) {
 				if (enemy_manager.enemy[i].alive) {
 					e = enemy_manager.enemy[i];
 					if (e.type == EnemyType.BURNER || e.type == EnemyType.MEGABURNER) {
 						// Burner timing by refire: below 5 the beam fires, 5 to 59 is a warning
-						// bar that brightens over the last 10 frames, and 60 or more draws
+						// bar that grows over the last 10 frames, and 60 or more draws
 						// nothing.
 						if (e.refire < 60) {
 							if (e.refire < 5) {
 								if (e.refire < 1f) {
-									burner_alpha = Random.Range(0.75f, 0.85f);
+									burner_scale = Random.Range(0.75f, 0.85f);
 								} else {
-									// Ramps alpha from 0.7 at refire 4 up toward 1.9 near refire 1
+									// Ramps the scale from 0.7 at refire 4 up toward 1.9 near refire 1
 									// as the shot approaches.
-									burner_alpha = 0.4f + (5f-e.refire) * 0.3f;
+									burner_scale = 0.4f + (5f-e.refire) * 0.3f;
 								}
 								
 								if (e.fire_time <= 0.1f) {
 									// When fire_time runs out the beam shrinks; at fire_time 0.1
 									// the factor is 0.96, at 0 it is 0.16.
-									burner_alpha *= (0.02f + e.fire_time) * 8f;
+									burner_scale *= (0.02f + e.fire_time) * 8f;
 								}
 								c = HSBColor.ConvertToColor(Random.Range(0f, 0.08f), 0.9f, 1f);
 								c.a = e.alpha;
-								DrawBurnerBar(e.position, e.scale*burner_alpha, c, e.flipped, e.beam_hit_pos);
+								DrawBurnerBar(e.position, e.scale*burner_scale, c, e.flipped, e.beam_hit_pos);
 								
 								c = HSBColor.ConvertToColor(Random.Range(0.1f, 0.18f), 0.8f, 1f);
 								c.a = e.alpha;
-								DrawBurnerBar(e.position, e.scale*(burner_alpha*0.7f), c, e.flipped, e.beam_hit_pos);
+								DrawBurnerBar(e.position, e.scale*(burner_scale*0.7f), c, e.flipped, e.beam_hit_pos);
 
-								size.x = e.position.x;
-								size.y = e.beam_hit_pos;
-								burner_alpha = Random.Range(1f, 1.4f) * (e.mega ? 2f : 1f);
-								DrawQuad(size, burner_top*burner_alpha, c, 6);
+								hit_point.x = e.position.x;
+								hit_point.y = e.beam_hit_pos;
+								burner_scale = Random.Range(1f, 1.4f) * (e.mega ? 2f : 1f);
+								DrawQuad(hit_point, burner_top*burner_scale, c, 6);
 
 								if (extra_gfx > 0) {
 									if (e.mega) {
-										particle_manager.CreateParticleStreaks(4, size, 35f, 15f, extra_gfx, e.rotation+DEGREES_180, Vector2.one * 8.5f, Vector2.one * -0.25f, 2f, 9f, 0.009f, 0.03f, 0.16f, 0.8f, 0.9f, 1f, 1.5f);										
+										particle_manager.CreateParticleStreaks(4, hit_point, 35f, 15f, extra_gfx, e.rotation+DEGREES_180, Vector2.one * 8.5f, Vector2.one * -0.25f, 2f, 9f, 0.009f, 0.03f, 0.16f, 0.8f, 0.9f, 1f, 1.5f);										
 									} else if (extra_gfx > 1) {
-										particle_manager.CreateParticleStreaks(4, size, 20f, 15f, 1, e.rotation+DEGREES_180, Vector2.one * 8f, Vector2.one * -0.25f, 1f, 7f, 0.009f, 0.03f, 0.16f, 0.8f, 0.9f, 1f, 1.5f);										
+										particle_manager.CreateParticleStreaks(4, hit_point, 20f, 15f, 1, e.rotation+DEGREES_180, Vector2.one * 8f, Vector2.one * -0.25f, 1f, 7f, 0.009f, 0.03f, 0.16f, 0.8f, 0.9f, 1f, 1.5f);										
 									}
 								}
 							} else {
 								if (e.refire >= 50) {
-									// Brightens linearly from 0 at refire 60 to 0.5 at refire 50.
-									burner_alpha = (60f-e.refire) * 0.05f;
+									// Grows linearly from 0 at refire 60 to 0.5 at refire 50.
+									burner_scale = (60f-e.refire) * 0.05f;
 								} else {
-									burner_alpha = Random.Range(0.25f, 0.3f);
+									burner_scale = Random.Range(0.25f, 0.3f);
 								}
 								c = HSBColor.ConvertToColor(Random.Range(0.03f, 0.13f), 0.8f, 1f);
 								c.a = e.alpha;
 
 								// While only charging, the hit point is reset to the arena edge
 								// the beam faces, so the warning bar spans the full distance.
-								e.beam_hit_pos = e.flipped ? 45f : ARENA_BOTTOM;
+								e.beam_hit_pos = e.flipped ? ARENA_TOP : ARENA_BOTTOM;
 
-								DrawBurnerBar(e.position, e.scale*burner_alpha, c, e.flipped, e.beam_hit_pos);
+								DrawBurnerBar(e.position, e.scale*burner_scale, c, e.flipped, e.beam_hit_pos);
 							}
 						}
 					} else if (e.type == EnemyType.SPREAD && e.refire < 30f) {
@@ -234,26 +234,26 @@ namespace Ralvelia {
 						c.a = e.alpha * 0.8f;
 
 
-						burner_alpha = (40f - e.refire) * 0.03f * Random.Range(1f, 1.4f);
+						burner_scale = (40f - e.refire) * 0.03f * Random.Range(1f, 1.4f);
 
-						DrawQuad(e.position, burner_top*burner_alpha, c, 6);
+						DrawQuad(e.position, burner_top*burner_scale, c, 6);
 					}
 				}
 			}
 		}
 
 		private void DrawBurnerBar(Vector2 position, Vector2 scale, Color c, bool flipped, float hit_pos) {
-			float overlay_size = 0f;
+			float bar_height = 0f;
 			if (flipped) {
 				// The bar length is signed by direction; when firing downward the anchor moves to
 				// the hit point so the bar extends from there.
-				overlay_size = position.y - hit_pos;
+				bar_height = position.y - hit_pos;
 			} else {
-				overlay_size = hit_pos - position.y;
+				bar_height = hit_pos - position.y;
 				position.y = hit_pos;
 			}
 
-			DrawBarVertical(position, scale, overlay_size, c, 58);
+			DrawBarVertical(position, scale, bar_height, c, 58);
 		}
 
 		private void DrawProjectilesPlayer() { //entities
@@ -330,15 +330,15 @@ namespace Ralvelia {
 		}
 
 		private void DrawUIBack() {
-			ui_manager[0].Draw();
+			ui_manager[UI_BACK].Draw();
 		}
 
 		private void DrawUIFront() {
-			ui_manager[1].Draw();
+			ui_manager[UI_SYS].Draw();
 		}
 
 		private void DrawUITop() {
-			ui_manager[2].Draw();
+			ui_manager[UI_FORE].Draw();
 		}
 
 		private void DrawBordersBack() {
@@ -395,7 +395,7 @@ namespace Ralvelia {
 					pos.y = ARENA_BOTTOM - i*5f;
 					DrawQuadRotatedDepth(pos, i*40f, size, 0f, c, 9);
 					
-					pos.y = 45f + i*5f;
+					pos.y = ARENA_TOP + i*5f;
 					DrawQuadRotatedDepth(pos, i*40f, size, 0f, c, 9);
 				}
 			}
@@ -501,12 +501,12 @@ namespace Ralvelia {
 		public void InitAtlasUVs() { 
 			InitAtlas();
 			
-			int num = atlas_coordinates.Length;
+			int num_atlas = atlas_coordinates.Length;
 			
-			atlas_left_top = new Vector2[num];
-			atlas_right_bottom = new Vector2[num];
+			atlas_left_top = new Vector2[num_atlas];
+			atlas_right_bottom = new Vector2[num_atlas];
 			
-			for (int i=0; i<num; i++) {
+			for (int i=0; i<num_atlas; i++) {
 				atlas_left_top[i].x = atlas_coordinates[i].left/(float)atlas_width;
 				// Atlas rows are counted from the top of the image, while UV v counts from the
 				// bottom, hence 1 - y/height.
@@ -533,18 +533,18 @@ namespace Ralvelia {
 		}
 		
 		public void InitTextUVs() {
-			text_left_top = new Vector2[256];
-			text_right_bottom = new Vector2[256];
-			text_width_height = new Vector2[256];
-			text_offset = new Vector2[256];
-			text_advance = new float[256];
+			text_left_top = new Vector2[NUM_TEXT_CHARS];
+			text_right_bottom = new Vector2[NUM_TEXT_CHARS];
+			text_width_height = new Vector2[NUM_TEXT_CHARS];
+			text_offset = new Vector2[NUM_TEXT_CHARS];
+			text_advance = new float[NUM_TEXT_CHARS];
 			
 			// Glyph rectangles are relative to atlas entry 24, so its top-left is added to every
 			// character position.
 			int tex_offset_x = atlas_coordinates[24].left;
 			int tex_offset_y = atlas_coordinates[24].top;
 			
-			for (int i=0; i<256; i++) {
+			for (int i=0; i<NUM_TEXT_CHARS; i++) {
 				text_left_top[i].x = (tex_offset_x + char_infos[i].x)/(float)atlas_width;
 				text_left_top[i].y = 1f - (tex_offset_y + char_infos[i].y)/(float)atlas_height;
 				
@@ -579,37 +579,37 @@ namespace Ralvelia {
 				// numTotalQuads, further glyphs are dropped while layout keeps moving.
 				if (s[i]!=' ' && quadIndex < numTotalQuads) {
 					//Constuct Quad
-					int index2 = quadIndex*4;
+					int quad_index = quadIndex*4;
 					
-					vertices[index2 + 0].x = position.x + text_offset[index].x*scale;
-					vertices[index2 + 1].x = position.x + text_offset[index].x*scale;
-					vertices[index2 + 2].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
-					vertices[index2 + 3].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
+					vertices[quad_index + 0].x = position.x + text_offset[index].x*scale;
+					vertices[quad_index + 1].x = position.x + text_offset[index].x*scale;
+					vertices[quad_index + 2].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
+					vertices[quad_index + 3].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
 					
 					// Y is negated here, so screen y grows downward while mesh y grows upward; the
 					// quad spans the glyph height above and below the offset point.
-					vertices[index2 + 0].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
-					vertices[index2 + 1].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
-					vertices[index2 + 2].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
-					vertices[index2 + 3].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
+					vertices[quad_index + 0].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
+					vertices[quad_index + 1].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
+					vertices[quad_index + 2].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
+					vertices[quad_index + 3].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
 					
 					// Each glyph gets a slightly larger z than the previous one, so later quads
 					// sort consistently against earlier ones in the same batch.
 					z_offset += z_offset_inc;
 					
-					vertices[index2 + 0].z = vertices[index2 + 1].z = vertices[index2 + 2].z = vertices[index2 + 3].z = z_offset;
+					vertices[quad_index + 0].z = vertices[quad_index + 1].z = vertices[quad_index + 2].z = vertices[quad_index + 3].z = z_offset;
 					
-					colors[index2 + 0] = colors[index2 + 1] = colors[index2 + 2] = colors[index2 + 3] = c;
+					colors[quad_index + 0] = colors[quad_index + 1] = colors[quad_index + 2] = colors[quad_index + 3] = c;
 					
 					//Constuct UVs
 					//Top-left
-					UVs[index2 + 0].x = text_left_top[index].x; 		 UVs[index2 + 0].y = text_right_bottom[index].y;
+					UVs[quad_index + 0].x = text_left_top[index].x; 		 UVs[quad_index + 0].y = text_right_bottom[index].y;
 					//Top-right
-					UVs[index2 + 1].x = text_left_top[index].x; 		 UVs[index2 + 1].y = text_left_top[index].y;
+					UVs[quad_index + 1].x = text_left_top[index].x; 		 UVs[quad_index + 1].y = text_left_top[index].y;
 					//Bottom right
-					UVs[index2 + 2].x = text_right_bottom[index].x; UVs[index2 + 2].y = text_left_top[index].y;
+					UVs[quad_index + 2].x = text_right_bottom[index].x; UVs[quad_index + 2].y = text_left_top[index].y;
 					//Bottom left
-					UVs[index2 + 3].x = text_right_bottom[index].x; UVs[index2 + 3].y = text_right_bottom[index].y;
+					UVs[quad_index + 3].x = text_right_bottom[index].x; UVs[quad_index + 3].y = text_right_bottom[index].y;
 					
 					quadIndex++;
 				}
@@ -634,33 +634,33 @@ namespace Ralvelia {
 				index = (int)s[i];
 				if (s[i]!=' ' && quadIndex < numTotalQuads) {
 					//Constuct Quad
-					int index2 = quadIndex*4;
+					int quad_index = quadIndex*4;
 					
-					vertices[index2 + 0].x = position.x + text_offset[index].x*scale;
-					vertices[index2 + 1].x = position.x + text_offset[index].x*scale;
-					vertices[index2 + 2].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
-					vertices[index2 + 3].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
+					vertices[quad_index + 0].x = position.x + text_offset[index].x*scale;
+					vertices[quad_index + 1].x = position.x + text_offset[index].x*scale;
+					vertices[quad_index + 2].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
+					vertices[quad_index + 3].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
 					
-					vertices[index2 + 0].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
-					vertices[index2 + 1].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
-					vertices[index2 + 2].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
-					vertices[index2 + 3].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
+					vertices[quad_index + 0].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
+					vertices[quad_index + 1].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
+					vertices[quad_index + 2].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
+					vertices[quad_index + 3].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
 					
 					z_offset += z_offset_inc;
 					
-					vertices[index2 + 0].z = vertices[index2 + 1].z = vertices[index2 + 2].z = vertices[index2 + 3].z = z_offset;
+					vertices[quad_index + 0].z = vertices[quad_index + 1].z = vertices[quad_index + 2].z = vertices[quad_index + 3].z = z_offset;
 					
-					colors[index2 + 0] = colors[index2 + 1] = colors[index2 + 2] = colors[index2 + 3] = c;
+					colors[quad_index + 0] = colors[quad_index + 1] = colors[quad_index + 2] = colors[quad_index + 3] = c;
 					
 					//Constuct UVs
 					//Top-left
-					UVs[index2 + 0].x = text_left_top[index].x; 		 UVs[index2 + 0].y = text_right_bottom[index].y;
+					UVs[quad_index + 0].x = text_left_top[index].x; 		 UVs[quad_index + 0].y = text_right_bottom[index].y;
 					//Top-right
-					UVs[index2 + 1].x = text_left_top[index].x; 		 UVs[index2 + 1].y = text_left_top[index].y;
+					UVs[quad_index + 1].x = text_left_top[index].x; 		 UVs[quad_index + 1].y = text_left_top[index].y;
 					//Bottom right
-					UVs[index2 + 2].x = text_right_bottom[index].x; UVs[index2 + 2].y = text_left_top[index].y;
+					UVs[quad_index + 2].x = text_right_bottom[index].x; UVs[quad_index + 2].y = text_left_top[index].y;
 					//Bottom left
-					UVs[index2 + 3].x = text_right_bottom[index].x; UVs[index2 + 3].y = text_right_bottom[index].y;
+					UVs[quad_index + 3].x = text_right_bottom[index].x; UVs[quad_index + 3].y = text_right_bottom[index].y;
 					
 					quadIndex++;
 				}
@@ -685,33 +685,33 @@ namespace Ralvelia {
 				index = (int)s[i];
 				if (s[i]!=' ' && quadIndex < numTotalQuads) {
 					//Constuct Quad
-					int index2 = quadIndex*4;
+					int quad_index = quadIndex*4;
 					
-					vertices[index2 + 0].x = position.x + text_offset[index].x*scale;
-					vertices[index2 + 1].x = position.x + text_offset[index].x*scale;
-					vertices[index2 + 2].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
-					vertices[index2 + 3].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
+					vertices[quad_index + 0].x = position.x + text_offset[index].x*scale;
+					vertices[quad_index + 1].x = position.x + text_offset[index].x*scale;
+					vertices[quad_index + 2].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
+					vertices[quad_index + 3].x = position.x + text_offset[index].x*scale + text_width_height[index].x*scale*2;
 					
-					vertices[index2 + 0].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
-					vertices[index2 + 1].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
-					vertices[index2 + 2].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
-					vertices[index2 + 3].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
+					vertices[quad_index + 0].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
+					vertices[quad_index + 1].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
+					vertices[quad_index + 2].y = -(position.y + text_offset[index].y*scale) + text_width_height[index].y*scale;
+					vertices[quad_index + 3].y = -(position.y + text_offset[index].y*scale) - text_width_height[index].y*scale;
 					
 					z_offset += z_offset_inc;
 					
-					vertices[index2 + 0].z = vertices[index2 + 1].z = vertices[index2 + 2].z = vertices[index2 + 3].z = z_offset;
+					vertices[quad_index + 0].z = vertices[quad_index + 1].z = vertices[quad_index + 2].z = vertices[quad_index + 3].z = z_offset;
 					
-					colors[index2 + 0] = colors[index2 + 1] = colors[index2 + 2] = colors[index2 + 3] = c;
+					colors[quad_index + 0] = colors[quad_index + 1] = colors[quad_index + 2] = colors[quad_index + 3] = c;
 					
 					//Constuct UVs
 					//Top-left
-					UVs[index2 + 0].x = text_left_top[index].x; 		 UVs[index2 + 0].y = text_right_bottom[index].y;
+					UVs[quad_index + 0].x = text_left_top[index].x; 		 UVs[quad_index + 0].y = text_right_bottom[index].y;
 					//Top-right
-					UVs[index2 + 1].x = text_left_top[index].x; 		 UVs[index2 + 1].y = text_left_top[index].y;
+					UVs[quad_index + 1].x = text_left_top[index].x; 		 UVs[quad_index + 1].y = text_left_top[index].y;
 					//Bottom right
-					UVs[index2 + 2].x = text_right_bottom[index].x; UVs[index2 + 2].y = text_left_top[index].y;
+					UVs[quad_index + 2].x = text_right_bottom[index].x; UVs[quad_index + 2].y = text_left_top[index].y;
 					//Bottom left
-					UVs[index2 + 3].x = text_right_bottom[index].x; UVs[index2 + 3].y = text_right_bottom[index].y;
+					UVs[quad_index + 3].x = text_right_bottom[index].x; UVs[quad_index + 3].y = text_right_bottom[index].y;
 					
 					quadIndex++;
 				}

@@ -321,7 +321,7 @@ public partial class RGame {
 	}
 
 	private void DrawOverlay() {
-		UnityEngine.Vector2 imscreenpos = UnityEngine.Vector2.zero;
+		UnityEngine.Vector2 screen_pos = UnityEngine.Vector2.zero;
 		Color tempcol;
 
 		// The victory pulse decays 1 per second; it may start above 1, and the min clamps the
@@ -332,20 +332,20 @@ public partial class RGame {
 		if(overlay_fade_victory > 0.01f) {
 			tempcol = C_ui_outline1;
 			tempcol.a = overlay_fade_victory;
-			imscreenpos.x = 640f;
+			screen_pos.x = 640f;
 			// FRAMETIME_RATIO_MAXIMUM doubles as the vertical offset and the banner height here.
-			imscreenpos.y = OVERLAY_TOP + FRAMETIME_RATIO_MAXIMUM;
-			DrawQuad(imscreenpos, UnityEngine.Vector2.right*200f + UnityEngine.Vector2.up * FRAMETIME_RATIO_MAXIMUM, tempcol, 62);
+			screen_pos.y = OVERLAY_TOP + FRAMETIME_RATIO_MAXIMUM;
+			DrawQuad(screen_pos, UnityEngine.Vector2.right*200f + UnityEngine.Vector2.up * FRAMETIME_RATIO_MAXIMUM, tempcol, 62);
 
 			tempcol = C_ui_outline2;
 			tempcol.a = overlay_fade_victory;
-			DrawQuad(imscreenpos, UnityEngine.Vector2.right*49.5f + UnityEngine.Vector2.up * 18f, tempcol, 74);
+			DrawQuad(screen_pos, UnityEngine.Vector2.right*49.5f + UnityEngine.Vector2.up * 18f, tempcol, 74);
 
 			tempcol = C_ui_highlight2;
 			tempcol.a = overlay_fade_victory;
 			// One pixel down to line up the text with its backing quad.
-			imscreenpos.y += 1f;
-			DrawStringAlignCenter(ConvertToScore(victory_points), imscreenpos, 15f, tempcol);
+			screen_pos.y += 1f;
+			DrawStringAlignCenter(ConvertToScore(victory_points), screen_pos, 15f, tempcol);
 		}
 
 		bool active_overlay = false;
@@ -371,15 +371,15 @@ public partial class RGame {
 		overlay_score_pulse = Mathf.Max(overlay_score_pulse - FRAMETIME_ACTUAL * 1f, 0f);
 		tempcol = UnityEngine.Color.Lerp(C_ui_backdrop1, C_ui_highlight1, overlay_score_pulse);
 		tempcol.a = overlay_fade_all * VBUTTON_DRAW;
-		imscreenpos.x = OVERLAY_LEFT + 125f;
-		imscreenpos.y = OVERLAY_TOP + 18f;
-		DrawQuad(imscreenpos, UnityEngine.Vector2.right*190f + UnityEngine.Vector2.up * 16f, tempcol, 60);
+		screen_pos.x = OVERLAY_LEFT + 125f;
+		screen_pos.y = OVERLAY_TOP + 18f;
+		DrawQuad(screen_pos, UnityEngine.Vector2.right*190f + UnityEngine.Vector2.up * 16f, tempcol, 60);
 		tempcol = C_ui_highlight1;
 		tempcol.a = overlay_fade_all;
-		imscreenpos.x += 1f;
+		screen_pos.x += 1f;
 		// Scores above 2,000,000 use a 15 size instead of 16 so the longer string fits the 190
 		// wide box.
-		DrawStringAlignCenter(ConvertToScore(score_total), imscreenpos, score_total <= 2000000 ? 16f : 15f, tempcol);
+		DrawStringAlignCenter(ConvertToScore(score_total), screen_pos, score_total <= 2000000 ? 16f : 15f, tempcol);
 
 		// The arrow buttons show only without tilt or gamepad; GS_CONTROLS keeps them visible even
 		// when the gameplay overlay is inactive.
@@ -401,26 +401,26 @@ public partial class RGame {
 				if(show_slider_position && game_state == GameState.GS_GAMEPLAY) {
 					tempcol = this.C_ui_outline2;
 					tempcol.a = overlay_fade_dpad * 0.8f;
-					imscreenpos = buttons_center[0];
-					float iod = player_manager.player[0].mouse_percent;
+					screen_pos = buttons_center[0];
+					float mouse_percent = player_manager.player[0].mouse_percent;
 					// Marker x is a linear blend between the two button centers by mouse_percent;
 					// for example 0.25 puts it a quarter of the way from the left button toward
 					// the right.
-					imscreenpos.x = buttons_center[0].x * (1f-iod) + buttons_center[1].x * iod;
+					screen_pos.x = buttons_center[0].x * (1f-mouse_percent) + buttons_center[1].x * mouse_percent;
 
-					DrawQuad(imscreenpos, UnityEngine.Vector2.right*15f + UnityEngine.Vector2.up * UnityEngine.Random.Range(50f, 60f), tempcol, 9);
+					DrawQuad(screen_pos, UnityEngine.Vector2.right*15f + UnityEngine.Vector2.up * UnityEngine.Random.Range(50f, 60f), tempcol, 9);
 				}
 			} else {
 
 				// The pressed state snaps instead of easing, since the fade is set straight from
 				// buttons_active.
-				overlay_fade_left = (float)buttons_active[0];
+				overlay_fade_left = buttons_active[0];
 
 				tempcol = UnityEngine.Color.Lerp(C_ui_backdrop2, C_ui_highlight1, overlay_fade_left);
 				tempcol.a = overlay_fade_dpad * (OVERLAY_BTN_FADE1 + overlay_fade_left * OVERLAY_BTN_FADE2);
 				DrawQuadRotated(buttons_center[0], UnityEngine.Vector2.one * 48.6f, 0, tempcol, 70);
 
-				overlay_fade_right = (float)buttons_active[1];
+				overlay_fade_right = buttons_active[1];
 
 				tempcol = UnityEngine.Color.Lerp(C_ui_backdrop2, C_ui_highlight1, overlay_fade_right);
 				tempcol.a = overlay_fade_dpad * (OVERLAY_BTN_FADE1 + overlay_fade_right * OVERLAY_BTN_FADE2);
@@ -482,14 +482,14 @@ public partial class RGame {
 
 			tracer_next = (tracer_next + 1) % NUM_TRACERS;
 		}
-		UnityEngine.Vector2 iuv = UnityEngine.Vector2.one * 22f;
+		UnityEngine.Vector2 tracer_size = UnityEngine.Vector2.one * 22f;
 		for(int i=0;i<NUM_TRACERS;i++) {
 			// Fade falls by FRAMETIME_MINIMUM per frame, not by elapsed time, so trail length
 			// depends on frame count. Each mark grows from half size to full as it fades.
 			tracer_fade[i] = Mathf.Max(0f, tracer_fade[i] - FRAMETIME_MINIMUM);
 			if(tracer_fade[i] > 0.01f) {
 				tracer_color[i].a = tracer_fade[i] * 0.2f;
-				DrawQuadRotated(tracer_pos[i], iuv * (1f-tracer_fade[i] * 0.5f), tracer_rot[i], tracer_color[i], 76);
+				DrawQuadRotated(tracer_pos[i], tracer_size * (1f-tracer_fade[i] * 0.5f), tracer_rot[i], tracer_color[i], 76);
 			}
 		}
 	}

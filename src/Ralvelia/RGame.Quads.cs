@@ -17,7 +17,7 @@ namespace Ralvelia {
 			
 			// The work buffer is sized for 256 quads plus 39 packs. The copy in EndDrawing stays
 			// in range only while the clamped pack count is at most 39.
-			MXnumQuads = 256 + 39 * X_QUADS_STEP;
+			MXnumQuads = X_QUADS_MIN + 39 * X_QUADS_STEP;
 			
 			MXvertices = new Vector3[MXnumQuads * 4];
 			MXUVs = new Vector2[MXnumQuads * 4];
@@ -29,7 +29,7 @@ namespace Ralvelia {
 
 				// Buffer x holds 256 + x * X_QUADS_STEP quads. EndDrawing picks a buffer by this
 				// same formula, so the two must stay in step.
-				int num_quads = 256 + x * X_QUADS_STEP;
+				int num_quads = X_QUADS_MIN + x * X_QUADS_STEP;
 				XnumQuads[x] = num_quads;
 				
 				Xvertices[x] = new Vector3[num_quads * 4];
@@ -120,8 +120,8 @@ namespace Ralvelia {
 			// This affects every quad drawn so far in this pass, not later ones. RGB is scaled but
 			// alpha is kept. Depth is pushed back by 150 * (1 - fade). A fade of 1 changes
 			// nothing, and a fade of 0.5 darkens by half and adds 75 to z.
-			start_index = quadIndex * 4;
-			for (int i = 0; i < start_index; i++) {
+			end_index = quadIndex * 4;
+			for (int i = 0; i < end_index; i++) {
 				colors[i].r *= fade;
 				colors[i].g *= fade;
 				colors[i].b *= fade;
@@ -134,11 +134,11 @@ namespace Ralvelia {
 
 		
 			int num_quadpacks = 0;
-			if (quadIndex > 256) {
+			if (quadIndex > X_QUADS_MIN) {
 				// Quads past the fixed 256 are rounded up to whole packs of X_QUADS_STEP. For
 				// example, 300 quads with a step of 96 gives (44 + 95) / 96 = 1 pack, so 352
 				// slots. Exactly 256 or fewer quads gives 0 packs.
-				num_quadpacks = (quadIndex - 256 + (X_QUADS_STEP - 1))/ X_QUADS_STEP;
+				num_quadpacks = (quadIndex - X_QUADS_MIN + (X_QUADS_STEP - 1))/ X_QUADS_STEP;
 				// The pack count is clamped to the largest prebuilt buffer. Quads beyond that size
 				// are still in the work buffer but are not copied, so they are not drawn.
 				if (num_quadpacks >= X_STEPS) {
@@ -148,7 +148,7 @@ namespace Ralvelia {
 			
 			// From here on numTotalQuads is the size of the chosen buffer. ZeroOutQuads depends on
 			// this, because it clears only the slots between quadIndex and this size.
-			numTotalQuads = 256 + num_quadpacks * X_QUADS_STEP;
+			numTotalQuads = X_QUADS_MIN + num_quadpacks * X_QUADS_STEP;
 			
 			// Unused slots are cleared before the copy so the chosen buffer holds no quads left
 			// over from an earlier frame.

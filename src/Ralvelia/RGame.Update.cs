@@ -14,52 +14,52 @@ namespace Ralvelia
 		{
 			if (this.quadIndex < this.numTotalQuads)
 			{
-				int num = this.quadIndex * 4;
-				this.vertices[num].x = position.x - scale.x;
-				this.vertices[num + 1].x = position.x - scale.x;
-				this.vertices[num + 2].x = position.x + scale.x;
-				this.vertices[num + 3].x = position.x + scale.x;
+				int quad_index = this.quadIndex * 4;
+				this.vertices[quad_index].x = position.x - scale.x;
+				this.vertices[quad_index + 1].x = position.x - scale.x;
+				this.vertices[quad_index + 2].x = position.x + scale.x;
+				this.vertices[quad_index + 3].x = position.x + scale.x;
 				// Y is negated, so callers pass screen-style y that grows downward.
-				this.vertices[num].y = -position.y - scale.y * partial;
-				this.vertices[num + 1].y = -position.y + scale.y * partial;
-				this.vertices[num + 2].y = -position.y + scale.y * partial;
-				this.vertices[num + 3].y = -position.y - scale.y * partial;
+				this.vertices[quad_index].y = -position.y - scale.y * partial;
+				this.vertices[quad_index + 1].y = -position.y + scale.y * partial;
+				this.vertices[quad_index + 2].y = -position.y + scale.y * partial;
+				this.vertices[quad_index + 3].y = -position.y - scale.y * partial;
 				// Each quad gets its own depth, stepped by z_offset_inc, so draw order decides
 				// overlap. Calling this outside the normal frame sequence shifts the depth of
 				// every later quad.
 				this.z_offset += this.z_offset_inc;
-				this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-				this.colors[num] = (this.colors[num + 1] = (this.colors[num + 2] = (this.colors[num + 3] = color)));
+				this.vertices[quad_index].z = (this.vertices[quad_index + 1].z = (this.vertices[quad_index + 2].z = (this.vertices[quad_index + 3].z = this.z_offset)));
+				this.colors[quad_index] = (this.colors[quad_index + 1] = (this.colors[quad_index + 2] = (this.colors[quad_index + 3] = color)));
 				float from = this.atlas_left_top[tex_index].y;
 				float to = this.atlas_right_bottom[tex_index].y;
 				// Centred UV band: with from=0, to=1 and partial=0.5 this gives 0.25 and 0.75.
 				// partial=1 uses the full cell, and partial=0 collapses to the midpoint.
-				float num2 = WeightedAverage(from, to, 0.5f - partial * 0.5f);
-				float num3 = WeightedAverage(from, to, 0.5f + partial * 0.5f);
+				float uv_top = WeightedAverage(from, to, 0.5f - partial * 0.5f);
+				float uv_bottom = WeightedAverage(from, to, 0.5f + partial * 0.5f);
 				if (!flip)
 				{
-					this.UVs[num].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num + 1].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num + 2].x = this.atlas_right_bottom[tex_index].x;
-					this.UVs[num + 3].x = this.atlas_right_bottom[tex_index].x;
-					// Unflipped: the top vertices take num2 and the bottom ones num3.
-					this.UVs[num + 2].y = num2;
-					this.UVs[num + 3].y = num3;
-					this.UVs[num].y = num3;
-					this.UVs[num + 1].y = num2;
+					this.UVs[quad_index].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 1].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 2].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index + 3].x = this.atlas_right_bottom[tex_index].x;
+					// Unflipped: the top vertices take uv_top and the bottom ones uv_bottom.
+					this.UVs[quad_index + 2].y = uv_top;
+					this.UVs[quad_index + 3].y = uv_bottom;
+					this.UVs[quad_index].y = uv_bottom;
+					this.UVs[quad_index + 1].y = uv_top;
 				}
 				else
 				{
-					this.UVs[num].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num + 1].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num + 2].x = this.atlas_right_bottom[tex_index].x;
-					this.UVs[num + 3].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 1].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 2].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index + 3].x = this.atlas_right_bottom[tex_index].x;
 					// Flipped: the two UV rows are swapped against the unflipped case, which
 					// mirrors the texture vertically.
-					this.UVs[num].y = num2;
-					this.UVs[num + 1].y = num3;
-					this.UVs[num + 2].y = num3;
-					this.UVs[num + 3].y = num2;
+					this.UVs[quad_index].y = uv_top;
+					this.UVs[quad_index + 1].y = uv_bottom;
+					this.UVs[quad_index + 2].y = uv_bottom;
+					this.UVs[quad_index + 3].y = uv_top;
 				}
 				this.quadIndex++;
 			}
@@ -76,48 +76,48 @@ namespace Ralvelia
 		{
 			if (this.quadIndex < this.numTotalQuads)
 			{
-				float num = Mathf.Sin(rotation);
-				float num2 = Mathf.Cos(rotation);
-				int num3 = this.quadIndex * 4;
+				float sinr = Mathf.Sin(rotation);
+				float cosr = Mathf.Cos(rotation);
+				int quad_index = this.quadIndex * 4;
 				// Each corner is the centre plus the half-width axis (cos, sin) times scale.x and
 				// the half-height axis times scale.y*partial. The y terms are then negated along
 				// with position.y.
-				this.vertices[num3].x = position.x - num2 * scale.x - num * scale.y * partial;
-				this.vertices[num3 + 1].x = position.x - num2 * scale.x + num * scale.y * partial;
-				this.vertices[num3 + 2].x = position.x + num2 * scale.x + num * scale.y * partial;
-				this.vertices[num3 + 3].x = position.x + num2 * scale.x - num * scale.y * partial;
-				this.vertices[num3].y = -position.y - num2 * scale.y * partial + num * scale.x;
-				this.vertices[num3 + 1].y = -position.y + num2 * scale.y * partial + num * scale.x;
-				this.vertices[num3 + 2].y = -position.y + num2 * scale.y * partial - num * scale.x;
-				this.vertices[num3 + 3].y = -position.y - num2 * scale.y * partial - num * scale.x;
+				this.vertices[quad_index].x = position.x - cosr * scale.x - sinr * scale.y * partial;
+				this.vertices[quad_index + 1].x = position.x - cosr * scale.x + sinr * scale.y * partial;
+				this.vertices[quad_index + 2].x = position.x + cosr * scale.x + sinr * scale.y * partial;
+				this.vertices[quad_index + 3].x = position.x + cosr * scale.x - sinr * scale.y * partial;
+				this.vertices[quad_index].y = -position.y - cosr * scale.y * partial + sinr * scale.x;
+				this.vertices[quad_index + 1].y = -position.y + cosr * scale.y * partial + sinr * scale.x;
+				this.vertices[quad_index + 2].y = -position.y + cosr * scale.y * partial - sinr * scale.x;
+				this.vertices[quad_index + 3].y = -position.y - cosr * scale.y * partial - sinr * scale.x;
 				this.z_offset += this.z_offset_inc;
-				this.vertices[num3].z = (this.vertices[num3 + 1].z = (this.vertices[num3 + 2].z = (this.vertices[num3 + 3].z = this.z_offset)));
-				this.colors[num3] = (this.colors[num3 + 1] = (this.colors[num3 + 2] = (this.colors[num3 + 3] = color)));
+				this.vertices[quad_index].z = (this.vertices[quad_index + 1].z = (this.vertices[quad_index + 2].z = (this.vertices[quad_index + 3].z = this.z_offset)));
+				this.colors[quad_index] = (this.colors[quad_index + 1] = (this.colors[quad_index + 2] = (this.colors[quad_index + 3] = color)));
 				float from = this.atlas_left_top[tex_index].y;
 				float to = this.atlas_right_bottom[tex_index].y;
-				float num4 = WeightedAverage(from, to, 0.5f - partial * 0.5f);
-				float num5 = WeightedAverage(from, to, 0.5f + partial * 0.5f);
+				float uv_top = WeightedAverage(from, to, 0.5f - partial * 0.5f);
+				float uv_bottom = WeightedAverage(from, to, 0.5f + partial * 0.5f);
 				if (!flip)
 				{
-					this.UVs[num3].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num3 + 1].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num3 + 2].x = this.atlas_right_bottom[tex_index].x;
-					this.UVs[num3 + 3].x = this.atlas_right_bottom[tex_index].x;
-					this.UVs[num3 + 2].y = num4;
-					this.UVs[num3 + 3].y = num5;
-					this.UVs[num3].y = num5;
-					this.UVs[num3 + 1].y = num4;
+					this.UVs[quad_index].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 1].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 2].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index + 3].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index + 2].y = uv_top;
+					this.UVs[quad_index + 3].y = uv_bottom;
+					this.UVs[quad_index].y = uv_bottom;
+					this.UVs[quad_index + 1].y = uv_top;
 				}
 				else
 				{
-					this.UVs[num3].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num3 + 1].x = this.atlas_left_top[tex_index].x;
-					this.UVs[num3 + 2].x = this.atlas_right_bottom[tex_index].x;
-					this.UVs[num3 + 3].x = this.atlas_right_bottom[tex_index].x;
-					this.UVs[num3].y = num4;
-					this.UVs[num3 + 1].y = num5;
-					this.UVs[num3 + 2].y = num5;
-					this.UVs[num3 + 3].y = num4;
+					this.UVs[quad_index].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 1].x = this.atlas_left_top[tex_index].x;
+					this.UVs[quad_index + 2].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index + 3].x = this.atlas_right_bottom[tex_index].x;
+					this.UVs[quad_index].y = uv_top;
+					this.UVs[quad_index + 1].y = uv_bottom;
+					this.UVs[quad_index + 2].y = uv_bottom;
+					this.UVs[quad_index + 3].y = uv_top;
 				}
 				this.quadIndex++;
 			}
@@ -131,7 +131,7 @@ namespace Ralvelia
 		/// </summary>
 		public void InitCharInfo()
 		{
-			for (int i = 0; i < 256; i++)
+			for (int i = 0; i < RGame.NUM_TEXT_CHARS; i++)
 			{
 				this.char_infos[i].x = 0;
 				this.char_infos[i].y = 0;
@@ -520,9 +520,9 @@ namespace Ralvelia
 			this.sub_state = 0;
 			// Camera bounds run from (0,45) to (1280,675), with the centre as both start position
 			// and target.
-			Vector2 vector = Vector2.right * 0f + Vector2.up * 45f;
-			Vector2 vector2 = Vector2.right * 1280f + Vector2.up * 675f;
-			this.camera.InitializeCamera(RGame.SCREEN_CENTER, RGame.SCREEN_CENTER, vector, vector2, RGame.SCREEN_CENTER, 1f);
+			Vector2 bounds_min = Vector2.right * 0f + Vector2.up * 45f;
+			Vector2 bounds_max = Vector2.right * 1280f + Vector2.up * 675f;
+			this.camera.InitializeCamera(RGame.SCREEN_CENTER, RGame.SCREEN_CENTER, bounds_min, bounds_max, RGame.SCREEN_CENTER, 1f);
 			this.StarfieldInit();
 			this.PlayMusicTrack(6);
 			this.OVERLAY_BTN_FADE1 = ((!this.game_manager.ipad) ? 0.55f : 0.45f);
@@ -537,13 +537,13 @@ namespace Ralvelia
 			switch (this.game_manager.ipowerful)
 			{
 			case 0:
-				this.FRAMETIME_TOO_SLOW = 0.0333333351f;
+				this.FRAMETIME_TOO_SLOW = 0.033333335f;
 				break;
 			case 1:
 				this.FRAMETIME_TOO_SLOW = 0.025f;
 				break;
 			default:
-				this.FRAMETIME_TOO_SLOW = 0.0199999996f;
+				this.FRAMETIME_TOO_SLOW = 0.02f;
 				break;
 			}
 			// The platform must be initialised before game services start.
@@ -661,8 +661,7 @@ namespace Ralvelia
 				}
 				if (Input.GetKeyDown(KeyCode.Space))
 				{
-					string str = "screenshots/ss_" + Time.timeSinceLevelLoad.ToString();
-					Application.CaptureScreenshot(str + ".png", 4);
+					Application.CaptureScreenshot("screenshots/ss_" + Time.timeSinceLevelLoad.ToString() + ".png", 4);
 				}
 			}
 		}
@@ -673,12 +672,12 @@ namespace Ralvelia
 		/// </summary>
 		public long GetRemainingVPUnlocks()
 		{
-			long num = 0L;
+			long total = 0L;
 			for (int i = 0; i < RGame.U_BASE; i++)
 			{
 				if (!this.unlocks.unlock_coming_soon[i] && !this.unlocks.unlock_complete[i])
 				{
-					num += this.unlocks.unlock_vp[i];
+					total += this.unlocks.unlock_vp[i];
 				}
 			}
 			// Mode 0 is never counted. Modes 1 to 4 each count (j+1)*100 until a wave has been
@@ -687,7 +686,7 @@ namespace Ralvelia
 			{
 				if (this.stats[j].high_wave < 1)
 				{
-					num += (j + 1) * 100;
+					total += (j + 1) * 100;
 				}
 			}
 			// Each of the three locked survival entries adds a flat 250, up to 750.
@@ -695,10 +694,10 @@ namespace Ralvelia
 			{
 				if (this.survival_locked[k])
 				{
-					num += 250L;
+					total += RGame.SURVIVAL_COST;
 				}
 			}
-			return num;
+			return total;
 		}
 	}
 }

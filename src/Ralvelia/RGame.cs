@@ -103,7 +103,7 @@ namespace Ralvelia
 
 		public float rot;
 
-		int start_index = 48;
+		int end_index = 48;
 
 		public CharacterInfo[] char_infos;
 
