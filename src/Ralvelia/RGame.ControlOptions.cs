@@ -15,9 +15,8 @@ namespace Ralvelia
             // case button_type is also left as it was.
             this.tilt_movement = false;
             this.touch_movement = true;
-            MoveInputType move_type = this.control_options.move_type;
 
-            switch (move_type)
+            switch (this.control_options.move_type)
             {
                 case MoveInputType.TOUCH:
                     {
@@ -431,31 +430,31 @@ namespace Ralvelia
         {
             // Both slider ends sit 54 units above OVERLAY_BOTTOM. That is the same 54 that
             // GetSliderSize subtracts.
-            Vector2 vector = Vector2.up * (this.OVERLAY_BOTTOM - 54f);
-            float d = this.GetSliderSize() / 2f;
+            Vector2 button_pos = Vector2.up * (this.OVERLAY_BOTTOM - 54f);
+            float half_size = this.GetSliderSize() / 2f;
             // This turns the fractional TOUCH_OFFSET into a horizontal shift in overlay units. For
             // example, an offset of 0.7 on a width of 1000 moves the slider 700 units to the right
             // of the screen centre.
-            float d2 = (this.OVERLAY_RIGHT - this.OVERLAY_LEFT) * this.TOUCH_OFFSET;
+            float offset_x = (this.OVERLAY_RIGHT - this.OVERLAY_LEFT) * this.TOUCH_OFFSET;
             // Slot 0 is the left end and slot 1 is the right end, spaced half the slider size on
             // either side of the shifted centre.
-            vector.x = RGame.SCREEN_CENTER.x - d + d2;
-            this.buttons_center[0] = vector;
-            vector.x = RGame.SCREEN_CENTER.x + d + d2;
-            this.buttons_center[1] = vector;
+            button_pos.x = RGame.SCREEN_CENTER.x - half_size + offset_x;
+            this.buttons_center[0] = button_pos;
+            button_pos.x = RGame.SCREEN_CENTER.x + half_size + offset_x;
+            this.buttons_center[1] = button_pos;
             // Both conditions are needed. button_type may still hold SPECIAL from an earlier call
             // even after warp_touch has been turned off.
             if (this.control_options.button_type == ButtonLayoutType.SPECIAL && this.control_options.warp_touch)
             {
                 this.double_button_super = false;
-                vector.x = RGame.SCREEN_CENTER.x + d2;
+                button_pos.x = RGame.SCREEN_CENTER.x + offset_x;
                 // The special button is centred between the slider ends and moved by 0.7 times
                 // VOFFSET_SIDE. It reuses the y value that was already set for the ends.
-                vector.y -= this.VOFFSET_SIDE * 0.7f;
+                button_pos.y -= this.VOFFSET_SIDE * 0.7f;
                 // Slot 3 holds the special button. Both its rectangle and its centre are replaced
                 // here.
-                this.buttons[3] = RectButtonVirtual(vector, this.VBUTTON_SIZE_X, this.VBUTTON_SIZE_Y);
-                this.buttons_center[3] = vector;
+                this.buttons[3] = RectButtonVirtual(button_pos, this.VBUTTON_SIZE_X, this.VBUTTON_SIZE_Y);
+                this.buttons_center[3] = button_pos;
             }
         }
     }

@@ -136,7 +136,7 @@ namespace Ralvelia
 
 			// Index 2 is warp and index 3 is super; in double-button mode the extra rects at index
 			// 4 and 5 feed the same counter as their primary.
-			int b = 2;
+			int b = (int)ButtonList.WARP;
 
 			// When warp is driven by touch gestures the warp rect is not polled at all, and
 			// PressedWarp reads the gesture instead.
@@ -162,7 +162,7 @@ namespace Ralvelia
 				}
 			}
 
-			b = 3;
+			b = (int)ButtonList.SUPER;
 
 			if(!double_button_super)
 			{

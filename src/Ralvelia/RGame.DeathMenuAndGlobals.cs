@@ -175,22 +175,22 @@ namespace Ralvelia
             temp_upgrade_value = 0;
             Player p = player_manager.player[0];
             // When this is zero or less, nothing is removed, and the unspent points are written
-            // back as -overall.
-            int overall = p.UpgradeSpent() - GetUpgradePoints();
+            // back as -overage.
+            int overage = p.UpgradeSpent() - GetUpgradePoints();
             for (int i = 3; i >= 0; i--)
             {
                 for (int j = MAX_UPGRADES - 1; j >= 0; j--)
                 {
-                    if (overall > 0 && p.upgrade[j] == i + 1)
+                    if (overage > 0 && p.upgrade[j] == i + 1)
                     {
                         p.upgrade[j]--;
-                        overall -= p.UpgradeCostLevel(j, i);
+                        overage -= p.UpgradeCostLevel(j, i);
                     }
                 }
             }
-            // Negative overall means the last refund went past the debt, and the excess becomes
+            // Negative overage means the last refund went past the debt, and the excess becomes
             // spendable points.
-            p.upgrade_points = -overall;
+            p.upgrade_points = -overage;
         }
 
         public void ReturnToMenu()
@@ -387,7 +387,7 @@ namespace Ralvelia
 				// The pulse wraps so the value does not grow without limit. Sin keeps pulse_out in
 				// the range 0 to 1.
 				pulse = (pulse + FRAMETIME_MINIMUM) % DEGREES_360;
-				pulse_out = (float)(0.5F + 0.5F * Mathf.Sin(pulse));
+				pulse_out = 0.5F + 0.5F * Mathf.Sin(pulse);
 			}
 		}
 
@@ -524,11 +524,11 @@ namespace Ralvelia
 		{
 			// Stars drift 1.5 times faster during the story state. In hyper they move the other
 			// way at 1.5 times the speed.
-			float merge = FRAMETIME_RATIO * ((game_state != GameState.GS_STORY) ? 1.0F : 1.5F) * ((!hyper_mode) ? 1.0F : -1.5F);
+			float speed_scale = FRAMETIME_RATIO * ((game_state != GameState.GS_STORY) ? 1.0F : 1.5F) * ((!hyper_mode) ? 1.0F : -1.5F);
 
 			for (int i = 0; i < NUM_STARS; i++)
 			{
-				star_pos[i].x += star_speed[i] * merge;
+				star_pos[i].x += star_speed[i] * speed_scale;
 
 				// Stars live in a band 2000 units wide around the arena centre. A star that leaves
 				// one edge comes back at the opposite edge with a new height and speed, so the
@@ -550,12 +550,12 @@ namespace Ralvelia
 
 		public float StarfieldY()
 		{
-			float test = UnityEngine.Random.Range(-1.0F, 1.0F);
+			float offset = UnityEngine.Random.Range(-1.0F, 1.0F);
 			// Cubing a uniform value from -1 to 1 keeps its sign but bunches stars toward the
 			// centre line. For example, 0.5 becomes 0.125.
-			test = test * test * test;
+			offset = offset * offset * offset;
 
-			return ARENA_CENTER.y + STAR_RANGE_Y * test;
+			return ARENA_CENTER.y + STAR_RANGE_Y * offset;
 		}
 
 		public Color EnemyColor0(float range) { return Color.Lerp(C_enemy_red0, C_enemy_yellow0, range); }
@@ -722,7 +722,7 @@ namespace Ralvelia
 
 			mouse_tilt = PreviewLabs.PlayerPrefs.GetInt("OPT_TILT", mouse_tilt);
 			// The saved tilt is applied to the camera at once, not just stored.
-			game_manager.bloom.SetCameraCraziness((float)mouse_tilt * 0.75f, (float)mouse_tilt * 0.5f);
+			game_manager.bloom.SetCameraCraziness(mouse_tilt * 0.75f, mouse_tilt * 0.5f);
 			option_sfx = PreviewLabs.PlayerPrefs.GetBool("OPT_SOUNDFX", option_sfx);
 			option_music = PreviewLabs.PlayerPrefs.GetBool("OPT_MUSIC", option_music);
 			auto_upgrade = PreviewLabs.PlayerPrefs.GetBool("OPT_AUTO_UPGRADE", auto_upgrade);
@@ -790,8 +790,8 @@ namespace Ralvelia
 			PreviewLabs.PlayerPrefs.SetInt("OPT_EXTRA_GFX", extra_gfx);
 
 			PreviewLabs.PlayerPrefs.SetInt("CONTROL_MODE", (int)control_options.move_type);
-			PreviewLabs.PlayerPrefs.SetInt("CONTROL_ALIGNMENT", (int)control_options.alignment);
-			PreviewLabs.PlayerPrefs.SetInt("CONTROL_SENSITIVITY", (int)control_options.sensitivity);
+			PreviewLabs.PlayerPrefs.SetInt("CONTROL_ALIGNMENT", control_options.alignment);
+			PreviewLabs.PlayerPrefs.SetInt("CONTROL_SENSITIVITY", control_options.sensitivity);
 			PreviewLabs.PlayerPrefs.SetBool("CONTROL_WARP_TOUCH", control_options.warp_touch);
 			PreviewLabs.PlayerPrefs.SetInt("CONTROL_BUTTON_LAYOUT", control_options.button_layout);
 			PreviewLabs.PlayerPrefs.SetInt("CONTROL_DPAD_WIDTH", control_options.dpad_width);
@@ -816,30 +816,30 @@ namespace Ralvelia
 		{
 			// The hit rect is centred on the button and padded on every side. The button size is a
 			// half-extent, so the width is twice (size + buffer).
-			return new Rect((float)(center.x - (button_large.x + LARGE_BUFFER)), (float)(center.y - (button_large.y + LARGE_BUFFER)), (float)((button_large.x + LARGE_BUFFER) * 2), (float)((button_large.y + LARGE_BUFFER) * 2));
+			return new Rect(center.x - (button_large.x + LARGE_BUFFER), center.y - (button_large.y + LARGE_BUFFER), (button_large.x + LARGE_BUFFER) * 2, (button_large.y + LARGE_BUFFER) * 2);
 		}
 		public Rect RectButtonSmall(Vector2 center)
 		{
-			return new Rect((float)(center.x - (button_small.x + 8F)), (float)(center.y - (button_small.y + 8F)), (float)((button_small.x + 8F) * 2), (float)((button_small.y + 8F) * 2));
+			return new Rect(center.x - (button_small.x + SMALL_BUFFER), center.y - (button_small.y + SMALL_BUFFER), (button_small.x + SMALL_BUFFER) * 2, (button_small.y + SMALL_BUFFER) * 2);
 		}
 		public Rect RectButtonIcon(Vector2 center)
 		{
 			// The same as the small button, but with half the width.
-			return new Rect((float)(center.x - (button_small.x * 0.5F + 8F)), (float)(center.y - (button_small.y + 8F)), (float)((button_small.x * 0.5F + 8F) * 2), (float)((button_small.y + 8F) * 2));
+			return new Rect(center.x - (button_small.x * 0.5F + SMALL_BUFFER), center.y - (button_small.y + SMALL_BUFFER), (button_small.x * 0.5F + SMALL_BUFFER) * 2, (button_small.y + SMALL_BUFFER) * 2);
 		}
 		public Rect RectButtonWave(Vector2 center)
 		{
 			// Example: with a button of 130 by 60, the rect starts at centre minus (138, 68) and
 			// measures 276 by 136.
-			return new Rect((float)(center.x - (button_wave.x + 8F)), (float)(center.y - (button_wave.y + 8F)), (float)((button_wave.x + 8F) * 2), (float)((button_wave.y + 8F) * 2));
+			return new Rect(center.x - (button_wave.x + WAVE_BUFFER), center.y - (button_wave.y + WAVE_BUFFER), (button_wave.x + WAVE_BUFFER) * 2, (button_wave.y + WAVE_BUFFER) * 2);
 		}
 		public Rect RectButtonMode(Vector2 center)
 		{
-			return new Rect((float)(center.x - (button_mode.x + 8F)), (float)(center.y - (button_mode.y + 8F)), (float)((button_mode.x + 8F) * 2), (float)((button_mode.y + 8F) * 2));
+			return new Rect(center.x - (button_mode.x + 8F), center.y - (button_mode.y + 8F), (button_mode.x + 8F) * 2, (button_mode.y + 8F) * 2);
 		}
 		public Rect RectButtonUpgrade(Vector2 center)
 		{
-			return new Rect((float)(center.x - (button_upgrade.x + 4F)), (float)(center.y - (button_upgrade.y + 4F)), (float)((button_upgrade.x + 4F) * 2), (float)((button_upgrade.y + 4F) * 2));
+			return new Rect(center.x - (button_upgrade.x + UPGRADE_BUFFER), center.y - (button_upgrade.y + UPGRADE_BUFFER), (button_upgrade.x + UPGRADE_BUFFER) * 2, (button_upgrade.y + UPGRADE_BUFFER) * 2);
 		}
 
 		//Cost of next

@@ -44,11 +44,9 @@ public partial class RGame{
 			}
 		}
 		// Unlock 7 adds an extra 10 upgrade points.
-		int temp_boost = !unlocks.unlock_complete[7] ? 0 : U_BASE;
+		int temp_boost = !unlocks.unlock_complete[UNLOCK_UPGRADES_BASE] ? 0 : U_BASE;
 
-		int temp = base_u + bonus + temp_boost + temp_upgrade_value*U_BASE;
-
-		return temp;
+		return base_u + bonus + temp_boost + temp_upgrade_value*U_BASE;
 	}
 
 	public int GetUpgradePoints(){
@@ -187,7 +185,7 @@ public partial class RGame{
 	public void 	NewAchievement(string s, long vp, int id){
 		victory_points += vp;
 		// Add vp for high scores.
-		achievements.AchieveAddValue(18, vp);
+		achievements.AchieveAddValue(ACHIEVE_5G_VP_SCORE, vp);
 		// Overlay Score Pulsate
 		overlay_victory_pulse += 4f;
 		// Get UIElement
@@ -232,7 +230,7 @@ public partial class RGame{
 	public void 	NewVP(string s, long vp){
 		victory_points += vp;
 		// Add vp for high scores.
-		achievements.AchieveAddValue(18, vp);
+		achievements.AchieveAddValue(ACHIEVE_5G_VP_SCORE, vp);
 		// Overlay Score Pulsate
 		overlay_victory_pulse += 3f;
 		// Get UIElement
@@ -260,7 +258,7 @@ public partial class RGame{
 			for(int i = 0; i < 3; i++){
 				if(survival_score[i] >= 1000000) count += 1;
 			}
-			achievements.AchieveMax(17, count);
+			achievements.AchieveMax(ACHIEVE_SURVIVE_3_TIMES, count);
 		} else {
 			stats[mode].AddScore(score, hyper_mode);
 			CompositeScoresUpdate();
@@ -276,8 +274,8 @@ public partial class RGame{
 		score_comp_dark = 0;
 		for(int i = 0; i < 6; i++) score_comp_dark += stats[i].high_score_hyper;
 
-		achievements.AchieveMax(15, score_comp_normal);
-		achievements.AchieveMax(15, score_comp_dark);
+		achievements.AchieveMax(ACHIEVE_SCORE_30MIL, score_comp_normal);
+		achievements.AchieveMax(ACHIEVE_SCORE_30MIL, score_comp_dark);
 	}
 
 	public void AddScore(int s){
@@ -327,7 +325,7 @@ public partial class RGame{
 			} else {
 				high_score_normal = high_score_normal <= score_total ? score_total : high_score_normal;
 			}
-			achievements.AchieveAddValue(16, score_total);
+			achievements.AchieveAddValue(ACHIEVE_SCORE_100MIL, score_total);
 		}
 
 		UpdateAllLeaderboards();
@@ -355,8 +353,7 @@ public partial class RGame{
 	public float MapRange(float range_1_max, float range_1_min, float value_1, float range_2_max, float range_2_min){
 		float r1 = range_1_max - range_1_min;
 		float tr = (value_1 - range_1_min)/r1;
-		float ans = tr * (range_2_max - range_2_min) + range_2_min;
-		return ans;
+		return tr * (range_2_max - range_2_min) + range_2_min;
 	}
 
 	/// <summary>
@@ -394,8 +391,7 @@ public partial class RGame{
 	}
 
 	public Vector2 RandomUnitVector(){
-		float temp = Random.Range(0f, DEGREES_360);
-		return AngleToVector(temp);
+		return AngleToVector(Random.Range(0f, DEGREES_360));
 	}
 
 	/// <summary>
@@ -423,7 +419,7 @@ public partial class RGame{
 		Vector2 temp;
 		temp.x = vec1.x - vec2.x;
 		temp.y = vec1.y - vec2.y;
-		return (float)Mathf.Atan2(-temp.y, temp.x);  
+		return Mathf.Atan2(-temp.y, temp.x);  
 	}
 
 	/// <summary>

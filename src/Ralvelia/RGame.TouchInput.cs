@@ -83,8 +83,8 @@ public partial class RGame{
 
         // Buttons are indexed as 0 = move left, 1 = move right, 2 = warp, 3 = super. A duplicate
         // warp or super button on the opposite side uses index + 2, giving 4 or 5.
-        int warp_index 		= 2;
-        int super_index 	= 3;
+        int warp_index 		= (int)ButtonList.WARP;
+        int super_index 	= (int)ButtonList.SUPER;
         // Both double flags are reset so that a layout without a second copy does not inherit one
         // from a previous call.
         double_button_super = double_button_warp = false;
@@ -328,7 +328,7 @@ public partial class RGame{
         }
         // All six button states and the pause state are cleared, so a layout change never leaves a
         // button held.
-        for (int i = 0; i < 6; ++i)
+        for (int i = 0; i < (int)ButtonList.NUM_BUTTONS; ++i)
             buttons_active [i]	= 0;
         pause_active = 0;
     }

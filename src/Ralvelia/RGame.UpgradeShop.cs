@@ -8,14 +8,14 @@ namespace Ralvelia
 	{
 		public void UpgradeShop()
 		{
-			Vector2 ddd = SCREEN_CENTER;
+			Vector2 pos = SCREEN_CENTER;
 			pause_timer += RGame.FRAMETIME_ACTUAL;
 			
 			switch(pause_state)
 			{
 			case 0:
 			{
-				this.ui_player_shop = this.ui_manager[2].CreateUIElement(ddd, 7500, UIElementType.UPGRADE_PLAYER);
+				this.ui_player_shop = this.ui_manager[2].CreateUIElement(pos, 7500, UIElementType.UPGRADE_PLAYER);
 				
 				this.upgrade_select = 0;
 				this.upgrade_column = -1;
@@ -45,24 +45,24 @@ namespace Ralvelia
 				}
 				
 				
-				ddd.x -= STAR_RANGE_Y;
-				ddd.y += 310.0f;
-				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(ddd, 8000, UIElementType.MENU_ITEM, "AUTOFILL");
-				this.menu_rect[0] = this.RectButtonLarge(ddd);
+				pos.x -= STAR_RANGE_Y;
+				pos.y += 310.0f;
+				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "AUTOFILL");
+				this.menu_rect[0] = this.RectButtonLarge(pos);
 				this.ui_manager[2].ui_element[this.menu_ui[0]].unlocked = NeedToUpgrade();
 				
-				ddd.x += 500.0f;
-				this.menu_ui[1] = this.ui_manager[2].CreateUIElement(ddd, 8000, UIElementType.MENU_ITEM, "DONE");
-				this.menu_rect[1] = this.RectButtonLarge(ddd);
+				pos.x += 500.0f;
+				this.menu_ui[1] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "DONE");
+				this.menu_rect[1] = this.RectButtonLarge(pos);
 				this.ui_manager[2].ui_element[this.menu_ui[1]].special = NeedToUpgrade();
 
-				ddd.y = SCREEN_CENTER.y - 320.0f;
-				ddd.x = SCREEN_CENTER.x;
-				this.menu_ui[2] = this.ui_manager[2].CreateUIElement(ddd, 8000, UIElementType.MENU_ITEM, "GET MORE");
-				this.menu_rect[2] = this.RectButtonLarge(ddd);
+				pos.y = SCREEN_CENTER.y - 320.0f;
+				pos.x = SCREEN_CENTER.x;
+				this.menu_ui[2] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "GET MORE");
+				this.menu_rect[2] = this.RectButtonLarge(pos);
 				// Disables GET MORE once all three temporary tiers and the permanent unlock are
 				// owned, because nothing is left to buy.
-				if (temp_upgrade_value > 2 && this.unlocks.unlock_complete[7])
+				if (temp_upgrade_value > 2 && this.unlocks.unlock_complete[UNLOCK_UPGRADES_BASE])
 				{
 					this.ui_manager[2].ui_element[this.menu_ui[2]].unlocked = false;
 				}
@@ -150,7 +150,7 @@ namespace Ralvelia
 									this.ui_manager[2].ui_element[this.menu_ui[1]].flash = true;
 									this.ui_manager[2].DestroyAll();
 
-									Vector2 v = ddd;
+									Vector2 v = pos;
 									v.y -= RGame.MENU_SPACING_LARGE;
 									this.ui_manager[2].CreateUIElement(v, 7500, UIElementType.SMALL_POPUP, "MORE THAN 5 UPGRADE POINTS REMAINING");
 
@@ -256,7 +256,7 @@ namespace Ralvelia
 				this.ui_manager[2].DestroyAll();
 
 				// pause_selection is reset to -1 below so that no row starts highlighted.
-				Vector2 v = ddd - Vector2.up * OO_RIGHT;
+				Vector2 v = pos - Vector2.up * OO_RIGHT;
 				this.menu_ui[6] = this.ui_manager[2].CreateUIElement(v, 7500, UIElementType.SCREEN_TITLE, "GET MORE UPGRADE POINTS",string.Empty, "CURRENT - " + RGame.U_BASE);
 				
 
@@ -296,8 +296,8 @@ namespace Ralvelia
 				this.ui_manager[2].CreateUIElement(v, 7500, UIElementType.SMALL_POPUP, "PERMANENT UNLOCK");
 
 				v.y += 60.0f;
-				this.menu_ui[3] = this.ui_manager[2].CreateUIElement(v, 7000, UIElementType.UNLOCK, unlocks.unlock_name[7], ConvertToScore(unlocks.unlock_vp[7]));
-				this.ui_manager[2].ui_element[this.menu_ui[3]].unlocked = !unlocks.unlock_complete[7];
+				this.menu_ui[3] = this.ui_manager[2].CreateUIElement(v, 7000, UIElementType.UNLOCK, unlocks.unlock_name[UNLOCK_UPGRADES_BASE], ConvertToScore(unlocks.unlock_vp[UNLOCK_UPGRADES_BASE]));
+				this.ui_manager[2].ui_element[this.menu_ui[3]].unlocked = !unlocks.unlock_complete[UNLOCK_UPGRADES_BASE];
 				this.menu_rect[3] = this.RectButtonSmall(v);
 
 
@@ -339,7 +339,7 @@ namespace Ralvelia
 							break;
 
 						case 3: //Unlock Up
-							this.TryToUnlock(unlocks.unlock_vp[7], unlocks.unlock_name[7], unlocks.unlock_desc[7]);
+							this.TryToUnlock(unlocks.unlock_vp[UNLOCK_UPGRADES_BASE], unlocks.unlock_name[UNLOCK_UPGRADES_BASE], unlocks.unlock_desc[UNLOCK_UPGRADES_BASE]);
 							audio.PlayCueUI(GameSounds.GS_UI_BUTTON);
 							break;
 						
@@ -382,7 +382,7 @@ namespace Ralvelia
 					this.ui_manager[2].ui_element[this.menu_ui[0]].display_string = temp_upgrade_value > 0 ? "ACTIVE" : ConvertToScore(GetTempUpgradeCost(1));
 					this.ui_manager[2].ui_element[this.menu_ui[1]].display_string = temp_upgrade_value > 1 ? "ACTIVE" : ConvertToScore(GetTempUpgradeCost(2));
 					this.ui_manager[2].ui_element[this.menu_ui[2]].display_string = temp_upgrade_value > 2 ? "ACTIVE" : ConvertToScore(GetTempUpgradeCost(3));
-					this.ui_manager[2].ui_element[this.menu_ui[3]].unlocked = !unlocks.unlock_complete[7];
+					this.ui_manager[2].ui_element[this.menu_ui[3]].unlocked = !unlocks.unlock_complete[UNLOCK_UPGRADES_BASE];
 					this.ui_manager[2].ui_element[this.menu_ui[6]].display_string3 = "CURRENT - " + GetUpgradePoints();
 				}
 			}
@@ -416,9 +416,9 @@ namespace Ralvelia
 								this.temp_upgrade_value = unlock_selection + 1;
 							break;
 							case 3:
-							this.victory_points -= unlocks.unlock_vp[7];
-								this.unlocks.unlock_complete[7] = true;
-								unlocks.NewUnlock(7);
+							this.victory_points -= unlocks.unlock_vp[UNLOCK_UPGRADES_BASE];
+								this.unlocks.unlock_complete[UNLOCK_UPGRADES_BASE] = true;
+								unlocks.NewUnlock(UNLOCK_UPGRADES_BASE);
 							break;
 						}
 						
@@ -467,7 +467,7 @@ namespace Ralvelia
 		
 		public void TryToUnlock(long vp, string name, string desc)
 		{
-			Vector2 dd;
+			Vector2 pos;
 			if(vp <= this.victory_points)
 			{
 				// pause_selection is the row picked on the GET MORE page (0 to 3). State 6 reads
@@ -477,18 +477,18 @@ namespace Ralvelia
 
 				this.ui_manager[2].DestroyAll();
 				
-				dd = SCREEN_CENTER - Vector2.up * 240.0f;
-				this.ui_manager[2].CreateUIElement(dd, 8000, UIElementType.SCREEN_TITLE, name, string.Empty, ConvertToScore(vp) + " VICTORY POINTS");
-				dd.y += RGame.MENU_SPACING_LARGE;
-				this.ui_manager[2].CreateUIElement(dd, 7000, UIElementType.SMALL_POPUP, desc);
+				pos = SCREEN_CENTER - Vector2.up * 240.0f;
+				this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.SCREEN_TITLE, name, string.Empty, ConvertToScore(vp) + " VICTORY POINTS");
+				pos.y += RGame.MENU_SPACING_LARGE;
+				this.ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SMALL_POPUP, desc);
 				
-				dd.y += RGame.MENU_SPACING_LARGE;
-				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(dd, 8000, UIElementType.MEDIUM_MENU_ITEM, "UNLOCK");
-				this.menu_rect[0] = this.RectButtonSmall(dd);
+				pos.y += RGame.MENU_SPACING_LARGE;
+				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MEDIUM_MENU_ITEM, "UNLOCK");
+				this.menu_rect[0] = this.RectButtonSmall(pos);
 				
-				dd.y += RGame.MENU_SPACING_LARGE;
-				this.menu_ui[1] = this.ui_manager[2].CreateUIElement(dd, 8000, UIElementType.MEDIUM_MENU_ITEM, "CANCEL");
-				this.menu_rect[1] = this.RectButtonSmall(dd);
+				pos.y += RGame.MENU_SPACING_LARGE;
+				this.menu_ui[1] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MEDIUM_MENU_ITEM, "CANCEL");
+				this.menu_rect[1] = this.RectButtonSmall(pos);
 				
 				this.pause_state = 6;
 			}
@@ -496,17 +496,17 @@ namespace Ralvelia
 			{
 				this.ui_manager[2].DestroyAll();
 				
-				dd = SCREEN_CENTER - Vector2.up * 240.0f;
-				this.ui_manager[2].CreateUIElement(dd, 8000, UIElementType.SCREEN_TITLE, name, string.Empty, ConvertToScore(vp) + " VICTORY POINTS");
-				dd.y += RGame.MENU_SPACING_LARGE;
-				this.ui_manager[2].CreateUIElement(dd, 7000, UIElementType.SMALL_POPUP, desc);
+				pos = SCREEN_CENTER - Vector2.up * 240.0f;
+				this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.SCREEN_TITLE, name, string.Empty, ConvertToScore(vp) + " VICTORY POINTS");
+				pos.y += RGame.MENU_SPACING_LARGE;
+				this.ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SMALL_POPUP, desc);
 				
-				dd.y += 160.0f;
-				this.ui_manager[2].CreateUIElement(dd, 7000, UIElementType.SMALL_POPUP, "NOT ENOUGH VICTORY POINTS TO UNLOCK");
+				pos.y += 160.0f;
+				this.ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SMALL_POPUP, "NOT ENOUGH VICTORY POINTS TO UNLOCK");
 				
-				dd.y += RGame.MENU_SPACING_LARGE;
-				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(dd, 8000, UIElementType.MEDIUM_MENU_ITEM, "BACK");
-				this.menu_rect[0] = this.RectButtonSmall(dd);
+				pos.y += RGame.MENU_SPACING_LARGE;
+				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MEDIUM_MENU_ITEM, "BACK");
+				this.menu_rect[0] = this.RectButtonSmall(pos);
 				
 				this.pause_state = 7;
 			}
@@ -606,14 +606,12 @@ namespace Ralvelia
 		
 		public bool AddUpgradePoint(int p, int u)
 		{
-			Player this_player = this.player_manager.player[p];
-			return this_player.UpgradeAdd(u);
+			return this.player_manager.player[p].UpgradeAdd(u);
 		}
 		
 		public bool RemoveUpgradePoint(int p, int u)
 		{
-			Player this_player = this.player_manager.player[p];
-			return this_player.UpgradeRemove(u);
+			return this.player_manager.player[p].UpgradeRemove(u);
 		}
 		
 		public int MaxUpgrade()
@@ -861,8 +859,8 @@ namespace Ralvelia
 				score_bonus = 0;
 
 				ChapterScoreUpdate(this.GetModeNum(this.wave_num), this.score_chapter);
-				this.achievements.AchieveVariety(13, 0);
-				this.achievements.AchieveMax(RGame.MENU_OPTIONS, this.score_total);
+				this.achievements.AchieveVariety(RGame.ACHIEVE_500K_ALL, 0);
+				this.achievements.AchieveMax(RGame.ACHIEVE_SCORE_5MIL_1_LIFE, this.score_total);
 				
 				this.AddToLifetimeScore();
 				this.SaveStats();
