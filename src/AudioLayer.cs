@@ -240,16 +240,14 @@ public class AudioLayer : MonoBehaviour {
 	/// returns to full after 11 calls.
 	/// </summary>
 	public void FastForwardMusic(float amount) {
-		float time = music_source.time;
-		music_source.time = time+amount;
+		music_source.time += amount;
 		//soften the music volume as we skip forward
 		ff_soften = 0.45f;
 		AdjustMusicVolume(ff_soften);
 	}
 
 	public void RewindMusic(float amount) {
-		float time = music_source.time;
-		music_source.time = time-amount;
+		music_source.time -= amount;
 		//soften the music volume as we skip
 		ff_soften = 0.45f;
 		AdjustMusicVolume(ff_soften);

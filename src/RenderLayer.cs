@@ -11,7 +11,7 @@ public class RenderLayer : MonoBehaviour {
 
 	/// <summary>
 	/// Creates the layer's mesh and shows it through the MeshFilter. UnityManager.Awake then hands it
-	/// the game's own arrays of max_quads quads through InitializeArryas.
+	/// the game's own arrays of max_quads quads through InitializeArrays.
 	/// </summary>
 	public void InitRenderLayer(int max_quads) {
 		mesh = new Mesh();
@@ -21,7 +21,7 @@ public class RenderLayer : MonoBehaviour {
 	/// <summary>
 	/// Clear comes first so that triangles never index past a shorter vertex array.
 	/// </summary>
-	public void InitializeArryas(Vector3[] vertices, Vector2[] uvs, Color[] colors, int[] triangles) {
+	public void InitializeArrays(Vector3[] vertices, Vector2[] uvs, Color[] colors, int[] triangles) {
 		mesh.Clear();
 		mesh.vertices = vertices;
 		mesh.uv = uvs;

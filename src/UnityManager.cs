@@ -115,8 +115,8 @@ public class UnityManager : MonoBehaviour {
 		render_layer_ui_script.InitRenderLayer(1000);
 
 		game.InitXArrays();
-		render_layer_script.InitializeArryas(game.vertices, game.UVs,game.colors, game.triIndices);
-		render_layer_ui_script.InitializeArryas(game.u_vertices, game.u_UVs,game.u_colors, game.u_triIndices);
+		render_layer_script.InitializeArrays(game.vertices, game.UVs,game.colors, game.triIndices);
+		render_layer_ui_script.InitializeArrays(game.u_vertices, game.u_UVs,game.u_colors, game.u_triIndices);
 	}
 
 	void Update () {

@@ -49,15 +49,15 @@ namespace Ralvelia {
 			}
 
 			game                                   = gm;
-			achieve_names                          = new string[19];
-			achieve_vp                             = new int[19];
-			achieve_goal                           = new long[19];
-			achieve_value                          = new long[19];
-			achieve_complete                       = new bool[19];
-			achieve_coming_soon                    = new bool[19];
+			achieve_names                          = new string[(int)ACHIEVEMENT.NUM];
+			achieve_vp                             = new int[(int)ACHIEVEMENT.NUM];
+			achieve_goal                           = new long[(int)ACHIEVEMENT.NUM];
+			achieve_value                          = new long[(int)ACHIEVEMENT.NUM];
+			achieve_complete                       = new bool[(int)ACHIEVEMENT.NUM];
+			achieve_coming_soon                    = new bool[(int)ACHIEVEMENT.NUM];
 			// Each RGame constant below must be distinct and within 0–18. A slot left unassigned
 			// keeps goal 0 and a null name, so it would complete on its first check.
-			for(int i = 0; i < 19; i ++) {
+			for(int i = 0; i < (int)ACHIEVEMENT.NUM; i ++) {
 				achieve_value[i]                     = 0;
 				achieve_complete[i]                  = false;
 				achieve_coming_soon[i]               = false;
@@ -151,7 +151,7 @@ namespace Ralvelia {
 
 		public int GetAchievementCount() {
 			int achievements										= 0;
-			for(int i = 0; i < 19; i ++) {
+			for(int i = 0; i < (int)ACHIEVEMENT.NUM; i ++) {
 				if(achieve_complete[i]) {
 					achievements ++;
 				}

@@ -76,7 +76,7 @@ namespace Ralvelia
             {
                 // Wraps the phase at 2π to keep the float small. The menu view swings 190±80 units
                 // to one side of centre, mirrored in hyper mode.
-                this.menu_sway = (this.menu_sway + RGame.FRAMETIME_ACTUAL * 0.4f) % 6.2831855f;
+                this.menu_sway = (this.menu_sway + RGame.FRAMETIME_ACTUAL * 0.4f) % RGame.DEGREES_360;
                 this.screen_center.x = RGame.SCREEN_CENTER.x + (!this.game.hyper_mode ? 1f : -1f) * (190f + Mathf.Sin(this.menu_sway) * 80f);
                 this.screen_center.y = this.game.menu_camera_offset;
                 this.game.game_manager.bloom.UpdateCameraMenu(this.screen_center);
@@ -90,7 +90,6 @@ namespace Ralvelia
         public void CalculateCenter()
         {
             Vector2 new_center = this.focus * this.scale;
-            Vector2 original_center = new_center;
             new_center.x = this.game.MapRange(this.world_bottomright.x * this.scale, this.world_topleft.x * this.scale, new_center.x, (this.world_bottomright.x - this.edge_buffer_scaled.x) * this.scale, (this.world_topleft.x + this.edge_buffer_scaled.x) * this.scale);
             new_center.y = this.game.MapRange(this.world_bottomright.y * this.scale, this.world_topleft.y * this.scale, new_center.y, (this.world_bottomright.y - this.edge_buffer_scaled.y) * this.scale, (this.world_topleft.y + this.edge_buffer_scaled.y) * this.scale);
             new_center.x = this.screen_center.x - new_center.x;
@@ -106,7 +105,6 @@ namespace Ralvelia
         public void CalculateCenter2()
         {
             Vector2 new_center = this.screen_center - this.focus * this.scale;
-            Vector2 original_center = new_center;
             if (new_center.x > this.screen_center.x - (this.world_topleft.x + this.edge_buffer_scaled.x) * this.scale)
             {
                 new_center.x = this.screen_center.x - (this.world_topleft.x + this.edge_buffer_scaled.x) * this.scale;
@@ -209,8 +207,7 @@ namespace Ralvelia
         public Vector2 ProcessShake(CameraShakeType st, float time, float current_strength)
         {
             Vector2 shake = Vector2.zero;
-            CameraShakeType shake_type = st;
-            switch (shake_type)
+            switch (st)
             {
                 case CameraShakeType.PLAYER_HIT:
                     shake = this.game.RandomUnitVector() * (current_strength * 5f);

@@ -300,15 +300,15 @@ namespace Ralvelia {
 			}
 
 			UnityEngine.Debug.Log("MoreGames loading default resources data");
-			TextAsset data_txt2 = (TextAsset) Resources.Load("MoreGamesData", typeof(TextAsset));
+			TextAsset default_data = (TextAsset) Resources.Load("MoreGamesData", typeof(TextAsset));
 			
 			// make sure we fail if there is no default reading data
-			if( data_txt2 == null ) {
+			if( default_data == null ) {
 				UnityEngine.Debug.Log("MoreGamesData not found in Resources");
 				return;
 			}
 
-			if( ReadGameData( data_txt2.text ) ) {
+			if( ReadGameData( default_data.text ) ) {
 				return;
 			}
 
@@ -522,9 +522,9 @@ namespace Ralvelia {
 
 		// news image things
 		public static void OpenNewsLink() {
-			string newlink = GetNewsLink();
-			if( newlink != string.Empty ) {
-				UnityEngine.Application.OpenURL(newlink);
+			string news_link = GetNewsLink();
+			if( news_link != string.Empty ) {
+				UnityEngine.Application.OpenURL(news_link);
 			}
 		}
 
