@@ -118,17 +118,17 @@ namespace Ralvelia
             bool hit_border = false;
             bool hit = false;
             float pos = 0f;
-            if (this.position.x < 0f + this.size)
+            if (this.position.x < RGame.ARENA_LEFT + this.size)
             {
                 hit = true;
                 // The extra 0.25 puts the object just inside the edge, so the next frame's check
                 // does not hit again at once.
-                pos = 0f + this.size + 0.25f;
+                pos = RGame.ARENA_LEFT + this.size + 0.25f;
             }
-            else if (this.position.x > 1280f - this.size)
+            else if (this.position.x > RGame.ARENA_RIGHT - this.size)
             {
                 hit = true;
-                pos = 1280f - this.size - 0.25f;
+                pos = RGame.ARENA_RIGHT - this.size - 0.25f;
             }
             if (hit)
             {
@@ -137,15 +137,15 @@ namespace Ralvelia
             }
             hit_border = hit;
             hit = false;
-            if (this.position.y < 45f + this.size)
+            if (this.position.y < RGame.ARENA_TOP + this.size)
             {
                 hit = true;
-                pos = 45f + this.size + 0.25f;
+                pos = RGame.ARENA_TOP + this.size + 0.25f;
             }
-            else if (this.position.y > 675f - this.size)
+            else if (this.position.y > RGame.ARENA_BOTTOM - this.size)
             {
                 hit = true;
-                pos = 675f - this.size - 0.25f;
+                pos = RGame.ARENA_BOTTOM - this.size - 0.25f;
             }
             if (hit)
             {

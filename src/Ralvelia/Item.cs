@@ -46,11 +46,11 @@ namespace Ralvelia
                 switch (this.type)
                 {
                     case ItemType.ORB:
-                        this.game.achievements.AchieveAdd(1);
+                        this.game.achievements.AchieveAdd(RGame.ACHIEVE_HARVEST_100K_GEMS);
                         this.alive = false;
-                        this.game.player_manager.player[p].AddPower((float)this.game.d_orb_value[this.game.difficulty]);
+                        this.game.player_manager.player[p].AddPower(this.game.d_orb_value[this.game.difficulty]);
                         // Orb score is 50, doubled once that unlock is complete.
-                        this.game.AddScore(50 * (!this.game.unlocks.unlock_complete[4] ? 1 : 2));
+                        this.game.AddScore(50 * (!this.game.unlocks.unlock_complete[RGame.UNLOCK_ENEMY_GEM_BOOST] ? 1 : 2));
                         this.game.particle_manager.CreateParticlePulse(8, this.position, this.game.RandomUnitVector(), UnityEngine.Random.Range(0f, 0.5f), 0.005f, 0f, 0f, Vector2.one * 9f, Vector2.one * 0.7f, this.hue_min, this.hue_max, 0.8f, 1.2f, UnityEngine.Random.Range(1.8f, 2.5f));
                         if (this.game.extra_gfx > 1)
                         {
@@ -62,7 +62,7 @@ namespace Ralvelia
                     case ItemType.POWERUP_SHIELD:
                         // Relies on the three power-up enum values following the value before
                         // them, so type - 1 gives a variety index.
-                        this.game.achievements.AchieveVariety(2, (int)this.type - 1);
+                        this.game.achievements.AchieveVariety(RGame.ACHIEVE_POWERUP_VARIETY_PACK, (int)this.type - 1);
                         this.alive = false;
                         this.game.particle_manager.CreateParticlePulse(this.texture_index, this.position, Vector2.zero, 0f, 0f, 0f, 0f, this.scale * 0.9f, Vector2.one * 0.5f, this.hue_min, this.hue_max, 0.75f, 0.8f, 1f);
                         this.game.particle_manager.CreateParticlePulse(15, this.position, Vector2.zero, 0f, 0f, 0f, 0f, this.scale, Vector2.one * 0.8f, this.hue_min, this.hue_max, 0.75f, 1f, 1.2f);
@@ -89,22 +89,22 @@ namespace Ralvelia
                             this.game.time_bomb = 10f;
                             this.game.ach_slowdown_kills = 0;
                             this.game.audio.PlayCue(22, this.position);
-                            float pulse_speed2 = 0.1f;
+                            float pulse_speed = 0.1f;
                             float pulse_accel = 0.003f;
-                            Vector2 pulse_min_scale = Vector2.right * 4f + Vector2.up * 14f;
-                            Vector2 pulse_max_scale = Vector2.right * 0.05f + Vector2.up * 0.8f;
-                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * 4f, Vector2.right, pulse_speed2 * 1f, pulse_accel, 0f, 0f, pulse_min_scale, pulse_max_scale, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
-                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * 12f, Vector2.right, pulse_speed2 * 1f, pulse_accel, 0f, 0f, pulse_min_scale, pulse_max_scale, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
-                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * -4f, -Vector2.right, pulse_speed2 * 1f, pulse_accel, 0f, 0f, pulse_min_scale, pulse_max_scale, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
-                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * -12f, -Vector2.right, pulse_speed2 * 1f, pulse_accel, 0f, 0f, pulse_min_scale, pulse_max_scale, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
+                            Vector2 pulse_scale = Vector2.right * 4f + Vector2.up * 14f;
+                            Vector2 pulse_scale_speed = Vector2.right * 0.05f + Vector2.up * 0.8f;
+                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * 4f, Vector2.right, pulse_speed * 1f, pulse_accel, 0f, 0f, pulse_scale, pulse_scale_speed, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
+                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * 12f, Vector2.right, pulse_speed * 1f, pulse_accel, 0f, 0f, pulse_scale, pulse_scale_speed, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
+                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * -4f, -Vector2.right, pulse_speed * 1f, pulse_accel, 0f, 0f, pulse_scale, pulse_scale_speed, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
+                            this.game.particle_manager.CreateParticlePulse(9, this.position + Vector2.right * -12f, -Vector2.right, pulse_speed * 1f, pulse_accel, 0f, 0f, pulse_scale, pulse_scale_speed, this.hue_min, this.hue_max, 0.7f, 0.8f, 0.4f);
                             if (this.game.extra_gfx > 0)
                             {
-                                pulse_min_scale.x = 4f;
-                                pulse_min_scale.y = 45f;
-                                pulse_max_scale.x = -0.02f;
-                                pulse_max_scale.y = -0.2f;
-                                this.game.particle_manager.CreatePulseBurst(21, this.position, this.game.extra_gfx * 10, 3.5f, 4.5f, 0.009f, pulse_min_scale, pulse_max_scale, this.hue_min, this.hue_max, 0.7f, 1f, 0.1f, 0.125f);
-                                this.game.particle_manager.CreatePulseBurst(21, this.position, this.game.extra_gfx * 10, 1.5f, 4f, 0.008f, pulse_min_scale, pulse_max_scale * 0.8f, this.hue_min, this.hue_max, 0.7f, 1f, 0.1f, 0.125f);
+                                pulse_scale.x = 4f;
+                                pulse_scale.y = 45f;
+                                pulse_scale_speed.x = -0.02f;
+                                pulse_scale_speed.y = -0.2f;
+                                this.game.particle_manager.CreatePulseBurst(21, this.position, this.game.extra_gfx * 10, 3.5f, 4.5f, 0.009f, pulse_scale, pulse_scale_speed, this.hue_min, this.hue_max, 0.7f, 1f, 0.1f, 0.125f);
+                                this.game.particle_manager.CreatePulseBurst(21, this.position, this.game.extra_gfx * 10, 1.5f, 4f, 0.008f, pulse_scale, pulse_scale_speed * 0.8f, this.hue_min, this.hue_max, 0.7f, 1f, 0.1f, 0.125f);
                             }
                         }
                         else
@@ -248,7 +248,6 @@ namespace Ralvelia
                 this.alpha = Mathf.Min(1f, this.alpha + RGame.FRAMETIME_ACTUAL * this.fade_speed);
             }
             
-            Vector2 anywhere = Vector2.zero;
             switch (this.type)
             {
                 case ItemType.ORB:
@@ -303,8 +302,8 @@ namespace Ralvelia
                     {
                         this.color = HSBColor.ConvertToColor(UnityEngine.Random.Range(this.hue_min, this.hue_max), 0.9f, 1f);
                     }
-                    this.timer = (this.timer + 0.1f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-                    float osc = (float)Mathf.Sin(this.timer) * 1.5f;
+                    this.timer = (this.timer + 0.1f * RGame.FRAMETIME_RATIO) % RGame.DEGREES_360;
+                    float osc = Mathf.Sin(this.timer) * 1.5f;
                     this.scale.x = (this.scale.y = 13f + osc);
                     break;
                 case ItemType.POWERUP_BOMB:
@@ -319,8 +318,8 @@ namespace Ralvelia
                     {
                         this.color = HSBColor.ConvertToColor(UnityEngine.Random.Range(this.hue_min, this.hue_max), 0.75f, 1f);
                     }
-                    this.timer = (this.timer + 0.08f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-                    osc = (float)Mathf.Sin(this.timer) * 2f;
+                    this.timer = (this.timer + 0.08f * RGame.FRAMETIME_RATIO) % RGame.DEGREES_360;
+                    osc = Mathf.Sin(this.timer) * 2f;
                     this.scale.x = (this.scale.y = 28f + osc);
                     break;
                 default:
@@ -341,20 +340,20 @@ namespace Ralvelia
         /// </summary>
         public void CollideWithPlayers()
         {
-            Vector2 dirphere = Vector2.zero;
-            float difference;
+            Vector2 to_player = Vector2.zero;
+            float dist_sq;
             float unlocked_mult = !this.locked ? 1f : 0.25f;
             // Only player 0 is checked.
             for (int p = 0; p < 1; p++)
             {
                 if (this.game.player_manager.player[p].alive && this.game.player_manager.player[p].alpha > 0f)
                 {
-                    dirphere = this.game.player_manager.player[p].position - this.position;
-                    difference = dirphere.sqrMagnitude;
-                    if (difference < (this.size + this.game.player_manager.player[p].size) * (this.size + this.game.player_manager.player[p].size) * this.game.player_manager.player[p].attraction || this.attract_player == p)
+                    to_player = this.game.player_manager.player[p].position - this.position;
+                    dist_sq = to_player.sqrMagnitude;
+                    if (dist_sq < (this.size + this.game.player_manager.player[p].size) * (this.size + this.game.player_manager.player[p].size) * this.game.player_manager.player[p].attraction || this.attract_player == p)
                     {
                         // Fading power-ups can no longer be collected, but fading orbs still can.
-                        if (difference < (this.size + this.game.player_manager.player[p].size) * (this.size + this.game.player_manager.player[p].size) * unlocked_mult)
+                        if (dist_sq < (this.size + this.game.player_manager.player[p].size) * (this.size + this.game.player_manager.player[p].size) * unlocked_mult)
                         {
                             if (!this.fade_die || this.type == ItemType.ORB)
                             {

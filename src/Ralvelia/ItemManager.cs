@@ -86,9 +86,9 @@ namespace Ralvelia
                 }
                 this.item[this.next_item].Create(pos, this.next_item, pt, r, c);
                 this.num_items++;
-                int num = this.next_item;
+                int slot = this.next_item;
                 this.FindNextItem();
-                return num;
+                return slot;
             }
             return -1;
         }

@@ -98,7 +98,7 @@ namespace Ralvelia
 			if (game.new_upgrades)
 			{
 				upgrade_points = game.GetUpgradePoints();
-				for (int i = 0; i < 10; ++i)
+				for (int i = 0; i < RGame.MAX_UPGRADES; ++i)
 				{
 					upgrade[i] = 0;
 				}
@@ -143,7 +143,7 @@ namespace Ralvelia
 			warping = false;
 			vibr_left = 0f;
 			vibr_right = 0f;
-			refire = FLIP_H;
+			refire = 10f;
 			attraction = 5f;
 			power_active = false;
 			orb_meter = 0f;
@@ -168,12 +168,12 @@ namespace Ralvelia
 			{
 				game.particle_manager.CreateDotPulse(4, position, 50, 3.5f, 5f, 0.005f, Vector2.one*7.0f, -0.035f, -0.050f, 0.55f, 0.7f,0.8f,1.0f, 0.2f, 0.25f);
 			}
-			game.particle_manager.CreateParticlePulse(54, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.02f, 0.50f, 0.76f, 0.8f, 1f, FLIP_Y2);
-			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.04f, 0.50f, 0.76f, 0.8f, 1f, FLIP_Y2);
-			Vector2 cut_dir = Vector2.right*3.5f + Vector2.up*50;
-			Vector2 grk_dir = Vector2.right*FLIP_GRW1 + Vector2.up*-0.5f;
-			game.particle_manager.CreatePulseBurst(21, position, 50, 6.0f, 8.0f, 0.005f, cut_dir, grk_dir, 0.55f,0.7f,0.8f,FLIP_Y2, 0.18f, 0.20f);
-			game.particle_manager.CreatePulseBurst(23, position, 35, 4.0f, 5.0f, 0.0065f, cut_dir, grk_dir*0.5f, 0.55f,0.7f,0.8f,1f, 0.2f, 0.25f);
+			game.particle_manager.CreateParticlePulse(54, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.02f, 0.50f, 0.76f, 0.8f, 1f, 0.9f);
+			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.04f, 0.50f, 0.76f, 0.8f, 1f, 0.9f);
+			Vector2 streak_scale = Vector2.right*3.5f + Vector2.up*50;
+			Vector2 streak_scale_speed = Vector2.right*-0.02f + Vector2.up*-0.5f;
+			game.particle_manager.CreatePulseBurst(21, position, 50, 6.0f, 8.0f, 0.005f, streak_scale, streak_scale_speed, 0.55f,0.7f,0.8f,0.9f, 0.18f, 0.20f);
+			game.particle_manager.CreatePulseBurst(23, position, 35, 4.0f, 5.0f, 0.0065f, streak_scale, streak_scale_speed*0.5f, 0.55f,0.7f,0.8f,1f, 0.2f, 0.25f);
 			game.camera.PlayShake(CameraShakeType.BIG_EXPLOSION, 0.75f, true);
 			game.audio.PlayCue(19, position);
 			damage_flash = game.d_player_flash[game.difficulty];
@@ -190,10 +190,10 @@ namespace Ralvelia
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.03f, 0.5f, 0.76f, 0.85f, 1f, 0.8f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.05f, 0.5f, 0.76f, 0.80f, 1f, 0.775f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, scale*0.07f, 0.5f, 0.76f, 0.75f, 1f, 0.75f);
-			Vector2 cut_dir = Vector2.right*3.5f + Vector2.up*60;
-			Vector2 grk_dir = Vector2.right*FLIP_GRW1 + Vector2.up*-0.5f;
-			game.particle_manager.CreatePulseBurst(22, position, 75, 6.5f, 8.5f, 0.005f, cut_dir, grk_dir, 0.55f,0.7f,0.8f,FLIP_Y2, 0.18f, 0.20f);
-			game.particle_manager.CreatePulseBurst(21, position, 80, 3.0f, 6.0f, 0.0065f, cut_dir, grk_dir*0.5f, 0.55f,0.7f,0.8f,1f, 0.175f, 0.25f);
+			Vector2 streak_scale = Vector2.right*3.5f + Vector2.up*60;
+			Vector2 streak_scale_speed = Vector2.right*-0.02f + Vector2.up*-0.5f;
+			game.particle_manager.CreatePulseBurst(22, position, 75, 6.5f, 8.5f, 0.005f, streak_scale, streak_scale_speed, 0.55f,0.7f,0.8f,0.9f, 0.18f, 0.20f);
+			game.particle_manager.CreatePulseBurst(21, position, 80, 3.0f, 6.0f, 0.0065f, streak_scale, streak_scale_speed*0.5f, 0.55f,0.7f,0.8f,1f, 0.175f, 0.25f);
 			game.camera.PlayShake(CameraShakeType.BIG_EXPLOSION, 1.25f, true);
 			game.audio.PlayCue(20, position);
 			if (ui_meter > -1)
@@ -234,7 +234,7 @@ namespace Ralvelia
 				}
 
 				pulse = (pulse + 0.05f) % (Mathf.PI*2f);
-				pulse_out = 0.5f + (float)Mathf.Sin(pulse)*0.5f;
+				pulse_out = 0.5f + Mathf.Sin(pulse)*0.5f;
 				refire = Mathf.Max(0f, refire - 1f*RGame.FRAMETIME_RATIO);
 				meter_flash = Mathf.Max(0f, meter_flash - (RGame.FRAMETIME_ACTUAL*0.75f));
 				damage_flash = Mathf.Max(0, damage_flash - 1);
@@ -283,8 +283,7 @@ namespace Ralvelia
 				}
 				if (ui_meter > -1)
 				{
-					UIElement ui_element = game.ui_manager[1].ui_element[ui_meter];
-					ui_element.anim_state = orb_meter;
+					game.ui_manager[1].ui_element[ui_meter].anim_state = orb_meter;
 				}
 			}
 			else
@@ -322,8 +321,7 @@ namespace Ralvelia
 			}
 			else
 			{
-				int h = game.d_player_health[game.difficulty] + upgrade[0];
-				return h;
+				return game.d_player_health[game.difficulty] + upgrade[0];
 			}
 		}
 
@@ -348,7 +346,7 @@ namespace Ralvelia
 		public void UpdateColor()
 		{
 			color_back = HSBColor.ConvertToColor(0.6f+pulse_out*0.06f, 1f, 0.3f);
-			color0 = HSBColor.ConvertToColor(0.6f+pulse_out*0.04f, FLIP_Y2, 0.5f);
+			color0 = HSBColor.ConvertToColor(0.6f+pulse_out*0.04f, 0.9f, 0.5f);
 			color = HSBColor.ConvertToColor(0.65f-pulse_out*0.06f, 0.8f, 1f);
 			color2 = HSBColor.ConvertToColor(0.65f-pulse_out*0.06f, 0.6f, 1f);
 			color3 = HSBColor.ConvertToColor(0.6f+pulse_out*0.1f, 0.2f, 1f);
@@ -396,7 +394,7 @@ namespace Ralvelia
 		public int UpgradeSpent()
 		{
 			int spent = 0;
-			for (int i = 0; i < 10; ++i)
+			for (int i = 0; i < RGame.MAX_UPGRADES; ++i)
 			{
 				for (int l = 1; l <= upgrade[i]; ++l)
 				{
@@ -439,13 +437,13 @@ namespace Ralvelia
 		{
 			if (warping)
 			{
-				game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*-0.01f, 0.58f, 0.67f, FLIP_Y2, 0.55f, 3.0f);
-				Vector2 cut_dir = Vector2.right*3.5f + Vector2.up*50;
-				Vector2 grk_dir = Vector2.right*FLIP_GRW1 + Vector2.up*-0.5f;
-				game.particle_manager.CreateParticleStreaks(23, position, 25f, 20f, 2 + upgrade[1]/2, rotation, cut_dir, grk_dir, 1f, FLIP_H, 0.015f, 0.55f,0.7f,0.8f,1.0f, 1.5f, 3.00f);
+				game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*-0.01f, 0.58f, 0.67f, 0.9f, 0.55f, 3.0f);
+				Vector2 streak_scale = Vector2.right*3.5f + Vector2.up*50;
+				Vector2 streak_scale_speed = Vector2.right*-0.02f + Vector2.up*-0.5f;
+				game.particle_manager.CreateParticleStreaks(23, position, 25f, 20f, 2 + upgrade[1]/2, rotation, streak_scale, streak_scale_speed, 1f, 10f, 0.015f, 0.55f,0.7f,0.8f,1.0f, 1.5f, 3.00f);
 				if (game.extra_gfx > 0)
 				{
-					game.particle_manager.CreateParticleStreaks(21, position, 25f, 20f, 1 + game.extra_gfx, rotation, cut_dir, grk_dir, 2.0f, FLIP_H, 0.015f, 0.55f,0.7f,0.8f,1.0f, 1.5f, 2.00f);
+					game.particle_manager.CreateParticleStreaks(21, position, 25f, 20f, 1 + game.extra_gfx, rotation, streak_scale, streak_scale_speed, 2.0f, 10f, 0.015f, 0.55f,0.7f,0.8f,1.0f, 1.5f, 2.00f);
 				}
 			}
 			if (flipping)
@@ -466,16 +464,16 @@ namespace Ralvelia
 				movement.y = 0f;
 				if (flipped)
 				{
-					position.y = 45f + size;
+					position.y = RGame.ARENA_TOP + size;
 				}
 				else
 				{
-					position.y = 675-size;
+					position.y = RGame.ARENA_BOTTOM-size;
 				}
 			}
-			else if (position.y < 45f + size-0.1f)
+			else if (position.y < RGame.ARENA_TOP + size-0.1f)
 			{
-				position.y = 45f + size;
+				position.y = RGame.ARENA_TOP + size;
 				if (flipped)
 				{
 					warping = false;
@@ -483,9 +481,9 @@ namespace Ralvelia
 					WarpHitEffects();
 				}
 			}
-			else if (position.y > 675-size+0.1f)
+			else if (position.y > RGame.ARENA_BOTTOM-size+0.1f)
 			{
-				position.y = 675-size;
+				position.y = RGame.ARENA_BOTTOM-size;
 				if (!flipped)
 				{
 					warping = false;
@@ -497,15 +495,15 @@ namespace Ralvelia
 			float x_fix = position.x;
 			// The ship is kept PLAYER_SIDE_BUFFER plus size from either side of the 1280-wide
 			// arena. Horizontal velocity is killed when clamped.
-			if (position.x < 0 + size + PLAYER_SIDE_BUFFER)
+			if (position.x < RGame.ARENA_LEFT + size + PLAYER_SIDE_BUFFER)
 			{
 				constr = true;
-				x_fix = 0 + size + PLAYER_SIDE_BUFFER;
+				x_fix = RGame.ARENA_LEFT + size + PLAYER_SIDE_BUFFER;
 			}
-			else if (position.x > 1280 - size - PLAYER_SIDE_BUFFER)
+			else if (position.x > RGame.ARENA_RIGHT - size - PLAYER_SIDE_BUFFER)
 			{
 				constr = true;
-				x_fix = 1280 - size - PLAYER_SIDE_BUFFER;
+				x_fix = RGame.ARENA_RIGHT - size - PLAYER_SIDE_BUFFER;
 			}
 			if (constr)
 			{
@@ -518,7 +516,7 @@ namespace Ralvelia
 		{
 			game.particle_manager.CreateParticlePulse(48, position, Vector2.zero, 0, 0, 0, 0, scale, Vector2.one*1.7f, 0.55f, 0.75f, 0.7f, 0.7f, 1.2f);
 			game.particle_manager.CreateParticlePulse(48, position, Vector2.zero, 0, 0, 0, 0, scale*0.5f, Vector2.one*3.0f, 0.55f, 0.75f, 0.7f, 0.7f, 1.2f);
-			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.2f, 0.58f, 0.68f, 0.8f, FLIP_Y2, 1.1f);
+			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.2f, 0.58f, 0.68f, 0.8f, 0.9f, 1.1f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.4f, 0.58f, 0.68f, 0.8f, 0.85f, 1.1f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.6f, 0.58f, 0.68f, 0.8f, 0.8f, 1.1f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale*1.1f, Vector2.one*1f, 0.58f, 0.68f, 0.8f, 1f, 1.1f);
@@ -535,32 +533,32 @@ namespace Ralvelia
 			game.particle_manager.CreateParticlePulse(48, position, Vector2.zero, 0, 0, 0, 0, scale, Vector2.one*1.7f, 0.55f, 0.75f, 0.7f, 0.7f, 1.2f);
 			if (game.extra_gfx > 1)
 			{
-				Vector2 cut_dir = Vector2.up*45f + Vector2.right*3.0f;
-				Vector2 grk_dir = Vector2.zero;
-				grk_dir.x = FLIP_GRW1*2f;
-				grk_dir.y = -1f;
-				game.particle_manager.CreateParticleStreaks(21, position, 30f, 20f, 20, Mathf.PI, cut_dir, grk_dir, 2.5f, 6.5f, 0.005f, 0.55f,0.7f,0.8f,1.5f, 1.5f, 2.50f);
-				game.particle_manager.CreateParticleStreaks(21, position, 30f, 20f, 20, 0f, cut_dir, grk_dir, 2.5f, 6.5f, 0.005f, 0.55f,0.7f,0.8f,1.5f, 1.5f, 2.50f);
-				cut_dir.y = 55f;
-				game.particle_manager.CreateParticleStreaks(9, position, 30f, 30f, 8, 0f, cut_dir, grk_dir, 0f, 0f, 0.005f, 0.55f,0.7f,0.8f,1.5f, 1.5f, 2.00f);
+				Vector2 streak_scale = Vector2.up*45f + Vector2.right*3.0f;
+				Vector2 streak_scale_speed = Vector2.zero;
+				streak_scale_speed.x = -0.04f;
+				streak_scale_speed.y = -1f;
+				game.particle_manager.CreateParticleStreaks(21, position, 30f, 20f, 20, Mathf.PI, streak_scale, streak_scale_speed, 2.5f, 6.5f, 0.005f, 0.55f,0.7f,0.8f,1.5f, 1.5f, 2.50f);
+				game.particle_manager.CreateParticleStreaks(21, position, 30f, 20f, 20, 0f, streak_scale, streak_scale_speed, 2.5f, 6.5f, 0.005f, 0.55f,0.7f,0.8f,1.5f, 1.5f, 2.50f);
+				streak_scale.y = 55f;
+				game.particle_manager.CreateParticleStreaks(9, position, 30f, 30f, 8, 0f, streak_scale, streak_scale_speed, 0f, 0f, 0.005f, 0.55f,0.7f,0.8f,1.5f, 1.5f, 2.00f);
 			}
-			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.2f, 0.58f, 0.68f, 0.8f, FLIP_Y2, 1.1f);
+			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.2f, 0.58f, 0.68f, 0.8f, 0.9f, 1.1f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.4f, 0.58f, 0.68f, 0.8f, 0.85f, 1.1f);
 			game.particle_manager.CreateParticlePulse(53, position, Vector2.zero, 0, 0, rotation, 0, scale, Vector2.one*0.6f, 0.58f, 0.68f, 0.8f, 0.8f, 1.1f);
 			game.audio.PlayCue(37, position);
 			game.camera.PlayShake(CameraShakeType.PLAYER_HIT, 1f, false);
 			// Arrival briefly boosts gem attraction. ProcessInput resets it from
 			// attraction_no_fire on the next frame.
-			attraction = FLIP_H * attraction_upgrade[upgrade[9]];
+			attraction = 10f * attraction_upgrade[upgrade[9]];
 			refire = 12;
 			warp_refire = 12;
-			if (game.unlocks.unlock_complete[6])
+			if (game.unlocks.unlock_complete[RGame.UNLOCK_WARP_BULLETS])
 			{
 				Vector2 pp = position;
 				pp.y = RGame.ARENA_CENTER.y*0.6f;
 				Vector2 ps = 630f * Vector2.up;
 				ps.x = 6;
-				game.particle_manager.CreateParticlePulse(59, pp, Vector2.zero, 0f, 0, rotation, 0f, ps, Vector2.right*2.5f, 0.58f, 0.68f, FLIP_Y2, 0.8f, 2.5f);
+				game.particle_manager.CreateParticlePulse(59, pp, Vector2.zero, 0f, 0, rotation, 0f, ps, Vector2.right*2.5f, 0.58f, 0.68f, 0.9f, 0.8f, 2.5f);
 				game.particle_manager.CreateParticlePulse(59, pp, Vector2.zero, 0f, 0, rotation, 0f, ps, Vector2.right*1f, 0.58f, 0.68f, 0.8f, 0.8f, 1.9f);
 				game.projectile_manager.WarpWipe(position.x, 70);
 				game.enemy_manager.WarpWipe(position.x, 70);
@@ -727,7 +725,7 @@ namespace Ralvelia
 			else
 			{
 				move_vec.x = game.PressingDirection();
-				int a = accel_dir;
+				int prev_accel_dir = accel_dir;
 				if (move_vec.x == 0)
 				{
 					accel_dir = 0;
@@ -740,7 +738,7 @@ namespace Ralvelia
 				{
 					accel_dir = -1;
 				}
-				if (accel_dir == a || accel_dir == 0)
+				if (accel_dir == prev_accel_dir || accel_dir == 0)
 				{
 					accel_factor = Mathf.Min(1f, accel_factor + RGame.FRAMETIME_ACTUAL);
 				}
@@ -817,7 +815,7 @@ namespace Ralvelia
 				flipping = true;
 				game.enemy_manager.PlayerWarp(this);
 				game.audio.PlayCue(38, position);
-				game.achievements.AchieveAdd(0);
+				game.achievements.AchieveAdd(RGame.ACHIEVE_WARP_100X);
 			}
 			// The decrement comes after the warp check, so a fresh warp starts its cooldown on the
 			// next frame. WarpHitEffects sets it to 12 on arrival.
@@ -904,10 +902,10 @@ namespace Ralvelia
 		{
 			segments_full--;
 			game.camera.PlayShake(CameraShakeType.PLAYER_HIT, 0.5f, false);
-			if (game.unlocks.unlock_complete[9])
+			if (game.unlocks.unlock_complete[RGame.UNLOCK_TRIPLE_SUPER])
 			{
 				Vector2 offset = Vector2.zero;
-				offset.y = !flipped ? -10f : FLIP_H;
+				offset.y = !flipped ? -10f : 10f;
 				float start_angle = -Mathf.PI/3f;
 				for (int i = 0; i < 21; ++i)
 				{
@@ -944,20 +942,20 @@ namespace Ralvelia
 				Vector2 offset = Vector2.zero;
 				offset.x = 0;
 				offset.y = !flipped ? -20 : 20;
-				int pan = (!game.unlocks.unlock_complete[8] ? 2 : 3) + upgrade[2];
+				int num_shots = (!game.unlocks.unlock_complete[RGame.UNLOCK_EXTRA_SHOT] ? 2 : 3) + upgrade[2];
 				// The spread per shot is divided by the shot count, so more shots don't widen the
 				// fan in proportion.
-				vary = upgrade[5]*6f/pan;
-				for (int i = 0; i < pan; ++i)
+				vary = upgrade[5]*6f/num_shots;
+				for (int i = 0; i < num_shots; ++i)
 				{
 					if (game.rainbow_shots)
 					{
 						game.rainbow_shots_cycle = (game.rainbow_shots_cycle + 0.012f) % 1f;
 					}
-					// Shots are centred on the ship, 11 units apart. For pan=3 the offsets are
+					// Shots are centred on the ship, 11 units apart. For num_shots=3 the offsets are
 					// -11, 0 and 11, mirrored for the flipped side.
-					offset.x = (0.5f + pan*-0.5f + i)*(!flipped?1:-1)*11f;
-					angle = (0.5f + pan*-0.5f + i)*0.02f*vary;
+					offset.x = (0.5f + num_shots*-0.5f + i)*(!flipped?1:-1)*11f;
+					angle = (0.5f + num_shots*-0.5f + i)*0.02f*vary;
 					game.projectile_manager.CreateProjectile(position+offset, rotation + angle, ProjectileType.PLAYER_VULCAN, player_num);
 
 				}

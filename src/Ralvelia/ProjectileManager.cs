@@ -227,7 +227,7 @@ namespace Ralvelia
 						s.UpdateMotionSimple();
 					}
 
-					if(s.position.x < 0.0f || s.position.x > 1280.0f || s.position.y < 45.0f || s.position.y > RGame.ARENA_BOTTOM)
+					if(s.position.x < RGame.ARENA_LEFT || s.position.x > RGame.ARENA_RIGHT || s.position.y < RGame.ARENA_TOP || s.position.y > RGame.ARENA_BOTTOM)
 					{
 						s.alive = false;
 					}
