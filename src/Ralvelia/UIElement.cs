@@ -120,8 +120,7 @@ namespace Ralvelia
 			this.rotation = 0f;
 			this.death_timer = -1f;
 			// The POWER_METER branch assigns the same fade speed as the default.
-			UIElementType uielementType = this.type;
-			if (uielementType == UIElementType.POWER_METER)
+			if (this.type == UIElementType.POWER_METER)
 			{
 				this.fade_speed = 2f;
 			}
@@ -194,7 +193,7 @@ namespace Ralvelia
 				// precision. In the pulse formulas, anim_state = 0.5 + 0.5·sin gives a range of 0
 				// to 1.
 				this.anim_state = (this.anim_state + 0.05f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state2 = 0.5f + (float)Mathf.Sin(this.anim_state) * 0.5f;
+				this.anim_state2 = 0.5f + Mathf.Sin(this.anim_state) * 0.5f;
 				this.anim_state3 = Mathf.Max(0f, this.anim_state3 - RGame.FRAMETIME_ACTUAL);
 				break;
 			case UIElementType.ROUND_BONUS:
@@ -211,7 +210,7 @@ namespace Ralvelia
 					this.anim_state2 = (this.anim_state2 + 0.08f * RGame.FRAMETIME_RATIO) % 6.2831855f;
 					// A flashing popup or menu item pulses between 0 and 0.8. When it stops
 					// flashing, the pulse decays to 0 within 0.2 s (at a rate of 4 per second).
-					this.anim_state = 0.4f + 0.4f * (float)Mathf.Sin(this.anim_state2);
+					this.anim_state = 0.4f + 0.4f * Mathf.Sin(this.anim_state2);
 				}
 				else if (this.anim_state > 0f)
 				{
@@ -238,7 +237,7 @@ namespace Ralvelia
 				if (this.flash)
 				{
 					this.anim_state2 = (this.anim_state2 + 0.08f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-					this.anim_state = 0.4f + 0.4f * (float)Mathf.Sin(this.anim_state2);
+					this.anim_state = 0.4f + 0.4f * Mathf.Sin(this.anim_state2);
 				}
 				else
 				{
@@ -253,24 +252,24 @@ namespace Ralvelia
 				break;
 			case UIElementType.SCROLLER:
 				this.anim_state2 = (this.anim_state2 + 0.08f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				break;
 			case UIElementType.SLIDER_CONTROL:
 				this.anim_state2 = (this.anim_state2 + 0.07f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				break;
 			case UIElementType.TITLE_CROSSFIRE:
 				this.anim_state2 = (this.anim_state2 + 0.04f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				break;
 			case UIElementType.BACKGROUND_UI:
 			case UIElementType.SURVIVAL_INFO:
 				this.anim_state2 = (this.anim_state2 + 0.06f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				break;
 			case UIElementType.CONGRATS:
 				this.anim_state2 = (this.anim_state2 + 0.08f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				if (this.alpha > 0.99f)
 				{
 					// anim_state3 runs from 0 to 2 over two seconds once the element is fully
@@ -282,13 +281,13 @@ namespace Ralvelia
 				break;
 			case UIElementType.SCREEN_TITLE:
 				this.anim_state2 = (this.anim_state2 + 0.06f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				break;
 			case UIElementType.SCOREBOARD:
 			case UIElementType.MODE_SCORE:
 			case UIElementType.MODE_ARROW:
 				this.anim_state2 = (this.anim_state2 + 0.04f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				break;
 			case UIElementType.STORY_TEXT:
 				// anim_state4 acts as a start delay in seconds: the text stays invisible, because
@@ -347,7 +346,7 @@ namespace Ralvelia
 						this.game.audio.PlayCueUI(39);
 					}
 					this.anim_state2 = (this.anim_state2 + 0.08f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-					this.anim_state = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+					this.anim_state = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 					if (this.death_timer > 0f)
 					{
 						this.death_timer = Mathf.Max(0f, this.death_timer - RGame.FRAMETIME_ACTUAL);
@@ -377,7 +376,7 @@ namespace Ralvelia
 			case UIElementType.UNLOCK:
 			case UIElementType.MENU_CRYSTAL:
 				this.anim_state2 = (this.anim_state2 + 0.05f * RGame.FRAMETIME_RATIO) % 6.2831855f;
-				this.anim_state3 = 0.5f + 0.5f * (float)Mathf.Sin(this.anim_state2);
+				this.anim_state3 = 0.5f + 0.5f * Mathf.Sin(this.anim_state2);
 				if (this.flash)
 				{
 					this.flash = false;
@@ -573,8 +572,7 @@ namespace Ralvelia
 			this.game.DrawQuadUI(vector, 800f, 8f, this.game.C_ui_backdrop2, this.alpha, 60);
 			vector.y -= 610f;
 			this.game.DrawQuadUI(vector, 800f, 8f, this.game.C_ui_backdrop2, this.alpha, 60);
-			int num = this.special2;
-			switch (num)
+			switch (this.special2)
 			{
 			case 0:
 			{
@@ -591,9 +589,9 @@ namespace Ralvelia
 				// This folds the 0..1 loop into a triangle wave. Worked numbers: (min(t, 1 - t) -
 				// 0.25) * 1.5 runs from -0.375 to +0.375 and back, swinging the ship between the
 				// arrows.
-				float num6 = (((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) - 0.25f) * 1.5f;
-				this.game.DrawQuadUI(vector + zero * num6 - Vector2.up * 20f + Vector2.right * 45f, 15f, UnityEngine.Random.Range(50f, 60f), this.game.C_ui_outline2, 0.8f * this.alpha, 9);
-				this.game.DrawQuadUIRotatedFlip(vector + zero * num6, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
+				float swing = (((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) - 0.25f) * 1.5f;
+				this.game.DrawQuadUI(vector + zero * swing - Vector2.up * 20f + Vector2.right * 45f, 15f, UnityEngine.Random.Range(50f, 60f), this.game.C_ui_outline2, 0.8f * this.alpha, 9);
+				this.game.DrawQuadUIRotatedFlip(vector + zero * swing, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
 				vector.y += 70f;
 				this.DrawStringLarge("SLIDE TO MOVE SHIP", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				vector.y += 80f;
@@ -635,26 +633,26 @@ namespace Ralvelia
 					vector.y += 90f;
 					zero.x = -100f;
 					this.PM_SIZE = 42f;
-					int num2 = 3;
+					int segments = 3;
 					// The supermeter demo fills one segment every quarter of the cycle. From
-					// anim_state 0.75 on, num3 = 3, so all segments show full and num4 is clamped
+					// anim_state 0.75 on, segments_full = 3, so all segments show full and fill is clamped
 					// to 1.
-					int num3 = (int)(this.anim_state / 0.25f);
-					float num4 = (num3 >= num2) ? 1f : (this.anim_state / 0.25f % 1f);
+					int segments_full = (int)(this.anim_state / 0.25f);
+					float fill = (segments_full >= segments) ? 1f : (this.anim_state / 0.25f % 1f);
 					Color color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.775f, 0.825f), 1f, 0.75f);
 					Color color3 = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.7f, 0.9f), 0.7f, 1f);
 					Color color4 = HSBColor.ConvertToColor(0.8f, 1f, 0.5f);
-					for (int i = 0; i < num2; i++)
+					for (int i = 0; i < segments; i++)
 					{
-						if (num3 > i)
+						if (segments_full > i)
 						{
 							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, color2, this.alpha, 67);
 							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, color3, this.alpha, 66);
 						}
-						else if (num3 + 1 > i)
+						else if (segments_full + 1 > i)
 						{
 							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color4, this.alpha, 67);
-							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_EMPTY * num4, this.PM_SIZE * PM_POWER_EMPTY * num4, 0.7853982f, color2, this.alpha, 66);
+							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_EMPTY * fill, this.PM_SIZE * PM_POWER_EMPTY * fill, 0.7853982f, color2, this.alpha, 66);
 						}
 						else
 						{
@@ -670,7 +668,7 @@ namespace Ralvelia
 				this.DrawStringLarge((this.special2 == 1) ? "SUPERFIRE" : "SUPERFIRE REMINDER", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
 				vector.y += 85f;
 				zero.x = 0f;
-				float num5 = ((!(this.anim_state2 > 0.5f)) ? this.anim_state2 : (1f - this.anim_state2)) - 0.25f;
+				float swing = ((!(this.anim_state2 > 0.5f)) ? this.anim_state2 : (1f - this.anim_state2)) - 0.25f;
 				// This is 0 in the first half of the cycle and then falls from 1 to 0. It is
 				// written into anim_state3, which this element does not use elsewhere while
 				// drawing TUTORIAL.
@@ -678,7 +676,7 @@ namespace Ralvelia
 				color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight2, this.anim_state3);
 				Color color5 = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state3);
 				this.game.DrawQuadUI(vector, 40f, 40f, color5, this.alpha, 71);
-				this.game.DrawQuadUIRotated(vector + Vector2.right * 55f - Vector2.up * (-25f + 30f * num5), 60f, 45f, 0f, color, this.alpha, 78);
+				this.game.DrawQuadUIRotated(vector + Vector2.right * 55f - Vector2.up * (-25f + 30f * swing), 60f, 45f, 0f, color, this.alpha, 78);
 				this.DrawStringSmallAlpha("SUPERFIRE!", vector - Vector2.right * 60f, 1.5f, StringOffset.RIGHT, color, this.anim_state3 * this.alpha);
 				vector.y += 100f;
 				this.DrawStringLarge("USES ONE SEGMENT OF METER", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
@@ -702,21 +700,21 @@ namespace Ralvelia
 				zero = Vector2.right * (this.game.US_COLUMN_SPACING * -4.5f);
 				// The number of demo upgrade levels lit goes 0 to 4 and back. Worked numbers: the
 				// triangle peak of 0.5 * 8.6 + 0.5 gives 4.8, which truncates to 4.
-				int num7 = (int)(((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) * 8.6f + 0.5f);
-				float num8 = Mathf.Sin(this.anim_state * 6.2831855f);
-				color = ((num7 > 0) ? this.game.C_ui_outline1 : this.game.C_ui_backdrop1);
+				int levels_lit = (int)(((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) * 8.6f + 0.5f);
+				float pulse = Mathf.Sin(this.anim_state * 6.2831855f);
+				color = ((levels_lit > 0) ? this.game.C_ui_outline1 : this.game.C_ui_backdrop1);
 				this.game.DrawQuadUI(vector + zero, 27f, 27f, color, this.alpha, 75);
-				if (num7 == 0)
+				if (levels_lit == 0)
 				{
 					this.game.DrawQuadUI(vector + zero, 32f, 32f, color, this.alpha, 75);
 				}
 				zero.x += this.game.US_COLUMN_SPACING * 1.5f;
 				for (int j = 0; j < 4; j++)
 				{
-					if (num7 > j)
+					if (levels_lit > j)
 					{
-						color = Color.Lerp(this.game.C_ui_highlight2, this.game.C_ui_outline2, num8);
-						this.game.DrawQuadUI(vector + zero, 44f + num8 * 2f, 44f + num8 * 2f, color, this.alpha, 56);
+						color = Color.Lerp(this.game.C_ui_highlight2, this.game.C_ui_outline2, pulse);
+						this.game.DrawQuadUI(vector + zero, 44f + pulse * 2f, 44f + pulse * 2f, color, this.alpha, 56);
 						color = this.game.C_ui_highlight1;
 						color.a = this.alpha;
 						// The demo cost labels read 3, 3, 4, 4, computed as 3 + j/2 with integer
@@ -731,15 +729,15 @@ namespace Ralvelia
 						color.a = this.alpha;
 						this.game.DrawStringAlignCenter((3 + j / 2).ToString(), vector + zero, this.game.US_BUTTON_SIZE * 0.5f, color);
 					}
-					if (j == num7 - 1)
+					if (j == levels_lit - 1)
 					{
 						this.game.DrawQuadUI(vector + zero, 49f, 49f, color, this.alpha, 75);
 					}
 					zero.x += this.game.US_COLUMN_SPACING * 2f;
 				}
 				zero.x = 350f;
-				float num9 = (((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) - 0.25f) * 2f;
-				this.game.DrawQuadUIRotatedFlip(vector + zero * num9 - Vector2.right * 70f + Vector2.up * 30f, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
+				float swing = (((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) - 0.25f) * 2f;
+				this.game.DrawQuadUIRotatedFlip(vector + zero * swing - Vector2.right * 70f + Vector2.up * 30f, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
 				vector.y += 110f;
 				this.DrawStringLarge("ALLOCATE POINTS TO UPGRADE", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				vector.y += 100f;
@@ -766,7 +764,7 @@ namespace Ralvelia
 			this.game.DrawQuadUIRotated(pos - Vector2.right * 330f, 75f, 3f, -0.7853982f, this.game.C_ui_backdrop1, this.alpha, 60);
 			// This shows the same triangle-and-flash timing as the superfire demo. The trail loop
 			// draws four fading ghosts whose size grows with index plus phase.
-			float num = ((!(this.anim_state2 > 0.5f)) ? this.anim_state2 : (1f - this.anim_state2)) - 0.25f;
+			float swing = ((!(this.anim_state2 > 0.5f)) ? this.anim_state2 : (1f - this.anim_state2)) - 0.25f;
 			this.anim_state3 = (((!(this.anim_state2 > 0.5f)) ? 0f : (1f - this.anim_state2)) * 2f);
 			Vector2 zero = Vector2.zero;
 			zero.x = 170f;
@@ -777,7 +775,7 @@ namespace Ralvelia
 			this.game.DrawQuadUIRotatedFlip(pos - zero, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
 			Color color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight2, this.anim_state3);
 			this.game.DrawQuadUI(pos + zero - Vector2.up * 20f - Vector2.right * 45f, 15f + 70f * (1f - this.anim_state3), 7.5f + 35f * (1f - this.anim_state3), this.game.C_ui_highlight1, this.alpha * this.anim_state3, 76);
-			this.game.DrawQuadUIRotated(pos + zero - Vector2.up * (30f * num), 60f, 45f, 0f, color, this.alpha, 78);
+			this.game.DrawQuadUIRotated(pos + zero - Vector2.up * (30f * swing), 60f, 45f, 0f, color, this.alpha, 78);
 			this.DrawStringSmallAlpha("WARP!", pos, 1.5f, StringOffset.CENTER, color, this.anim_state3 * this.alpha);
 		}
 
@@ -904,10 +902,10 @@ namespace Ralvelia
 
 		public void DrawSliderControl()
 		{
-			float num = this.game.button_large.x - 120f;
+			float slide_range = this.game.button_large.x - 120f;
 			// anim_state4 is the slider value from 0 to 1, set by the caller. Worked numbers: 1
 			// puts the knob at the centre and 0 puts it a full track width minus 120 to the left.
-			Vector2 a = Vector2.right * ((this.anim_state4 - 1f) * num);
+			Vector2 a = Vector2.right * ((this.anim_state4 - 1f) * slide_range);
 			this.game.DrawQuadUI(this.position, this.game.button_large.x, this.game.button_large.y - 5f, this.game.C_ui_backdrop1, this.alpha * 1f, 61);
 			Color color = Color.Lerp(this.game.C_ui_outline2, this.game.C_ui_highlight1, this.anim_state);
 			this.game.DrawQuadUI(this.position + a, 70f, this.game.button_large.y - 20f, color, this.alpha * 0.9f, 61);
@@ -918,9 +916,9 @@ namespace Ralvelia
 		{
 			// anim_state3 is the visible fraction and anim_state4 the scroll position. The
 			// position is clamped to 0..1 so the thumb stays within the 600-unit track.
-			float x = 600f * this.anim_state3;
+			float x = SCROLLER_WIDTH * this.anim_state3;
 			this.anim_state4 = Mathf.Clamp01(this.anim_state4);
-			Vector2 a = Vector2.right * ((this.anim_state4 - 0.5f) * (600f - x));
+			Vector2 a = Vector2.right * ((this.anim_state4 - 0.5f) * (SCROLLER_WIDTH - x));
 			this.game.DrawQuadUI(this.position, 330f, 14f, this.game.C_ui_backdrop1, this.alpha * 1f, 61);
 			Color color = Color.Lerp(this.game.C_ui_outline2, this.game.C_ui_highlight2, this.anim_state);
 			this.game.DrawQuadUI(this.position + a, x * 0.5f, 8f, color, this.alpha * 1f, 60);
@@ -929,7 +927,7 @@ namespace Ralvelia
 		public void DrawAchievements()
 		{
 			Vector2 vector = this.position - Vector2.up * 235f;
-			float num = 29f;
+			float row_spacing = 29f;
 			Achievements achievements = this.game.achievements;
 			// The loop covers a fixed 19 rows, so the achievement arrays must hold at least 19
 			// entries.
@@ -944,7 +942,7 @@ namespace Ralvelia
 				{
 					this.DrawAchievement(achievements.achieve_complete[i], achievements.achieve_vp[i], achievements.achieve_names[i], this.game.ConvertToScore(achievements.achieve_value[i]), vector);
 				}
-				vector.y += num;
+				vector.y += row_spacing;
 			}
 		}
 
@@ -1303,13 +1301,13 @@ namespace Ralvelia
 			this.game.DrawQuadUI(vector, 200f, 13f, this.game.C_ui_backdrop1, this.alpha, 60);
 			this.DrawStringSmall(player.upgrade_string[upgrade_slot], vector, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
 			vector = pos - Vector2.right * 60f;
-			float num = 16f + blink * 1f;
+			float full_size = 16f + blink * 1f;
 			Color color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_highlight2, blink);
 			for (int i = 0; i < 4; i++)
 			{
 				if (points > i)
 				{
-					this.game.DrawQuadUI(vector, num, num, color, this.alpha, 56);
+					this.game.DrawQuadUI(vector, full_size, full_size, color, this.alpha, 56);
 				}
 				else
 				{
@@ -1450,31 +1448,31 @@ namespace Ralvelia
 			a.x += this.game.US_COLUMN_SPACING * 1.5f;
 			for (int i = 0; i < 4; i++)
 			{
-				int num = 0;
-				int num2 = 0;
+				int level_cost = 0;
+				int total_cost = 0;
 				// Levels beyond MaxUpgrade are skipped, but their column spacing is still advanced
 				// so the layout stays fixed.
 				if (i < this.game.MaxUpgrade())
 				{
-					num = player.UpgradeCostLevel(upgrade_slot, i);
-					num2 = player.TotalCost(upgrade_slot, i);
+					level_cost = player.UpgradeCostLevel(upgrade_slot, i);
+					total_cost = player.TotalCost(upgrade_slot, i);
 					if (points > i)
 					{
 						c = Color.Lerp(this.game.C_ui_highlight2, this.game.C_ui_outline2, blink);
 						this.game.DrawQuadUI(pos + a, 44f + blink * 2f, 44f + blink * 2f, c, this.alpha, 56);
 						c = this.game.C_ui_highlight1;
 						c.a = this.alpha;
-						this.game.DrawStringAlignCenter(num.ToString(), pos + a, this.game.US_BUTTON_SIZE * 0.6f, c);
+						this.game.DrawStringAlignCenter(level_cost.ToString(), pos + a, this.game.US_BUTTON_SIZE * 0.6f, c);
 					}
 					else
 					{
 						// Levels the player cannot afford yet, where points are less than the
 						// cumulative cost, are drawn dimmed.
-						c = ((player.upgrade_points < num2) ? this.game.C_ui_backdrop0 : this.game.C_ui_outline1);
+						c = ((player.upgrade_points < total_cost) ? this.game.C_ui_backdrop0 : this.game.C_ui_outline1);
 						this.game.DrawQuadUI(pos + a, 42f, 42f, c, this.alpha, 75);
-						c = ((player.upgrade_points < num2) ? this.game.C_ui_backdrop1 : this.game.C_ui_outline2);
+						c = ((player.upgrade_points < total_cost) ? this.game.C_ui_backdrop1 : this.game.C_ui_outline2);
 						c.a = this.alpha;
-						this.game.DrawStringAlignCenter(num.ToString(), pos + a, this.game.US_BUTTON_SIZE * 0.5f, c);
+						this.game.DrawStringAlignCenter(level_cost.ToString(), pos + a, this.game.US_BUTTON_SIZE * 0.5f, c);
 					}
 					if (i == this.game.upgrade_column - 1 && upgrade_slot == this.game.upgrade_select)
 					{
@@ -1515,8 +1513,7 @@ namespace Ralvelia
 		{
 			Vector2 a = Vector2.zero;
 			a = Vector2.up * -280f;
-			string s = "ACHIEVEMENTS";
-			this.DrawHeader(this.position + a, s, this.anim_state);
+			this.DrawHeader(this.position + a, "ACHIEVEMENTS", this.anim_state);
 			this.DrawAchievements();
 		}
 
@@ -1693,26 +1690,26 @@ namespace Ralvelia
 				color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.7f, 0.9f), 0.7f, 1f);
 				color = HSBColor.ConvertToColor(0.8f, 1f, 0.5f);
 			}
-			int num = player.super_segments;
-			int num2 = player.segments_full;
+			int count = player.super_segments;
+			int segments_full = player.segments_full;
 			// Segments are spaced 2 * PM_SIZE apart and centred on pos. Worked numbers: with 3
 			// segments and size 12 the first sits at x = -24, then 0, then +24.
-			zero.x = (float)(num - 1) * -this.PM_SIZE;
-			for (int i = 0; i < num; i++)
+			zero.x = (float)(count - 1) * -this.PM_SIZE;
+			for (int i = 0; i < count; i++)
 			{
 				if (this.game.rainbow_super)
 				{
-					float num3 = this.game.rainbow_super_cycle + (float)i * 0.1f;
-					c = HSBColor.ConvertToColor(num3, 1f, 0.725f);
-					color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(num3 - 0.1f, num3 + 0.1f), 0.65f, 1f);
-					color = HSBColor.ConvertToColor(num3, 1f, 0.45f);
+					float hue = this.game.rainbow_super_cycle + (float)i * 0.1f;
+					c = HSBColor.ConvertToColor(hue, 1f, 0.725f);
+					color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(hue - 0.1f, hue + 0.1f), 0.65f, 1f);
+					color = HSBColor.ConvertToColor(hue, 1f, 0.45f);
 				}
-				if (num2 > i)
+				if (segments_full > i)
 				{
 					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, c, this.alpha, 67);
 					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, color2, this.alpha, 66);
 				}
-				else if (num2 + 1 > i)
+				else if (segments_full + 1 > i)
 				{
 					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color, this.alpha, 67);
 					// The segment now filling shows an inner diamond scaled by anim_state, so
@@ -1731,19 +1728,19 @@ namespace Ralvelia
 			// 6.1 times and its opacity follows 1 - (1 - t)^3.
 			if (this.anim_state3 > 0.01f)
 			{
-				zero.x = (float)(num - 1) * -this.PM_SIZE;
-				for (int j = 0; j < num; j++)
+				zero.x = (float)(count - 1) * -this.PM_SIZE;
+				for (int j = 0; j < count; j++)
 				{
-					if (num2 - 1 == j)
+					if (segments_full - 1 == j)
 					{
 						if (this.game.rainbow_super)
 						{
-							float num4 = this.game.rainbow_super_cycle + (float)j * 0.1f;
-							color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(num4 - 0.1f, num4 + 0.1f), 0.65f, 1f);
+							float hue = this.game.rainbow_super_cycle + (float)j * 0.1f;
+							color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(hue - 0.1f, hue + 0.1f), 0.65f, 1f);
 						}
-						float num5 = (6.1f - this.anim_state3 * 5f) * this.PM_SIZE * PM_POWER_FULL;
+						float burst_size = (6.1f - this.anim_state3 * 5f) * this.PM_SIZE * PM_POWER_FULL;
 						float a = 1f - (1f - this.anim_state3) * (1f - this.anim_state3) * (1f - this.anim_state3);
-						this.game.DrawQuadUIRotated(pos + zero, num5, num5, 0.7853982f, color2, a * this.alpha, 66);
+						this.game.DrawQuadUIRotated(pos + zero, burst_size, burst_size, 0.7853982f, color2, a * this.alpha, 66);
 					}
 					zero.x += this.PM_SIZE * 2f;
 				}
@@ -1751,12 +1748,12 @@ namespace Ralvelia
 			// The health row sits 2 * PM_SIZE above or below the power row, on the side chosen by
 			// player.flipped, and uses the same centred spacing.
 			zero = Vector2.up * ((!player.flipped) ? (this.PM_SIZE * 2f) : (-this.PM_SIZE * 2f));
-			num = player.GetHealthMax();
-			int num6 = player.health;
-			zero.x = (float)(num - 1) * -this.PM_SIZE;
-			for (int k = 0; k < num; k++)
+			count = player.GetHealthMax();
+			int health = player.health;
+			zero.x = (float)(count - 1) * -this.PM_SIZE;
+			for (int k = 0; k < count; k++)
 			{
-				if (num6 > k)
+				if (health > k)
 				{
 					c = HSBColor.ConvertToColor(0.6f, 0.6f, 1f);
 					this.game.DrawQuadUI(pos + zero, this.PM_SIZE, this.PM_SIZE, c, this.alpha, 69);
@@ -1866,25 +1863,25 @@ namespace Ralvelia
 			case StringOffset.CENTER:
 				// The four diagonal copies offset by 2 units form the outline; the fill is drawn
 				// last so it sits on top.
-				this.game.DrawStringAlignCenter(s, pos + Vector2.right * 2f + Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignCenter(s, pos - Vector2.right * 2f + Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignCenter(s, pos + Vector2.right * 2f - Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignCenter(s, pos - Vector2.right * 2f - Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignCenter(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos + Vector2.right * 2f + Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignCenter(s, pos - Vector2.right * 2f + Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignCenter(s, pos + Vector2.right * 2f - Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignCenter(s, pos - Vector2.right * 2f - Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignCenter(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos + Vector2.right * 2f + Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignRight(s, pos - Vector2.right * 2f + Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignRight(s, pos + Vector2.right * 2f - Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignRight(s, pos - Vector2.right * 2f - Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignRight(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos + Vector2.right * 2f + Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignRight(s, pos - Vector2.right * 2f + Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignRight(s, pos + Vector2.right * 2f - Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignRight(s, pos - Vector2.right * 2f - Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignRight(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos + Vector2.right * 2f + Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignLeft(s, pos - Vector2.right * 2f + Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignLeft(s, pos + Vector2.right * 2f - Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignLeft(s, pos - Vector2.right * 2f - Vector2.up * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignLeft(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos + Vector2.right * 2f + Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignLeft(s, pos - Vector2.right * 2f + Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignLeft(s, pos + Vector2.right * 2f - Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignLeft(s, pos - Vector2.right * 2f - Vector2.up * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignLeft(s, pos, LARGE_STRING * scale, c1);
 				return;
 			default:
 				return;
@@ -1898,16 +1895,16 @@ namespace Ralvelia
 			switch (so)
 			{
 			case StringOffset.CENTER:
-				this.game.DrawStringAlignCenter(s, pos + Vector2.one * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignCenter(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos + Vector2.one * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignCenter(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos + Vector2.one * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignRight(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos + Vector2.one * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignRight(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos + Vector2.one * 2f, 28f * scale, c2);
-				this.game.DrawStringAlignLeft(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos + Vector2.one * 2f, LARGE_STRING * scale, c2);
+				this.game.DrawStringAlignLeft(s, pos, LARGE_STRING * scale, c1);
 				return;
 			default:
 				return;
@@ -1924,13 +1921,13 @@ namespace Ralvelia
 			switch (so)
 			{
 			case StringOffset.CENTER:
-				this.game.DrawStringAlignCenter(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos, LARGE_STRING * scale, c1);
 				return;
 			default:
 				return;
@@ -1943,13 +1940,13 @@ namespace Ralvelia
 			switch (so)
 			{
 			case StringOffset.CENTER:
-				this.game.DrawStringAlignCenter(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos, LARGE_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos, 28f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos, LARGE_STRING * scale, c1);
 				return;
 			default:
 				return;
@@ -1962,13 +1959,13 @@ namespace Ralvelia
 			switch (so)
 			{
 			case StringOffset.CENTER:
-				this.game.DrawStringAlignCenter(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos, SMALL_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos, SMALL_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos, SMALL_STRING * scale, c1);
 				return;
 			default:
 				return;
@@ -1985,13 +1982,13 @@ namespace Ralvelia
 			switch (so)
 			{
 			case StringOffset.CENTER:
-				this.game.DrawStringAlignCenter(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos, SMALL_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos, SMALL_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos, SMALL_STRING * scale, c1);
 				return;
 			default:
 				return;
@@ -2005,16 +2002,16 @@ namespace Ralvelia
 			switch (so)
 			{
 			case StringOffset.CENTER:
-				this.game.DrawStringAlignCenter(s, pos + Vector2.one * 1f, 14f * scale, c2);
-				this.game.DrawStringAlignCenter(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignCenter(s, pos + Vector2.one * 1f, SMALL_STRING * scale, c2);
+				this.game.DrawStringAlignCenter(s, pos, SMALL_STRING * scale, c1);
 				return;
 			case StringOffset.RIGHT:
-				this.game.DrawStringAlignRight(s, pos + Vector2.one * 1f, 14f * scale, c2);
-				this.game.DrawStringAlignRight(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignRight(s, pos + Vector2.one * 1f, SMALL_STRING * scale, c2);
+				this.game.DrawStringAlignRight(s, pos, SMALL_STRING * scale, c1);
 				return;
 			case StringOffset.LEFT:
-				this.game.DrawStringAlignLeft(s, pos + Vector2.one * 1f, 14f * scale, c2);
-				this.game.DrawStringAlignLeft(s, pos, 14f * scale, c1);
+				this.game.DrawStringAlignLeft(s, pos + Vector2.one * 1f, SMALL_STRING * scale, c2);
+				this.game.DrawStringAlignLeft(s, pos, SMALL_STRING * scale, c1);
 				return;
 			default:
 				return;

@@ -62,42 +62,42 @@ namespace Ralvelia
 
 		public int CreateUIElement(Vector2 pos, int sort, UIElementType type)
 		{
-			int num = this.FindFreeElement();
-			if (num > -1)
+			int index = this.FindFreeElement();
+			if (index > -1)
 			{
-				this.ui_element[num].Create(pos, num, sort, type, this.layer);
+				this.ui_element[index].Create(pos, index, sort, type, this.layer);
 			}
-			return num;
+			return index;
 		}
 
 		public int CreateUIElement(Vector2 pos, int sort, UIElementType type, string s1)
 		{
-			int num = this.FindFreeElement();
-			if (num > -1)
+			int index = this.FindFreeElement();
+			if (index > -1)
 			{
-				this.ui_element[num].Create(pos, num, sort, type, this.layer, s1);
+				this.ui_element[index].Create(pos, index, sort, type, this.layer, s1);
 			}
-			return num;
+			return index;
 		}
 
 		public int CreateUIElement(Vector2 pos, int sort, UIElementType type, string s1, string s2)
 		{
-			int num = this.FindFreeElement();
-			if (num > -1)
+			int index = this.FindFreeElement();
+			if (index > -1)
 			{
-				this.ui_element[num].Create(pos, num, sort, type, this.layer, s1, s2);
+				this.ui_element[index].Create(pos, index, sort, type, this.layer, s1, s2);
 			}
-			return num;
+			return index;
 		}
 
 		public int CreateUIElement(Vector2 pos, int sort, UIElementType type, string s1, string s2, string s3)
 		{
-			int num = this.FindFreeElement();
-			if (num > -1)
+			int index = this.FindFreeElement();
+			if (index > -1)
 			{
-				this.ui_element[num].Create(pos, num, sort, type, this.layer, s1, s2, s3);
+				this.ui_element[index].Create(pos, index, sort, type, this.layer, s1, s2, s3);
 			}
-			return num;
+			return index;
 		}
 
 		/// <summary>
