@@ -107,9 +107,9 @@ public partial class RGame
 						ach_no_antishield = true;
 					
 					// super starter?
-					if(super_starter && victory_points >= 250)
+					if(super_starter && victory_points >= SEGMENT_START_COST)
 					{
-						victory_points -= 250;
+						victory_points -= SEGMENT_START_COST;
 						player_manager.player[0].segments_full = 2;
 						
 						tutorial_superfire = true;
@@ -209,7 +209,7 @@ public partial class RGame
 						ui_manager[(int)U_UI.LAYER_HUD].DestroyType(UIElementType.BIG_POPUP);
 					}
 
-					screen_center = SCREEN_CENTER + Vector2.up * BORDERS_THICK;
+					screen_center = SCREEN_CENTER + Vector2.up * 100.0f;
 					if(BonusWave() == true)
 					{
 						int index = ui_manager[(int)U_UI.LAYER_HUD].CreateUIElement(screen_center, 4000, UIElementType.MEDIUM_POPUP, "BONUS WAVE!");
@@ -411,12 +411,12 @@ public partial class RGame
 						// Survival adds vp_base once more on top of the multiplied amount.
 						NewVP(popup, vp_base * ScoreMultiplier() + (survival_mode == true? vp_base : 0));
 						
-						achievements.AchieveAdd(10);
+						achievements.AchieveAdd(ACHIEVE_WAVES_COMPLETE_ONE_K);
 						
 						if(ach_no_antishield == true)
 						{
 							ach_no_antishield_count++;
-							achievements.AchieveMax(7, ach_no_antishield_count);
+							achievements.AchieveMax(ACHIEVE_WAVES_COMPLETE_10_NO_WARP, ach_no_antishield_count);
 						}
 						else
 							ach_no_antishield_count = 0;
@@ -424,7 +424,7 @@ public partial class RGame
 						ach_no_antishield = true;
 						
 						ach_consecutive_waves++;
-						achievements.AchieveMax(9, ach_consecutive_waves);
+						achievements.AchieveMax(ACHIEVE_WAVES_1_LIFE, ach_consecutive_waves);
 
 						screen_center = SCREEN_CENTER; 
 						
@@ -450,7 +450,7 @@ public partial class RGame
 						{
 							hit_bonus = 2500 * ScoreMultiplier();
 							ach_nohit_waves++;	
-							achievements.AchieveMax(8, ach_nohit_waves);
+							achievements.AchieveMax(ACHIEVE_WAVES_COMPLETE_20_NO_DAMAGE, ach_nohit_waves);
 						}
 						else
 						{
@@ -579,9 +579,9 @@ public partial class RGame
 						else if(FinalWave(wave_num-1))
 						{
 							if(hyper_mode == true)
-								achievements.AchieveVariety(12, GetModeNum(wave_num - 1));
+								achievements.AchieveVariety(ACHIEVE_FINISH_ALL_DARK_WAVES, GetModeNum(wave_num - 1));
 							else
-								achievements.AchieveVariety(11, GetModeNum(wave_num - 1));
+								achievements.AchieveVariety(ACHIEVE_FINISH_ALL_NORMAL_WAVES, GetModeNum(wave_num - 1));
 								
 							// The wave was already advanced above. Stepping back keeps wave_num on
 							// the finished chapter's final wave, so GetWorldName and GetModeNum
@@ -604,9 +604,9 @@ public partial class RGame
 
 							ChapterScoreUpdate(GetModeNum(wave_num-1), score_chapter);
 							
-							achievements.AchieveMax(MENU_OPTIONS, score_total);
+							achievements.AchieveMax(ACHIEVE_SCORE_5MIL_1_LIFE, score_total);
 							
-							achievements.AchieveVariety(13, 0);
+							achievements.AchieveVariety(ACHIEVE_500K_ALL, 0);
 
 							index = ui_manager[(int)U_UI.LAYER_HUD].CreateUIElement(SCREEN_CENTER + Vector2.up*20.0f, 7000, UIElementType.BIG_POPUP, ConvertToScore(score_total));
 							ui_manager[(int)U_UI.LAYER_HUD].ui_element[index].display_string3 = "TOTAL SCORE";
@@ -668,7 +668,7 @@ public partial class RGame
 									}
 									else
 									{
-										player_manager.AddUpgradePoints(5);
+										player_manager.AddUpgradePoints(U_ADD_HYPER);
 									
 										pause_state = 0;
 										pause_shop = true;
@@ -694,7 +694,7 @@ public partial class RGame
 								}
 								else
 								{
-									player_manager.AddUpgradePoints(3);
+									player_manager.AddUpgradePoints(U_ADD);
 									
 									pause_state = 0;
 									pause_shop = true;
@@ -844,9 +844,9 @@ public partial class RGame
 					if(state_timer >= 2.0f)
 					{
 						ChapterScoreUpdate(GetModeNum(wave_num), score_chapter);
-						achievements.AchieveVariety(13, 0);
+						achievements.AchieveVariety(ACHIEVE_500K_ALL, 0);
 						
-						achievements.AchieveMax(MENU_OPTIONS, score_total);
+						achievements.AchieveMax(ACHIEVE_SCORE_5MIL_1_LIFE, score_total);
 						
 						AddToLifetimeScore();
 						SaveStats();
@@ -892,8 +892,8 @@ public partial class RGame
 			
 			if(Input.GetKeyDown(KeyCode.Tab)) // delete all enemies
 			{
-				enemy_manager.DestroyRange(0.0f, 1280.0f);
-				projectile_manager.DestroyRange(0.0f, 1280.0f);
+				enemy_manager.DestroyRange(ARENA_LEFT, ARENA_RIGHT);
+				projectile_manager.DestroyRange(ARENA_LEFT, ARENA_RIGHT);
 			}
 		}
 		else

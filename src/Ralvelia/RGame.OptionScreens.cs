@@ -24,7 +24,7 @@ namespace Ralvelia
 					// sub_state 2. That lets the player work even when music is switched off in
 					// options.
 					audio.music_enabled = true;
-					ui_manager[1].CreateUIElement (SCREEN_CENTER - Vector2.up * OO_RIGHT,
+					ui_manager[1].CreateUIElement (SCREEN_CENTER - Vector2.up * 300.0f,
 						7000, UIElementType.SCREEN_TITLE, "SUPER MUSIC PLAYER");
 					location.y -= 230.0f;
 
@@ -50,7 +50,7 @@ namespace Ralvelia
 					ui_mp_track = ui_manager[1].CreateUIElement (location, 7000,
 						UIElementType.MEDIUM_POPUP, audio.GetTrackName (mp_track), "TRACK");
 
-					location.x = SCREEN_CENTER.x - STAR_RANGE_Y;
+					location.x = SCREEN_CENTER.x - 250.0f;
 					location.y += 65.0f;
 					menu_ui[3] = ui_manager[1].CreateUIElement (location, 7000,
 						UIElementType.MENU_FORWARD);
@@ -61,7 +61,7 @@ namespace Ralvelia
 					ui_manager[1].ui_element[menu_ui[3]].unlocked = false;
 					menu_rect[3] = RectButtonSmall (location);
 
-					location.x = SCREEN_CENTER.x + STAR_RANGE_Y;
+					location.x = SCREEN_CENTER.x + 250.0f;
 					menu_ui[4] = ui_manager[1].CreateUIElement (location, 7000,
 						UIElementType.MENU_FORWARD);
 					ui_manager[1].ui_element[menu_ui[4]].unlocked = false;
@@ -104,7 +104,7 @@ namespace Ralvelia
 					break;
 				case 1:
 					// wait for user input
-					if (state_timer > 0.5f)
+					if (state_timer > MENU_DELAY)
 					{
 						UpdateMenuSelection (9, 1);
 
@@ -197,8 +197,8 @@ namespace Ralvelia
 								// screen centre. Dividing by -220 turns the offset into a signed
 								// ratio, and adding 1.0 centres it. A pointer at centre gives 1.0,
 								// 220 units right gives 2.0, and 220 or more left clamps to 0.0.
-								float temp_f = (float) (SCREEN_CENTER.x - mouse_position.x);
-								temp_f /= (float) (-220.0f);
+								float temp_f = SCREEN_CENTER.x - mouse_position.x;
+								temp_f /= -220.0f;
 								mp_filter = Mathf.Clamp (temp_f + 1.0f, 0.0f, +2.0f);
 							}
 
@@ -206,8 +206,8 @@ namespace Ralvelia
 							{
 								// This uses the same mapping as the filter slider, so centre is
 								// normal pitch (1.0) and the range is clamped to 0.0..2.0.
-								float temp_f = (float) (SCREEN_CENTER.x - mouse_position.x);
-								temp_f /= (float) (-220.0f);
+								float temp_f = SCREEN_CENTER.x - mouse_position.x;
+								temp_f /= -220.0f;
 								mp_pitch = Mathf.Clamp (temp_f + 1.0f, 0.0f, +2.0f);
 							}
 						}
@@ -251,7 +251,7 @@ namespace Ralvelia
 					ui_manager[1].CreateUIElement (SCREEN_CENTER - Vector2.up * 45.0f,
 						7000, UIElementType.SCOREBOARD);
 
-					location = SCREEN_CENTER + Vector2.up * OO_RIGHT;
+					location = SCREEN_CENTER + Vector2.up * 300.0f;
 					AllAchievementsUpdate ();
 
 					// BACK BUTTON
@@ -269,7 +269,7 @@ namespace Ralvelia
 
 					if (GameServices.ShowServiceButtons ())
 					{
-						location = SCREEN_CENTER + Vector2.up * OO_RIGHT - Vector2.right * 350.0f;
+						location = SCREEN_CENTER + Vector2.up * 300.0f - Vector2.right * 350.0f;
 						menu_ui[1] = ui_manager[1].CreateUIElement (location, 7500,
 							UIElementType.MENU_CRYSTAL,  GameServices.ServiceName ());
 						menu_rect[1] = RectButtonIcon (location);
@@ -279,7 +279,7 @@ namespace Ralvelia
 					PlayMusicTrack (6);
 					break;
 				case 1:
-					if (state_timer > 0.5f)
+					if (state_timer > MENU_DELAY)
 					{
 						UpdateMenuSelection (2, 1);
 
@@ -320,7 +320,7 @@ namespace Ralvelia
 			switch (sub_state)
 			{
 				case 0:
-					location.y -= OO_RIGHT;
+					location.y -= 300.0f;
 					ui_manager[1].CreateUIElement (location, 7500, UIElementType.SCREEN_TITLE, "MORE GAMES");
 					location.y += MENU_SPACING_SMALL;
 
@@ -335,7 +335,7 @@ namespace Ralvelia
 						location.y += 130.0f;
 					}
 
-					location.y = SCREEN_CENTER.y + OO_RIGHT;
+					location.y = SCREEN_CENTER.y + 300.0f;
 					menu_ui[4] = ui_manager[1].CreateUIElement (location, 7500, UIElementType.MENU_ITEM, "BACK");
 					menu_rect[4] = RectButtonSmall (location);
 
@@ -343,7 +343,7 @@ namespace Ralvelia
 					PlayMusicTrack (6);
 					break;
 				case 1:
-					if (state_timer > 0.5f)
+					if (state_timer > MENU_DELAY)
 					{
 						UpdateMenuSelection (5, 1);
 	
@@ -392,7 +392,7 @@ namespace Ralvelia
 			{
 				case 0:
 					location = SCREEN_CENTER;
-					ui_manager[2].CreateUIElement (location - Vector2.up * OO_RIGHT,
+					ui_manager[2].CreateUIElement (location - Vector2.up * 300.0f,
 						7500, UIElementType.SCREEN_TITLE, "UNLOCKS");
 
 					// left list of unlocks
@@ -430,7 +430,7 @@ namespace Ralvelia
 					// BACK BUTTON
 					count++;
 					location.x = SCREEN_CENTER.x;
-					location.y += FRAMETIME_RATIO_MAXIMUM;
+					location.y += 20.0f;
 					menu_ui[count] = ui_manager[2].CreateUIElement (location, 7000, UIElementType.MENU_ITEM, "BACK");
 					menu_rect[count] = RectButtonLarge (location);
 
@@ -439,7 +439,7 @@ namespace Ralvelia
 					state_timer = 0.0f;
 					break;
 				case 1:
-					if (state_timer > 0.5f)
+					if (state_timer > MENU_DELAY)
 					{
 						UpdateMenuSelection (UNLOCKS_MAX, 2);
 	
@@ -525,10 +525,10 @@ namespace Ralvelia
 					}
 					break;
 				case 2:
-					UpdateMenuSelection (2, 2);
+					UpdateMenuSelection (CONFIRM_OPTIONS, 2);
 					if (PressedEnter (1, false))
 					{
-						HighlightSelection (2, 2, menu_selection);
+						HighlightSelection (CONFIRM_OPTIONS, 2, menu_selection);
 
 						switch (menu_selection)
 						{
@@ -606,7 +606,7 @@ namespace Ralvelia
 			{
 				case 0:
 					location = SCREEN_CENTER;
-					ui_manager[2].CreateUIElement (location - Vector2.up * OO_RIGHT,
+					ui_manager[2].CreateUIElement (location - Vector2.up * 300.0f,
 						7500, UIElementType.SCREEN_TITLE, GetMoveTypeName () + " CONTROLS - CUSTOMIZE");
 
 					int count = 0;
@@ -652,7 +652,7 @@ namespace Ralvelia
 					}
 					else
 					{
-						location.y += TILE_SIZE;
+						location.y += 40.0f;
 					}
 					menu_ui[count] = ui_manager[2].CreateUIElement (location,
 						7500, UIElementType.MENU_OPTION, "WARP ACTION", "BUTTON");
@@ -698,7 +698,7 @@ namespace Ralvelia
 					state_timer = 0.0f;
 					break;
 				case 1:
-					if (state_timer > 0.5f)
+					if (state_timer > MENU_DELAY)
 					{
 						UpdateMenuSelection (CONTROLS_MAX, 2);
 	
@@ -798,7 +798,7 @@ namespace Ralvelia
 
 					// left list of options
 					location = SCREEN_CENTER;
-					ui_manager[2].CreateUIElement (location - Vector2.up * OO_RIGHT,
+					ui_manager[2].CreateUIElement (location - Vector2.up * 300.0f,
 						7500, UIElementType.SCREEN_TITLE, "OPTIONS");
 
 					location = SCREEN_CENTER - Vector2.up * 220.0f;
@@ -838,7 +838,7 @@ namespace Ralvelia
 
 					count++;
 					location.y += MENU_SPACING_LARGE;
-					location.x += STAR_RANGE_Y;
+					location.x += 250.0f;
 					menu_ui[count] = ui_manager[2].CreateUIElement (location,
 						7500, UIElementType.MENU_ITEM, "DONE");
 					menu_rect[count] = RectButtonSmall (location);
@@ -855,7 +855,7 @@ namespace Ralvelia
 					state_timer = 0.0f;
 					break;
 				case 1:
-					if (state_timer > 0.5f)
+					if (state_timer > MENU_DELAY)
 					{
 						UpdateMenuSelection (8, 2);
 	
@@ -870,7 +870,7 @@ namespace Ralvelia
 									// it: 0 gives (0, 0), 1 gives (0.75, 0.5) and 2 gives (1.5,
 									// 1.0).
 									mouse_tilt = (mouse_tilt + 1) % 3;
-									game_manager.bloom.SetCameraCraziness ((float) (mouse_tilt * 0.75f), (float) (mouse_tilt * 0.5f));
+									game_manager.bloom.SetCameraCraziness (mouse_tilt * 0.75f, mouse_tilt * 0.5f);
 									audio.PlayCueUI (31);
 									break;
 								case 1:

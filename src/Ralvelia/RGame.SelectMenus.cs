@@ -21,7 +21,7 @@ namespace Ralvelia
 				case 0:
 					pos = SCREEN_CENTER;
 					
-					ui_manager[ UI_SYS ].CreateUIElement( pos - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "CHAPTER SELECT" );
+					ui_manager[ UI_SYS ].CreateUIElement( pos - Vector2.up * 300, 7500, UIElementType.SCREEN_TITLE, "CHAPTER SELECT" );
 					ui_manager[ UI_SYS ].CreateUIElement( pos - Vector2.up * 220, 7500, UIElementType.MODE_SCORE, ConvertToScore( high_score_normal ), ConvertToScore( score_comp_normal ) );
 					ui_manager[ UI_SYS ].CreateUIElement( pos - Vector2.up * 220 + Vector2.right * MS_PAGE_WIDTH, 7500, UIElementType.MODE_SCORE, ConvertToScore( high_score_dark ), ConvertToScore( score_comp_dark ) );
 					ui_manager[ UI_SYS ].CreateUIElement( SCREEN_CENTER + Vector2.up * MS_SMALL_Y_OFFSET, 1000, UIElementType.SELECT_BACKDROP );
@@ -93,7 +93,7 @@ namespace Ralvelia
 						if( stats[5].high_wave == 0 && stats[5].high_wave_hyper == 0 )
 						{
 							if( m == 11 )		{ pos.y += 2000; }
-							else if( m == U_BASE || m == 9 )	{ pos.x += MS_OFFSET_X * 0.5f; }
+							else if( m == 10 || m == 9 )	{ pos.x += MS_OFFSET_X * 0.5f; }
 						}
 						
 						menu_ui[m] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MODE_ITEM, m != 11 ? "CHAPTER" : "EPILOGUE" );
@@ -124,11 +124,11 @@ namespace Ralvelia
 						pos.x += 480; 
 						ui_manager[ UI_SYS ].CreateUIElement( pos, 8000, UIElementType.MODE_ARROW );
 						pos.x -= 960;
-						int unlock_arrow_next = ui_manager[ UI_SYS ].CreateUIElement( pos, 8000, UIElementType.MODE_ARROW );
-						ui_manager[ UI_SYS ].ui_element[unlock_arrow_next].special = true;
+						int arrow_ui = ui_manager[ UI_SYS ].CreateUIElement( pos, 8000, UIElementType.MODE_ARROW );
+						ui_manager[ UI_SYS ].ui_element[arrow_ui].special = true;
 					}
 					
-					pos = SCREEN_CENTER + Vector2.up * OO_RIGHT;
+					pos = SCREEN_CENTER + Vector2.up * 300;
 					if( GameServices.ShowServiceButtons() ) { pos.x = ( SCREEN_CENTER.x ); }
 					// The back button is stored one past the last chapter slot, at index
 					// UNLOCKS_MAX. The selection code relies on this: any index below it is a
@@ -138,7 +138,7 @@ namespace Ralvelia
 					
 					if( GameServices.ShowServiceButtons() )
 					{
-						pos = SCREEN_CENTER + Vector2.up * OO_RIGHT - Vector2.right * 350;
+						pos = SCREEN_CENTER + Vector2.up * 300 - Vector2.right * 350;
 						menu_ui[13] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MENU_CRYSTAL, "LEADERBOARDS" );
 						menu_rect[13] = RectButtonIcon( pos );
 					}
@@ -157,7 +157,7 @@ namespace Ralvelia
 				case 1:
 					// The half-second delay stops the tap that opened this screen from also
 					// selecting an item on it.
-					if( state_timer > 0.5f )
+					if( state_timer > MENU_DELAY )
 					{
 						// Update scrolling
 						if( touch.swipe_horiz )
@@ -275,11 +275,11 @@ namespace Ralvelia
 				case 2:
 					// Keep the victory-points display pulsing while the cost is on screen.
 					overlay_victory_pulse = 1.5f;
-					UpdateMenuSelection( 2, UI_SYS );
+					UpdateMenuSelection( CONFIRM_OPTIONS, UI_SYS );
 					
 					if( PressedEnter( 1 ) )
 					{
-						HighlightSelection( 2, UI_SYS, menu_selection );
+						HighlightSelection( CONFIRM_OPTIONS, UI_SYS, menu_selection );
 						
 						switch( menu_selection )
 						{
@@ -332,7 +332,7 @@ namespace Ralvelia
 			switch( sub_state )
 			{
 				case 0:
-					pos = SCREEN_CENTER - Vector2.up * OO_RIGHT;
+					pos = SCREEN_CENTER - Vector2.up * 300;
 					
 					ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.SCREEN_TITLE, GetWorldName(start_wave) );
 					
@@ -351,15 +351,15 @@ namespace Ralvelia
 						
 						// Starting points are spaced U_BASE waves apart. The label shows the
 						// position within the chapter, so for example w = 2 shows "3".
-						int mod = GetStartWave( mode_start ) + w*U_BASE;
+						int first_wave = GetStartWave( mode_start ) + w*U_BASE;
 						
-						menu_ui[w] = ui_manager[ UI_SYS ].CreateUIElement( pos + col_off, 7500, UIElementType.WAVE_ITEM, (mod-GetStartWave(mode_start)+1).ToString() );
+						menu_ui[w] = ui_manager[ UI_SYS ].CreateUIElement( pos + col_off, 7500, UIElementType.WAVE_ITEM, (first_wave-GetStartWave(mode_start)+1).ToString() );
 						menu_rect[w] = RectButtonWave( pos + col_off );
 						
-						if( hyper_mode ) { if( stats[mode_start].high_wave_hyper < mod ) { ui_manager[ UI_SYS ].ui_element[menu_ui[w]].unlocked = false; } }
-						else		 { if( stats[mode_start].high_wave < mod ) 	 { ui_manager[ UI_SYS ].ui_element[menu_ui[w]].unlocked = false; } }
+						if( hyper_mode ) { if( stats[mode_start].high_wave_hyper < first_wave ) { ui_manager[ UI_SYS ].ui_element[menu_ui[w]].unlocked = false; } }
+						else		 { if( stats[mode_start].high_wave < first_wave ) 	 { ui_manager[ UI_SYS ].ui_element[menu_ui[w]].unlocked = false; } }
 						
-						ui_manager[ UI_SYS ].ui_element[menu_ui[w]].display_string2 = GetUpgradePoints(mod).ToString();
+						ui_manager[ UI_SYS ].ui_element[menu_ui[w]].display_string2 = GetUpgradePoints(first_wave).ToString();
 					}
 					
 					pos.y += MENU_SPACING_SMALL;
@@ -396,16 +396,16 @@ namespace Ralvelia
 					pos.y += 50;
 					// The power-up costs 250 victory points and is offered only when the player
 					// can pay for it. Choosing it only toggles super_starter here.
-					menu_ui[WAVE_STARTS+3] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MENU_ITEM, ConvertToScore( 250 ) );
+					menu_ui[WAVE_STARTS+3] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MENU_ITEM, ConvertToScore( SEGMENT_START_COST ) );
 					ui_manager[ UI_SYS ].ui_element[menu_ui[WAVE_STARTS+3]].special2 = 1;
-					ui_manager[ UI_SYS ].ui_element[menu_ui[WAVE_STARTS+3]].unlocked = (victory_points>=250);
+					ui_manager[ UI_SYS ].ui_element[menu_ui[WAVE_STARTS+3]].unlocked = (victory_points>=SEGMENT_START_COST);
 					menu_rect[WAVE_STARTS+3] = RectButtonSmall( pos );
 					
 					pos = SCREEN_CENTER + Vector2.up * 220;
 					menu_ui[WAVE_STARTS+4] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "START" );
 					menu_rect[WAVE_STARTS+4] = RectButtonLarge( pos );
 					
-					pos = SCREEN_CENTER + Vector2.up * OO_RIGHT;
+					pos = SCREEN_CENTER + Vector2.up * 300;
 					menu_ui[WAVE_STARTS+5] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MENU_ITEM, "BACK" );
 					menu_rect[WAVE_STARTS+5] = RectButtonSmall( pos );
 					
@@ -418,7 +418,7 @@ namespace Ralvelia
 				
 				
 				case 1:
-					if( state_timer > 0.5f )
+					if( state_timer > MENU_DELAY )
 					{
 						UpdateMenuSelection( WAVE_STARTS+6, UI_SYS );
 						
@@ -444,7 +444,7 @@ namespace Ralvelia
 									super_starter = !super_starter; 
 
 									ui_manager[ UI_SYS ].ui_element[starter_ui].display_string = "START WITH 2 SUPERFIRE SEGMENTS - " + ((!super_starter) ? "OFF" : "ON"); 
-									ui_manager[ UI_SYS ].ui_element[menu_ui[WAVE_STARTS+3]].display_string = (!super_starter) ? ConvertToScore( 250 ) : "USED ON START";
+									ui_manager[ UI_SYS ].ui_element[menu_ui[WAVE_STARTS+3]].display_string = (!super_starter) ? ConvertToScore( SEGMENT_START_COST ) : "USED ON START";
 									
 									if( super_starter) { audio.PlayCueUI(28); } else { audio.PlayCueUI(29); }
 								}
@@ -542,12 +542,12 @@ namespace Ralvelia
 
 						ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.SMALL_POPUP, "RATE SUPER CROSSFIGHTER NOW?" );
 						
-						pos.y += BORDERS_THICK;
+						pos.y += 100;
 
 						menu_ui[0] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "RATE IT" );
 						menu_rect[0] = RectButtonLarge( pos );
 						
-						pos.y += BORDERS_THICK;
+						pos.y += 100;
 
 						menu_ui[1] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MEDIUM_MENU_ITEM, rate_the_game_time == 1800 ? "NOT YET" : "NO THANKS" );
 						menu_rect[1] = RectButtonSmall( pos );
@@ -564,10 +564,10 @@ namespace Ralvelia
 						pos.y -= 70;
 						menu_ui[0] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "PLAY" );
 						menu_rect[0] = RectButtonLarge( pos );
-						pos.y += BORDERS_THICK;
+						pos.y += 100;
 						menu_ui[4] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MEDIUM_MENU_ITEM, "SURVIVAL" );
 						menu_rect[4] = RectButtonSmall( pos );
-						pos.y += BORDERS_THICK;
+						pos.y += 100;
 						menu_ui[1] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MENU_ITEM, "UNLOCKS" );
 						menu_rect[1] = RectButtonSmall( pos );
 						pos.y += MENU_SPACING_SMALL;
@@ -579,7 +579,7 @@ namespace Ralvelia
 						
 						
 						// Hidden Unlocks
-						pos = SCREEN_CENTER + Vector2.up * OO_RIGHT + Vector2.right * 450;
+						pos = SCREEN_CENTER + Vector2.up * 300 + Vector2.right * 450;
 						// The rainbow button toggles cosmetic effects. It only works once 7 or
 						// more achievements are earned.
 						menu_ui[5] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.RAINBOW );
@@ -622,16 +622,16 @@ namespace Ralvelia
 				case 1:
 					// The sub_state test repeats the case label. This branch only ever runs in
 					// sub-state 1.
-					if( sub_state == 1 && state_timer > 0.5f )
+					if( sub_state == 1 && state_timer > MENU_DELAY )
 					{
-						UpdateMenuSelection( 9, UI_SYS );
+						UpdateMenuSelection( MAIN_MENU_OPTIONS, UI_SYS );
 					
 						if( PressedEnter( 6 ) )
 						{
 							if( menu_selection > -1 )
 							{
 								audio.PlayCueUI(35);
-								HighlightSelection( 9, UI_SYS, menu_selection );
+								HighlightSelection( MAIN_MENU_OPTIONS, UI_SYS, menu_selection );
 								
 								switch( menu_selection )
 								{
@@ -723,16 +723,16 @@ namespace Ralvelia
 											}
 					break;
 				case 3:
-					if( state_timer > 0.5f )
+					if( state_timer > MENU_DELAY )
 					{
-						UpdateMenuSelection( 2, UI_SYS );
+						UpdateMenuSelection( CONFIRM_OPTIONS, UI_SYS );
 					
 						if( PressedEnter( 1 ) )
 						{
 							if( menu_selection > -1 )
 							{
 								audio.PlayCueUI(35);
-								HighlightSelection( 2, UI_SYS, menu_selection );
+								HighlightSelection( CONFIRM_OPTIONS, UI_SYS, menu_selection );
 								switch( menu_selection )
 								{
 									case 0:

@@ -25,7 +25,7 @@ public partial class RGame
 
 				center = SCREEN_CENTER;
 
-				ui_manager[2].CreateUIElement(center - Vector2.up * OO_RIGHT, 7500, UIElementType.SCREEN_TITLE, "GRAPHICS SETTINGS");
+				ui_manager[2].CreateUIElement(center - Vector2.up * 300, 7500, UIElementType.SCREEN_TITLE, "GRAPHICS SETTINGS");
 
 				// Display menu item for settings
 				center = SCREEN_CENTER - Vector2.up * 220;
@@ -63,7 +63,7 @@ public partial class RGame
 			{
 				// Input is held back for half a second after the screen is built so the press that
 				// opened it does not also select an option.
-				if (state_timer > 0.5f)
+				if (state_timer > MENU_DELAY)
 				{
 					UpdateMenuSelection(OPTIONS2_MAX, 2);
 
@@ -152,7 +152,7 @@ public partial class RGame
 
 				if (show_skip)
 				{
-					center.y = center.y + RGame.OO_RIGHT;
+					center.y = center.y + 300;
 					menu_ui[0] = ui_manager[1].CreateUIElement(center, 7500, UIElementType.MENU_ITEM, "SKIP");
 					menu_rect[0] = RectButtonSmall(center);
 				}
@@ -233,7 +233,7 @@ public partial class RGame
 				// Skipping is only offered once the survival stats show a wave reached, and input
 				// is ignored for the first half second so the tap that opened the screen does not
 				// skip it.
-				if (show_skip && state_timer > 0.5f)
+				if (show_skip && state_timer > MENU_DELAY)
 				{
 					UpdateMenuSelection(1, 1);
 
@@ -285,9 +285,8 @@ public partial class RGame
 		time_delay_total += delay_time;
 
 		int index;
-		Vector2 center = SCREEN_CENTER;
 			
-		index = ui_manager[1].CreateUIElement(center, 7000, major ? UIElementType.STORY_MAJOR : UIElementType.STORY_SCROLL, s, s2);
+		index = ui_manager[1].CreateUIElement(SCREEN_CENTER, 7000, major ? UIElementType.STORY_MAJOR : UIElementType.STORY_SCROLL, s, s2);
 		// Story elements show themselves once anim time passes this value, which is why lines must
 		// be added in display order.
 		ui_manager[1].ui_element[index].anim_state4 = time_delay_total;	// Specific time at which this item is displayed onscreen ("x" is visible at "y" seconds into anim time)
@@ -346,8 +345,8 @@ public partial class RGame
 					if (upgrade_screen_unlocked && !hyper_mode)
 					{
 						// SHOW TUTORIAL button
-						menu_ui[0] = ui_manager[1].CreateUIElement(center - Vector2.up * OO_RIGHT, 7500, UIElementType.MENU_ITEM, "SHOW TUTORIAL");
-						menu_rect[0] = RectButtonMode(center- Vector2.up * OO_RIGHT);
+						menu_ui[0] = ui_manager[1].CreateUIElement(center - Vector2.up * 300, 7500, UIElementType.MENU_ITEM, "SHOW TUTORIAL");
+						menu_rect[0] = RectButtonMode(center- Vector2.up * 300);
 					}
 				}
 
@@ -373,7 +372,7 @@ public partial class RGame
 				// The tap prompt appears only once all four story lines have had their slot;
 				// TypeExists stops a new popup being created every frame.
 				if (state_timer > storytime_setup + (storytime_each * 4)  && !ui_manager[1].TypeExists(UIElementType.SMALL_POPUP))
-					ui_manager[1].CreateUIElement(center + Vector2.up * OO_RIGHT, 7500, UIElementType.SMALL_POPUP, "TAP TO CONTINUE");
+					ui_manager[1].CreateUIElement(center + Vector2.up * 300, 7500, UIElementType.SMALL_POPUP, "TAP TO CONTINUE");
 
 				break;
 			}
@@ -427,7 +426,7 @@ public partial class RGame
 			case 0:	// Create UI for the upgrade select screen.
 			{
 				// Screen title
-				center.y = center.y - OO_RIGHT;
+				center.y = center.y - 300;
 				ui_manager[1].CreateUIElement(center, 7500, UIElementType.SCREEN_TITLE, "SURVIVAL SELECT");
 
 				center.y = center.y + 75;
@@ -458,7 +457,7 @@ public partial class RGame
 					{
 						// A locked challenge is only flagged unlockable when the player already
 						// holds the 250 points that the purchase in sub_state 2 deducts.
-						ui_manager[1].ui_element[menu_ui[i]].unlocked = victory_points >= 250;
+						ui_manager[1].ui_element[menu_ui[i]].unlocked = victory_points >= SURVIVAL_COST;
 						ui_manager[1].ui_element[menu_ui[i]].special = true;
 						ui_manager[1].ui_element[menu_ui[i]].display_string2 = "0";
 					}
@@ -482,7 +481,7 @@ public partial class RGame
 				{
 					center.x = SCREEN_CENTER.x;
 				}
-				center.y = SCREEN_CENTER.y + OO_RIGHT;
+				center.y = SCREEN_CENTER.y + 300;
 				menu_ui[3] = ui_manager[1].CreateUIElement(center, 7500, UIElementType.MENU_ITEM, "BACK");
 				menu_rect[3] = RectButtonSmall(center);
 
@@ -502,14 +501,14 @@ public partial class RGame
 			}
 			case 1:	// Standard menu running...
 			{
-				if (state_timer > 0.5f)
+				if (state_timer > MENU_DELAY)
 				{
 					// We can select any menu option available from any one row or column
-					UpdateMenuSelection(5, 1);
+					UpdateMenuSelection(SURVIVAL_OPTIONS, 1);
 
 					if (PressedEnter(3) && menu_selection > -1)
 					{
-						HighlightSelection(5, 1, menu_selection);
+						HighlightSelection(SURVIVAL_OPTIONS, 1, menu_selection);
 
 						audio.PlayCueUI(35);
 
@@ -530,7 +529,7 @@ public partial class RGame
 									// survival_mode_num keeps the chosen slot so the purchase in
 									// sub_state 2 unlocks the right challenge after menu_ui and
 									// menu_rect are reused.
-									ui_manager[1].CreateUIElement(center, 8000, UIElementType.SCREEN_TITLE, "SURVIVAL " + (menu_selection + 1), string.Empty, ConvertToScore(250) + " VICTORY POINTS");
+									ui_manager[1].CreateUIElement(center, 8000, UIElementType.SCREEN_TITLE, "SURVIVAL " + (menu_selection + 1), string.Empty, ConvertToScore(SURVIVAL_COST) + " VICTORY POINTS");
 
 									center.y = center.y + MENU_SPACING_LARGE;
 									ui_manager[1].CreateUIElement(center, 7000, UIElementType.SMALL_POPUP, "UNLOCK SURVIVAL CHALLENGE");
@@ -600,11 +599,11 @@ public partial class RGame
 				overlay_victory_pulse = 1.5f;
 
 				// We can select any menu option available from any one row or column
-				UpdateMenuSelection(2, 1);
+				UpdateMenuSelection(CONFIRM_OPTIONS, 1);
 
 				if (PressedEnter(1))
 				{
-					HighlightSelection(2, 1, menu_selection);
+					HighlightSelection(CONFIRM_OPTIONS, 1, menu_selection);
 
 					switch (menu_selection)
 					{
@@ -615,7 +614,7 @@ public partial class RGame
 							// No balance check here: the unlock popup is opened for any locked
 							// slot, so this relies on the points having been available when the
 							// item was shown.
-							victory_points -= 250;
+							victory_points -= SURVIVAL_COST;
 							survival_locked[survival_mode_num] = false;
 							upgrade_screen_unlocked = true;
 
@@ -665,7 +664,7 @@ public partial class RGame
 			case 0:	// Create UI for the upgrade select screen.
 			{
 				// Screen title
-				center.y = center.y - OO_RIGHT;
+				center.y = center.y - 300;
 				ui_manager[1].CreateUIElement(center, 7500, UIElementType.SCREEN_TITLE, "SURVIVAL " + (survival_mode_num + 1) + " INFO");
 
 				// Select preset
@@ -700,7 +699,7 @@ public partial class RGame
 				{
 					center.x = SCREEN_CENTER.x;
 				}
-				center.y = SCREEN_CENTER.y + OO_RIGHT;
+				center.y = SCREEN_CENTER.y + 300;
 				menu_ui[1] = ui_manager[1].CreateUIElement(center, 7500, UIElementType.MENU_ITEM, "BACK");
 				menu_rect[1] = RectButtonSmall(center);
 
@@ -718,7 +717,7 @@ public partial class RGame
 			}
 			case 1:	// Standard menu running...
 			{
-				if (state_timer > 0.5f)
+				if (state_timer > MENU_DELAY)
 				{
 					// We can select any menu option available from any one row or column
 					UpdateMenuSelection(3, 1);
@@ -783,7 +782,7 @@ public partial class RGame
 	{
 		Player player = player_manager.player[0];
 
-		for (int i = 0; i < U_BASE; i++)
+		for (int i = 0; i < MAX_UPGRADES; i++)
 			player.upgrade[i] = preset_upgrades[i];
 
 		// Health is recalculated after the copy so it reflects the new upgrades.
