@@ -44,8 +44,7 @@ public partial class RGame
 
                 border_fade_out = true;
 
-                // One quad batch step per star, so batch size follows NUM_STARS.
-                X_QUADS_STEP = NUM_STARS;
+                X_QUADS_STEP = 64;
 
                 // Jagged arrays: only the outer X_STEPS slots exist here; each inner array stays
                 // null until filled elsewhere.
@@ -158,8 +157,7 @@ public partial class RGame
 		US_ROW_SPACING = 107.0f;
 		US_COLUMN_SPACING = 45.0f;
                 
-		// Reuses the star field's vertical range as the first menu offset.
-		MORE_MENU_OFFSET1 = STAR_RANGE_Y;
+		MORE_MENU_OFFSET1 = 250.0f;
 		MORE_MENU_OFFSET2 = 450.0f;
 
 		pause_selection = -1;

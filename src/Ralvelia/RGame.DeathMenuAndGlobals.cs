@@ -26,7 +26,7 @@ namespace Ralvelia
             switch (pause_state)
             {
                 case 0:
-                    pos = pos - Vector2.up * OO_RIGHT;
+                    pos = pos - Vector2.up * 300f;
                     int element_index = ui_manager[2].CreateUIElement(pos, 7000, UIElementType.SCREEN_TITLE, "GAME OVER");
 
                     if (survival_mode)
@@ -252,9 +252,9 @@ namespace Ralvelia
 
         public bool ScoreAttack(int wave)
         {
-            // Bounds are exclusive, so U_BASE_HYPER and wave 100 themselves are not included.
+            // Bounds are exclusive, so waves 60 and 100 themselves are not included.
             // Every wave above 150 counts.
-            if (((wave > U_BASE_HYPER) && (wave < 100)) || (wave > 150))
+            if (((wave > 60) && (wave < 100)) || (wave > 150))
             {
                 return true;
             }
@@ -355,7 +355,7 @@ namespace Ralvelia
 		{
 			// The horizontal spread widens by 200 units per unit of state_timer on each side.
 			// Vertical jitter is kept to ±50 around the arena centre.
-			Vector2 pos = Vector2.up * (ARENA_CENTER.y + UnityEngine.Random.Range(-50f, 50f)) + Vector2.right * (ARENA_CENTER.x + UnityEngine.Random.Range(-100f + state_timer * -200f, BORDERS_THICK + state_timer * 200f));
+			Vector2 pos = Vector2.up * (ARENA_CENTER.y + UnityEngine.Random.Range(-50f, 50f)) + Vector2.right * (ARENA_CENTER.x + UnityEngine.Random.Range(-100f + state_timer * -200f, 100f + state_timer * 200f));
 			int i = item_manager.CreateItem(pos, ItemType.ORB, -1, -1);
 			// CreateItem returns -1 when no item was made, so the flip is applied only to a real
 			// orb.
@@ -452,7 +452,7 @@ namespace Ralvelia
 					break;
 				case 2:
 					bg_hue = 0.58F;
-					bg_hue_hi = STRING_OFFSET;
+					bg_hue_hi = 0.41F;
 					bg_saturation = 1.0F;
 					bg_value = 0.95F;
 					break;
@@ -471,7 +471,7 @@ namespace Ralvelia
 				case 5:
 					bg_hue = 0.78f;
 					bg_hue_hi = 0.06F;
-					bg_saturation = VBUTTON_DRAW;
+					bg_saturation = 0.9F;
 					bg_value = 0.95F;
 					break;
 			}
@@ -488,7 +488,7 @@ namespace Ralvelia
 				C_ui_backdrop2 = HSBColor.ConvertToColorBrighten(bg_hue, 0f, 0.24f, brighten);
 				C_ui_outline1 = HSBColor.ConvertToColorBrighten(bg_hue, 0f, 0.35f, brighten);
 				C_ui_outline2 = HSBColor.ConvertToColorBrighten(bg_hue, 0f, 0.46f, brighten);
-				C_ui_highlight1 = HSBColor.ConvertToColorBrighten(bg_hue, 0.95f, VBUTTON_DRAW, brighten);
+				C_ui_highlight1 = HSBColor.ConvertToColorBrighten(bg_hue, 0.95f, 0.9f, brighten);
 				C_ui_highlight2 = HSBColor.ConvertToColorBrighten(bg_hue, 0.75F, 1.0F, brighten);
 			}
 			else
@@ -497,8 +497,8 @@ namespace Ralvelia
 				C_ui_backdrop0 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 1.1f, bg_value * 0.26f, brighten);
 				C_ui_backdrop1 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 1.05F, bg_value * 0.44f, brighten);
 				C_ui_backdrop2 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 1.0F, bg_value * 0.62f, brighten);
-				C_ui_outline1 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * VBUTTON_DRAW, bg_value * 0.81f, brighten);
-				C_ui_outline2 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 0.8f, bg_value * VBUTTON_DRAW, brighten);
+				C_ui_outline1 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 0.9f, bg_value * 0.81f, brighten);
+				C_ui_outline2 = HSBColor.ConvertToColorBrighten(bg_hue, bg_saturation * 0.8f, bg_value * 0.9f, brighten);
 				C_ui_highlight1 = HSBColor.ConvertToColorBrighten(bg_hue_hi, 0.75F, 0.98F, brighten);
 				C_ui_highlight2 = HSBColor.ConvertToColorBrighten(bg_hue_hi, 0.55F, 1.0F, brighten);
 			}
@@ -651,8 +651,8 @@ namespace Ralvelia
 			menu_camera_offset = SCREEN_CENTER.y;
 
 			button_large.x = 350f;
-			button_large.y = TILE_SIZE;
-			button_small.x = STAR_RANGE_Y;
+			button_large.y = 40f;
+			button_small.x = 250f;
 			button_small.y = 32f;
 			button_wave.x = 130f;
 			button_wave.y = 60f;
@@ -691,7 +691,7 @@ namespace Ralvelia
 			play_time = PreviewLabs.PlayerPrefs.GetInt("RTG_PLAY_TIME", (int)play_time);
 
 
-			for (int unlock = 0; unlock < U_BASE; unlock++)
+			for (int unlock = 0; unlock < 10; unlock++)
 			{
 				unlocks.unlock_complete[unlock] = PreviewLabs.PlayerPrefs.GetBool("UNLOCK" + unlock.ToString(), unlocks.unlock_complete[unlock]);
 			}
@@ -759,7 +759,7 @@ namespace Ralvelia
 			PreviewLabs.PlayerPrefs.SetInt("RTG_TIME", rate_the_game_time);
 			PreviewLabs.PlayerPrefs.SetInt("RTG_PLAY_TIME", (int)play_time);
 
-			for (int unlock = 0; unlock < U_BASE ; unlock++)
+			for (int unlock = 0; unlock < 10 ; unlock++)
 			{
 				PreviewLabs.PlayerPrefs.SetBool("UNLOCK" + unlock.ToString(), unlocks.unlock_complete[unlock]);
 			}
@@ -807,8 +807,8 @@ namespace Ralvelia
 			{
 				// Raises every mode's high wave past its start wave, in both normal and hyper,
 				// which marks each one as reached.
-				stats[mode].high_wave = start_waves[mode] + NUM_TRACERS;
-				stats[mode].high_wave_hyper = start_waves[mode] + NUM_TRACERS;
+				stats[mode].high_wave = start_waves[mode] + 20;
+				stats[mode].high_wave_hyper = start_waves[mode] + 20;
 			}
 			victory_points = 20000;
 		}

@@ -286,7 +286,7 @@ public partial class RGame {
 			if(player_manager.player[i].alive) {
 				tempcol = player_manager.player[i].color;
 				tempcol.a = player_manager.player[i].alpha * 0.25f;
-				DrawQuad(player_manager.player[i].position, UnityEngine.Vector2.one * MENU_SPACING_SMALL, tempcol, 48);
+				DrawQuad(player_manager.player[i].position, UnityEngine.Vector2.one * 80f, tempcol, 48);
 			}
 		}
 
@@ -333,9 +333,8 @@ public partial class RGame {
 			tempcol = C_ui_outline1;
 			tempcol.a = overlay_fade_victory;
 			screen_pos.x = 640f;
-			// FRAMETIME_RATIO_MAXIMUM doubles as the vertical offset and the banner height here.
-			screen_pos.y = OVERLAY_TOP + FRAMETIME_RATIO_MAXIMUM;
-			DrawQuad(screen_pos, UnityEngine.Vector2.right*200f + UnityEngine.Vector2.up * FRAMETIME_RATIO_MAXIMUM, tempcol, 62);
+			screen_pos.y = OVERLAY_TOP + 20f;
+			DrawQuad(screen_pos, UnityEngine.Vector2.right*200f + UnityEngine.Vector2.up * 20f, tempcol, 62);
 
 			tempcol = C_ui_outline2;
 			tempcol.a = overlay_fade_victory;

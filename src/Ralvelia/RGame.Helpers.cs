@@ -160,7 +160,7 @@ public partial class RGame{
 		} else if(wave < 61){
 			return wave - 30;
 		} else if(wave < 91){
-			return wave - U_BASE_HYPER;
+			return wave - 60;
 		} else if(wave < 101){
 			return wave - 90;
 		} else if(wave < 131){

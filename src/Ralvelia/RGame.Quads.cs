@@ -8,7 +8,7 @@ namespace Ralvelia {
 			// Any other ipowerful value leaves X_QUADS_STEP unchanged.
 			switch (game_manager.ipowerful) {
 				case 0:
-				case 1: X_QUADS_STEP = NUM_STARS; break;
+				case 1: X_QUADS_STEP = 64; break;
 				case 2: X_QUADS_STEP = 96; break;
 				case 3: X_QUADS_STEP = 128; break;
 

@@ -345,11 +345,11 @@ public partial class RGame{
     {
         // Offsets and button sizes depend on tablet mode. They must be set before SetButtons runs,
         // since every layout reads them.
-        VOFFSET_SIDE 		= (!UnityManager.tablet) ? STAR_RANGE_Y	: 200.0f;
-        VOFFSET_DIAGONAL 	= (!UnityManager.tablet) ? 125.0f  	: BORDERS_THICK;
-        VOFFSET_BOTTOM 		= (!UnityManager.tablet) ? STAR_RANGE_Y 	: 200.0f;
-        VBUTTON_SIZE_X = (!UnityManager.tablet) ? BORDERS_THICK : MENU_SPACING_SMALL;
-        VBUTTON_SIZE_Y = (!UnityManager.tablet) ? BORDERS_THICK : MENU_SPACING_SMALL;
+        VOFFSET_SIDE 		= (!UnityManager.tablet) ? 250.0f	: 200.0f;
+        VOFFSET_DIAGONAL 	= (!UnityManager.tablet) ? 125.0f  	: 100.0f;
+        VOFFSET_BOTTOM 		= (!UnityManager.tablet) ? 250.0f 	: 200.0f;
+        VBUTTON_SIZE_X = (!UnityManager.tablet) ? 100.0f : 80.0f;
+        VBUTTON_SIZE_Y = (!UnityManager.tablet) ? 100.0f : 80.0f;
 
         screen_size = new Vector2(Screen.width, Screen.height);
 

@@ -673,7 +673,7 @@ namespace Ralvelia
 		public long GetRemainingVPUnlocks()
 		{
 			long total = 0L;
-			for (int i = 0; i < RGame.U_BASE; i++)
+			for (int i = 0; i < 10; i++)
 			{
 				if (!this.unlocks.unlock_coming_soon[i] && !this.unlocks.unlock_complete[i])
 				{

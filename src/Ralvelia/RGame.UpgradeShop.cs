@@ -45,7 +45,7 @@ namespace Ralvelia
 				}
 				
 				
-				pos.x -= STAR_RANGE_Y;
+				pos.x -= 250.0f;
 				pos.y += 310.0f;
 				this.menu_ui[0] = this.ui_manager[2].CreateUIElement(pos, 8000, UIElementType.MENU_ITEM, "AUTOFILL");
 				this.menu_rect[0] = this.RectButtonLarge(pos);
@@ -256,7 +256,7 @@ namespace Ralvelia
 				this.ui_manager[2].DestroyAll();
 
 				// pause_selection is reset to -1 below so that no row starts highlighted.
-				Vector2 v = pos - Vector2.up * OO_RIGHT;
+				Vector2 v = pos - Vector2.up * 300.0f;
 				this.menu_ui[6] = this.ui_manager[2].CreateUIElement(v, 7500, UIElementType.SCREEN_TITLE, "GET MORE UPGRADE POINTS",string.Empty, "CURRENT - " + RGame.U_BASE);
 				
 
@@ -720,7 +720,7 @@ namespace Ralvelia
 					// With pause_hide set, no buttons are built, but the state still advances.
 					overlay_victory_pulse = 1.5f;
 
-					v2 -= Vector2.up * STAR_RANGE_Y;
+					v2 -= Vector2.up * 250.0f;
 					ui = this.ui_manager[2].CreateUIElement(v2, 7000, UIElementType.SCREEN_TITLE, "PAUSED");
 					this.ui_manager[2].ui_element[ui].display_string2 = this.GetWorldName(this.wave_num) + " - WAVE " + this.GetWaveNumName(this.wave_num);
 					
