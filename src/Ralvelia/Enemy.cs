@@ -562,7 +562,7 @@ namespace Ralvelia{
 					
 					if(game.time_bomb > 0.0f){
 						game.ach_slowdown_kills++;
-						game.achievements.AchieveMax(6, game.ach_slowdown_kills);
+						game.achievements.AchieveMax(RGame.ACHIEVE_50_ENEMY_KILLS_NO_WARP, game.ach_slowdown_kills);
 					}
 					
 					if(type == EnemyType.UFO1 || type == EnemyType.UFO2){
@@ -1825,7 +1825,7 @@ namespace Ralvelia{
 					
 					//achievements if the only shooting that is done is penetrating through shields
 					if(penetrating){
-						game.achievements.AchieveAdd(5);
+						game.achievements.AchieveAdd(RGame.ACHIEVE_500_ENEMY_KILLS_HYPER);
 					}
 					
 					Destroy(false);

@@ -71,7 +71,7 @@ namespace Ralvelia
 
 	/// <summary>
 	/// Enemy kinds, 0 to 18 in the order Enemy.Create sets them up. The value indexes
-	/// Achievements.enemy_type_killed[19] (Enemy.cs: AchieveVariety(3, (int)type)), so the 19 values
+	/// Achievements.enemy_type_killed[19] (Enemy.cs: AchieveVariety(RGame.ACHIEVE_ENEMY_VARIETY_PACK, (int)type)), so the 19 values
 	/// must stay dense from 0.
 	/// </summary>
 	public enum EnemyType

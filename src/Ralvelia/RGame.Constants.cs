@@ -2,8 +2,8 @@ namespace Ralvelia
 {
 	public partial class RGame
 	{
-		// Unlock indices into Unlocks' arrays (10 entries). Other code also reads these slots by
-		// literal index, e.g. unlock_complete[7] for the upgrade shop, so the values are fixed.
+		// Unlock indices into Unlocks' arrays (10 entries). Saved progress keys each slot by its
+		// index ("UNLOCK" + index), so the values are fixed.
 		public const int UNLOCK_DARKNESS = 0;
 		public const int UNLOCK_ACE = 1;
 		public const int UNLOCK_MUSIC = 2;
@@ -16,8 +16,7 @@ namespace Ralvelia
 		public const int UNLOCK_TRIPLE_SUPER = 9;
 
 		// Achievement indices into Achievements' arrays (19 entries), also the platform
-		// achievement ids. The game calls achievements.Achieve*(N, ...) with literal N, which
-		// fixes each value.
+		// achievement ids, so the values are fixed.
 		public const int ACHIEVE_WARP_100X = 0;
 		public const int ACHIEVE_HARVEST_100K_GEMS = 1;
 		public const int ACHIEVE_POWERUP_VARIETY_PACK = 2;

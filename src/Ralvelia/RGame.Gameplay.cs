@@ -400,9 +400,9 @@ public partial class RGame
 							popup = "CHAPTER COMPLETE";
 						}
 						
-						// A perfect wave only counts when unlock_complete[3] is set. Then it adds
+						// A perfect wave only counts when unlock_complete[UNLOCK_PERFECTION] is set. Then it adds
 						// 5 VP and changes the popup wording.
-						if(unlocks.unlock_complete[3] == true && hit_count == 0)
+						if(unlocks.unlock_complete[UNLOCK_PERFECTION] == true && hit_count == 0)
 						{
 							vp_base += 5;
 							popup = "PERFECT " + popup;
@@ -511,14 +511,14 @@ public partial class RGame
 						}
 						
 						// Bonus waves drop 20 orbs during results. Normal waves drop 10 only with
-						// unlock_complete[5]. A final wave keeps whatever count it had.
+						// unlock_complete[UNLOCK_END_OF_WAVE_GEM]. A final wave keeps whatever count it had.
 						if(BonusWave() == true)
 						{
 							orb_drop_count = 20;
 						}
 						else if(FinalWave() == false)
 						{
-							orb_drop_count = unlocks.unlock_complete[5] == true? 10 : 0;
+							orb_drop_count = unlocks.unlock_complete[UNLOCK_END_OF_WAVE_GEM] == true? 10 : 0;
 						}
 					} 
 					

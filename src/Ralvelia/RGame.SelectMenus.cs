@@ -386,7 +386,7 @@ namespace Ralvelia
 					pos.x += 380;
 					menu_ui[WAVE_STARTS+2] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.DIFFICULTY_ITEM, d_name[2] );
 					ui_manager[ UI_SYS ].ui_element[menu_ui[WAVE_STARTS+2]].display_string2 = !hyper_mode ? "3X SCORE" : "5X SCORE";
-					if( !unlocks.unlock_complete[1] ) { ui_manager[UI_SYS].ui_element[menu_ui[WAVE_STARTS+2]].unlocked = false; }
+					if( !unlocks.unlock_complete[UNLOCK_ACE] ) { ui_manager[UI_SYS].ui_element[menu_ui[WAVE_STARTS+2]].unlocked = false; }
 					menu_rect[WAVE_STARTS+2] = RectButtonSmall( pos );
 					
 					pos.x = SCREEN_CENTER.x;
@@ -600,7 +600,7 @@ namespace Ralvelia
 						menu_ui[8] = ui_manager[ UI_SYS ].CreateUIElement( pos, 7500, UIElementType.MENU_ITEM, "MUSIC" );
 						menu_rect[8] = RectButtonSmall( pos );
 						// The music player stays locked until unlock 2 is complete.
-						ui_manager[ UI_SYS ].ui_element[menu_ui[8]].unlocked = unlocks.unlock_complete[2];
+						ui_manager[ UI_SYS ].ui_element[menu_ui[8]].unlocked = unlocks.unlock_complete[UNLOCK_MUSIC];
 						
 						menu_selection = -1;
 						
