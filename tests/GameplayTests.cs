@@ -1,4 +1,4 @@
-// A chapter played wave by wave (jobs J10-J15 in shared/jobs.md), driven through the Host as the start program drives it.
+// A chapter played wave by wave, driven through the Host as the start program drives it.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The screens reached from the main menu (jobs J2-J8, J17-J24 of shared/jobs.md), driven as the start program drives them.
+// The screens reached from the main menu, driven as the start program drives them.
 using System;
 using System.IO;
 using System.Linq;

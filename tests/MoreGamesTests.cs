@@ -1,4 +1,4 @@
-// J25 (more-games list) and J26 (news popup). The download addresses point at files on this machine (the stand-in
+// The more-games list and the news popup. The download addresses point at files on this machine (the stand-in
 // WWW reads plain paths), and each start sets MoreGames' static state back to what a new process has.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// J27: what SaveStats writes through PreviewLabs.PlayerPrefs when the program quits, LoadStats reads back on the next start.
+// What SaveStats writes through PreviewLabs.PlayerPrefs when the program quits, LoadStats reads back on the next start.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;

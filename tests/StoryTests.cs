@@ -1,4 +1,4 @@
-// J9 (chapter story intro) and J16 (ending, credits, then the epilogue's story): StoryUpdate, EndingUpdate and
+// The chapter story intro and the ending (credits, then the epilogue's story): StoryUpdate, EndingUpdate and
 // AddStoryLine (RGame.StoryAndSurvival.cs) with the story elements of UIElement.
 using System.Collections.Generic;
 using System.Linq;
