@@ -89,7 +89,7 @@ public class UnityManager : MonoBehaviour {
 			ImmersiveMode.AddCurrentActivity();
 		}
 
-		float hi_res_bloom = ( ipad ? 1.36f: (iphone5 ? 1.53f: 1.5f) );
+		float screen_ratio = ( ipad ? 1.36f: (iphone5 ? 1.53f: 1.5f) );
 
 		box = GetComponent<BoxCollider>();
 		audio_layer = GameObject.Find("AudioLayer");
@@ -101,7 +101,7 @@ public class UnityManager : MonoBehaviour {
 
 		// INIT User / Game data
 		bloom = new CameraBloom();
-		bloom.Init( hi_res_bloom, overlay_camera);
+		bloom.Init( screen_ratio, overlay_camera);
 
 		game = new RGame(this);
 		game.Initialize();
