@@ -564,74 +564,74 @@ namespace Ralvelia
 
 		public void DrawTutorial()
 		{
-			Vector2 vector = this.position;
-			Vector2 zero = Vector2.zero;
+			Vector2 pos = this.position;
+			Vector2 offset = Vector2.zero;
 			Color color = Color.Lerp(this.game.C_ui_backdrop0, Color.black, 0.75f);
-			this.game.DrawQuadUI(vector, 1500f, 400f, color, this.alpha, 60);
-			vector.y += 310f;
-			this.game.DrawQuadUI(vector, 800f, 8f, this.game.C_ui_backdrop2, this.alpha, 60);
-			vector.y -= 610f;
-			this.game.DrawQuadUI(vector, 800f, 8f, this.game.C_ui_backdrop2, this.alpha, 60);
+			this.game.DrawQuadUI(pos, 1500f, 400f, color, this.alpha, 60);
+			pos.y += 310f;
+			this.game.DrawQuadUI(pos, 800f, 8f, this.game.C_ui_backdrop2, this.alpha, 60);
+			pos.y -= 610f;
+			this.game.DrawQuadUI(pos, 800f, 8f, this.game.C_ui_backdrop2, this.alpha, 60);
 			switch (this.special2)
 			{
 			case 0:
 			{
-				vector.y += 50f;
-				this.game.DrawQuadUI(vector, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
-				this.DrawStringLarge("MOVEMENT", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
-				vector.y += 80f;
-				zero.x = 200f;
+				pos.y += 50f;
+				this.game.DrawQuadUI(pos, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
+				this.DrawStringLarge("MOVEMENT", pos + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				pos.y += 80f;
+				offset.x = 200f;
 				color = this.game.C_ui_outline2;
 				color.a = this.alpha;
-				this.game.DrawQuadRotatedFadedLR(vector + zero, Vector2.one * 40f, 3.1415927f, color, 70, false);
-				this.game.DrawQuadRotatedFadedLR(vector - zero, Vector2.one * 40f, 0f, color, 70, false);
-				vector.y += 20f;
+				this.game.DrawQuadRotatedFadedLR(pos + offset, Vector2.one * 40f, 3.1415927f, color, 70, false);
+				this.game.DrawQuadRotatedFadedLR(pos - offset, Vector2.one * 40f, 0f, color, 70, false);
+				pos.y += 20f;
 				// This folds the 0..1 loop into a triangle wave. Worked numbers: (min(t, 1 - t) -
 				// 0.25) * 1.5 runs from -0.375 to +0.375 and back, swinging the ship between the
 				// arrows.
 				float swing = (((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) - 0.25f) * 1.5f;
-				this.game.DrawQuadUI(vector + zero * swing - Vector2.up * 20f + Vector2.right * 45f, 15f, UnityEngine.Random.Range(50f, 60f), this.game.C_ui_outline2, 0.8f * this.alpha, 9);
-				this.game.DrawQuadUIRotatedFlip(vector + zero * swing, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
-				vector.y += 70f;
-				this.DrawStringLarge("SLIDE TO MOVE SHIP", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 80f;
-				this.game.DrawQuadUI(vector, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
-				this.DrawStringLarge("WARP", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
-				vector.y += 100f;
-				this.DrawWarpTutorial(vector);
-				vector.y += 90f;
-				this.DrawStringLarge("MULTI-TOUCH TO WARP", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 50f;
-				this.DrawStringLarge("GO THRU ENEMIES AND SHOTS", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.game.DrawQuadUI(pos + offset * swing - Vector2.up * 20f + Vector2.right * 45f, 15f, UnityEngine.Random.Range(50f, 60f), this.game.C_ui_outline2, 0.8f * this.alpha, 9);
+				this.game.DrawQuadUIRotatedFlip(pos + offset * swing, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
+				pos.y += 70f;
+				this.DrawStringLarge("SLIDE TO MOVE SHIP", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 80f;
+				this.game.DrawQuadUI(pos, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
+				this.DrawStringLarge("WARP", pos + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				pos.y += 100f;
+				this.DrawWarpTutorial(pos);
+				pos.y += 90f;
+				this.DrawStringLarge("MULTI-TOUCH TO WARP", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 50f;
+				this.DrawStringLarge("GO THRU ENEMIES AND SHOTS", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				break;
 			}
 			case 3:
-				vector.y += 50f;
-				this.game.DrawQuadUI(vector, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
-				this.DrawStringLarge("WARP REMINDER", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
-				vector.y += 100f;
-				this.DrawWarpTutorial(vector);
-				vector.y += 90f;
-				this.DrawStringLarge("MULTI-TOUCH TO WARP", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 50f;
-				this.DrawStringLarge("USE ANY TWO FINGERS", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 100f;
-				this.DrawStringLarge("GO THRU ENEMIES AND SHOTS", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 50f;
-				this.DrawStringLarge("WARP TO COLLECT GEMS", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 100f;
-				this.DrawStringLarge("CONFIGURE CONTROLS IN OPTIONS", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 50f;
+				this.game.DrawQuadUI(pos, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
+				this.DrawStringLarge("WARP REMINDER", pos + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				pos.y += 100f;
+				this.DrawWarpTutorial(pos);
+				pos.y += 90f;
+				this.DrawStringLarge("MULTI-TOUCH TO WARP", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 50f;
+				this.DrawStringLarge("USE ANY TWO FINGERS", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 100f;
+				this.DrawStringLarge("GO THRU ENEMIES AND SHOTS", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 50f;
+				this.DrawStringLarge("WARP TO COLLECT GEMS", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 100f;
+				this.DrawStringLarge("CONFIGURE CONTROLS IN OPTIONS", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				break;
 			case 1:
 			case 4:
 			{
-				vector.y += 50f;
+				pos.y += 50f;
 				if (this.special2 == 1)
 				{
-					this.game.DrawQuadUI(vector, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
-					this.DrawStringLarge("SUPERMETER", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
-					vector.y += 90f;
-					zero.x = -100f;
+					this.game.DrawQuadUI(pos, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
+					this.DrawStringLarge("SUPERMETER", pos + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
+					pos.y += 90f;
+					offset.x = -100f;
 					this.PM_SIZE = 42f;
 					int segments = 3;
 					// The supermeter demo fills one segment every quarter of the cycle. From
@@ -639,121 +639,121 @@ namespace Ralvelia
 					// to 1.
 					int segments_full = (int)(this.anim_state / 0.25f);
 					float fill = (segments_full >= segments) ? 1f : (this.anim_state / 0.25f % 1f);
-					Color color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.775f, 0.825f), 1f, 0.75f);
-					Color color3 = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.7f, 0.9f), 0.7f, 1f);
-					Color color4 = HSBColor.ConvertToColor(0.8f, 1f, 0.5f);
+					Color fill_color = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.775f, 0.825f), 1f, 0.75f);
+					Color glow_color = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.7f, 0.9f), 0.7f, 1f);
+					Color empty_color = HSBColor.ConvertToColor(0.8f, 1f, 0.5f);
 					for (int i = 0; i < segments; i++)
 					{
 						if (segments_full > i)
 						{
-							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, color2, this.alpha, 67);
-							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, color3, this.alpha, 66);
+							this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, fill_color, this.alpha, 67);
+							this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, glow_color, this.alpha, 66);
 						}
 						else if (segments_full + 1 > i)
 						{
-							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color4, this.alpha, 67);
-							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_EMPTY * fill, this.PM_SIZE * PM_POWER_EMPTY * fill, 0.7853982f, color2, this.alpha, 66);
+							this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, empty_color, this.alpha, 67);
+							this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_EMPTY * fill, this.PM_SIZE * PM_POWER_EMPTY * fill, 0.7853982f, fill_color, this.alpha, 66);
 						}
 						else
 						{
-							this.game.DrawQuadUIRotated(vector + zero, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color4, this.alpha, 67);
+							this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, empty_color, this.alpha, 67);
 						}
-						zero.x += 100f;
+						offset.x += 100f;
 					}
-					vector.y += 80f;
-					this.DrawStringLarge("COLLECT GEMS TO FILL METER", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-					vector.y += 80f;
+					pos.y += 80f;
+					this.DrawStringLarge("COLLECT GEMS TO FILL METER", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+					pos.y += 80f;
 				}
-				this.game.DrawQuadUI(vector, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
-				this.DrawStringLarge((this.special2 == 1) ? "SUPERFIRE" : "SUPERFIRE REMINDER", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
-				vector.y += 85f;
-				zero.x = 0f;
+				this.game.DrawQuadUI(pos, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
+				this.DrawStringLarge((this.special2 == 1) ? "SUPERFIRE" : "SUPERFIRE REMINDER", pos + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				pos.y += 85f;
+				offset.x = 0f;
 				float swing = ((!(this.anim_state2 > 0.5f)) ? this.anim_state2 : (1f - this.anim_state2)) - 0.25f;
 				// This is 0 in the first half of the cycle and then falls from 1 to 0. It is
 				// written into anim_state3, which this element does not use elsewhere while
 				// drawing TUTORIAL.
 				this.anim_state3 = (((!(this.anim_state2 > 0.5f)) ? 0f : (1f - this.anim_state2)) * 2f);
 				color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight2, this.anim_state3);
-				Color color5 = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state3);
-				this.game.DrawQuadUI(vector, 40f, 40f, color5, this.alpha, 71);
-				this.game.DrawQuadUIRotated(vector + Vector2.right * 55f - Vector2.up * (-25f + 30f * swing), 60f, 45f, 0f, color, this.alpha, 78);
-				this.DrawStringSmallAlpha("SUPERFIRE!", vector - Vector2.right * 60f, 1.5f, StringOffset.RIGHT, color, this.anim_state3 * this.alpha);
-				vector.y += 100f;
-				this.DrawStringLarge("USES ONE SEGMENT OF METER", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += ((this.special2 == 1) ? 50f : 100f);
-				this.DrawStringLarge("DAMAGES SHIELDED ENEMIES", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				Color button_color = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state3);
+				this.game.DrawQuadUI(pos, 40f, 40f, button_color, this.alpha, 71);
+				this.game.DrawQuadUIRotated(pos + Vector2.right * 55f - Vector2.up * (-25f + 30f * swing), 60f, 45f, 0f, color, this.alpha, 78);
+				this.DrawStringSmallAlpha("SUPERFIRE!", pos - Vector2.right * 60f, 1.5f, StringOffset.RIGHT, color, this.anim_state3 * this.alpha);
+				pos.y += 100f;
+				this.DrawStringLarge("USES ONE SEGMENT OF METER", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += ((this.special2 == 1) ? 50f : 100f);
+				this.DrawStringLarge("DAMAGES SHIELDED ENEMIES", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				if (this.special2 == 4)
 				{
-					vector.y += 100f;
-					this.DrawStringLarge("FIRES STREAM OF SHOTS", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-					vector.y += 100f;
-					this.DrawStringLarge("COLLECT GEMS TO FILL METER", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+					pos.y += 100f;
+					this.DrawStringLarge("FIRES STREAM OF SHOTS", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+					pos.y += 100f;
+					this.DrawStringLarge("COLLECT GEMS TO FILL METER", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				}
 				break;
 			}
 			case 2:
 			{
-				vector.y += 50f;
-				this.game.DrawQuadUI(vector, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
-				this.DrawStringLarge("UPGRADES", vector + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
-				vector.y += 90f;
-				zero = Vector2.right * (this.game.US_COLUMN_SPACING * -4.5f);
+				pos.y += 50f;
+				this.game.DrawQuadUI(pos, 600f, 30f, this.game.C_ui_outline1, this.alpha, 62);
+				this.DrawStringLarge("UPGRADES", pos + Vector2.up * 2f, 1.1f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				pos.y += 90f;
+				offset = Vector2.right * (this.game.US_COLUMN_SPACING * -4.5f);
 				// The number of demo upgrade levels lit goes 0 to 4 and back. Worked numbers: the
 				// triangle peak of 0.5 * 8.6 + 0.5 gives 4.8, which truncates to 4.
 				int levels_lit = (int)(((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) * 8.6f + 0.5f);
 				float pulse = Mathf.Sin(this.anim_state * 6.2831855f);
 				color = ((levels_lit > 0) ? this.game.C_ui_outline1 : this.game.C_ui_backdrop1);
-				this.game.DrawQuadUI(vector + zero, 27f, 27f, color, this.alpha, 75);
+				this.game.DrawQuadUI(pos + offset, 27f, 27f, color, this.alpha, 75);
 				if (levels_lit == 0)
 				{
-					this.game.DrawQuadUI(vector + zero, 32f, 32f, color, this.alpha, 75);
+					this.game.DrawQuadUI(pos + offset, 32f, 32f, color, this.alpha, 75);
 				}
-				zero.x += this.game.US_COLUMN_SPACING * 1.5f;
+				offset.x += this.game.US_COLUMN_SPACING * 1.5f;
 				for (int j = 0; j < 4; j++)
 				{
 					if (levels_lit > j)
 					{
 						color = Color.Lerp(this.game.C_ui_highlight2, this.game.C_ui_outline2, pulse);
-						this.game.DrawQuadUI(vector + zero, 44f + pulse * 2f, 44f + pulse * 2f, color, this.alpha, 56);
+						this.game.DrawQuadUI(pos + offset, 44f + pulse * 2f, 44f + pulse * 2f, color, this.alpha, 56);
 						color = this.game.C_ui_highlight1;
 						color.a = this.alpha;
 						// The demo cost labels read 3, 3, 4, 4, computed as 3 + j/2 with integer
 						// division.
-						this.game.DrawStringAlignCenter((3 + j / 2).ToString(), vector + zero, this.game.US_BUTTON_SIZE * 0.6f, color);
+						this.game.DrawStringAlignCenter((3 + j / 2).ToString(), pos + offset, this.game.US_BUTTON_SIZE * 0.6f, color);
 					}
 					else
 					{
 						color = this.game.C_ui_outline1;
-						this.game.DrawQuadUI(vector + zero, 42f, 42f, color, this.alpha, 75);
+						this.game.DrawQuadUI(pos + offset, 42f, 42f, color, this.alpha, 75);
 						color = this.game.C_ui_outline2;
 						color.a = this.alpha;
-						this.game.DrawStringAlignCenter((3 + j / 2).ToString(), vector + zero, this.game.US_BUTTON_SIZE * 0.5f, color);
+						this.game.DrawStringAlignCenter((3 + j / 2).ToString(), pos + offset, this.game.US_BUTTON_SIZE * 0.5f, color);
 					}
 					if (j == levels_lit - 1)
 					{
-						this.game.DrawQuadUI(vector + zero, 49f, 49f, color, this.alpha, 75);
+						this.game.DrawQuadUI(pos + offset, 49f, 49f, color, this.alpha, 75);
 					}
-					zero.x += this.game.US_COLUMN_SPACING * 2f;
+					offset.x += this.game.US_COLUMN_SPACING * 2f;
 				}
-				zero.x = 350f;
+				offset.x = 350f;
 				float swing = (((!(this.anim_state > 0.5f)) ? this.anim_state : (1f - this.anim_state)) - 0.25f) * 2f;
-				this.game.DrawQuadUIRotatedFlip(vector + zero * swing - Vector2.right * 70f + Vector2.up * 30f, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
-				vector.y += 110f;
-				this.DrawStringLarge("ALLOCATE POINTS TO UPGRADE", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 100f;
-				this.DrawStringLarge("BETTER UPGRADES COST MORE", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 100f;
-				this.DrawStringLarge("UPGRADE EVERY 5 WAVES", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
-				vector.y += 100f;
-				this.DrawStringLarge("UPGRADE PHASE REPAIRS SHIP", vector, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.game.DrawQuadUIRotatedFlip(pos + offset * swing - Vector2.right * 70f + Vector2.up * 30f, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
+				pos.y += 110f;
+				this.DrawStringLarge("ALLOCATE POINTS TO UPGRADE", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 100f;
+				this.DrawStringLarge("BETTER UPGRADES COST MORE", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 100f;
+				this.DrawStringLarge("UPGRADE EVERY 5 WAVES", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
+				pos.y += 100f;
+				this.DrawStringLarge("UPGRADE PHASE REPAIRS SHIP", pos, 0.7f, StringOffset.CENTER, this.game.C_ui_outline2);
 				break;
 			}
 			}
-			// The continue hint is placed from the element's origin, because vector was moved by
+			// The continue hint is placed from the element's origin, because pos was moved by
 			// the page-specific layout above.
-			vector.x = this.position.x;
-			vector.y = this.position.y + 330f;
-			this.DrawStringSmall("TAP TO CONTINUE", vector, 1f, StringOffset.CENTER, this.game.C_ui_backdrop2);
+			pos.x = this.position.x;
+			pos.y = this.position.y + 330f;
+			this.DrawStringSmall("TAP TO CONTINUE", pos, 1f, StringOffset.CENTER, this.game.C_ui_backdrop2);
 		}
 
 		public void DrawWarpTutorial(Vector2 pos)
@@ -766,16 +766,16 @@ namespace Ralvelia
 			// draws four fading ghosts whose size grows with index plus phase.
 			float swing = ((!(this.anim_state2 > 0.5f)) ? this.anim_state2 : (1f - this.anim_state2)) - 0.25f;
 			this.anim_state3 = (((!(this.anim_state2 > 0.5f)) ? 0f : (1f - this.anim_state2)) * 2f);
-			Vector2 zero = Vector2.zero;
-			zero.x = 170f;
+			Vector2 offset = Vector2.zero;
+			offset.x = 170f;
 			for (int i = 0; i < 4; i++)
 			{
-				this.game.DrawQuadUI(pos - zero - Vector2.up * 20f + Vector2.right * 45f, 15f * ((float)i + this.anim_state2), 7.5f * ((float)i + this.anim_state2), this.game.C_ui_highlight1, this.alpha * (1f - 0.25f * (float)i - this.anim_state2 * 0.25f), 76);
+				this.game.DrawQuadUI(pos - offset - Vector2.up * 20f + Vector2.right * 45f, 15f * ((float)i + this.anim_state2), 7.5f * ((float)i + this.anim_state2), this.game.C_ui_highlight1, this.alpha * (1f - 0.25f * (float)i - this.anim_state2 * 0.25f), 76);
 			}
-			this.game.DrawQuadUIRotatedFlip(pos - zero, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
+			this.game.DrawQuadUIRotatedFlip(pos - offset, 60f, 45f, 3.1415927f, this.game.C_ui_highlight1, this.alpha, 78);
 			Color color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight2, this.anim_state3);
-			this.game.DrawQuadUI(pos + zero - Vector2.up * 20f - Vector2.right * 45f, 15f + 70f * (1f - this.anim_state3), 7.5f + 35f * (1f - this.anim_state3), this.game.C_ui_highlight1, this.alpha * this.anim_state3, 76);
-			this.game.DrawQuadUIRotated(pos + zero - Vector2.up * (30f * swing), 60f, 45f, 0f, color, this.alpha, 78);
+			this.game.DrawQuadUI(pos + offset - Vector2.up * 20f - Vector2.right * 45f, 15f + 70f * (1f - this.anim_state3), 7.5f + 35f * (1f - this.anim_state3), this.game.C_ui_highlight1, this.alpha * this.anim_state3, 76);
+			this.game.DrawQuadUIRotated(pos + offset - Vector2.up * (30f * swing), 60f, 45f, 0f, color, this.alpha, 78);
 			this.DrawStringSmallAlpha("WARP!", pos, 1.5f, StringOffset.CENTER, color, this.anim_state3 * this.alpha);
 		}
 
@@ -792,13 +792,13 @@ namespace Ralvelia
 					float angle = (float)i * 6.2831855f / 20f;
 					if (i % 2 == 0)
 					{
-						Vector2 a = this.game.AngleToVector(angle) * 28f;
-						this.game.DrawQuadUIRotated(this.position + a, 4f, 26f, angle, color, this.alpha * this.anim_state3, 23);
+						Vector2 offset = this.game.AngleToVector(angle) * 28f;
+						this.game.DrawQuadUIRotated(this.position + offset, 4f, 26f, angle, color, this.alpha * this.anim_state3, 23);
 					}
 					else
 					{
-						Vector2 a2 = this.game.AngleToVector(angle) * 33f;
-						this.game.DrawQuadUIRotated(this.position + a2, 3f, 28f, angle, color, this.alpha * this.anim_state3 * 0.8f, 23);
+						Vector2 offset = this.game.AngleToVector(angle) * 33f;
+						this.game.DrawQuadUIRotated(this.position + offset, 3f, 28f, angle, color, this.alpha * this.anim_state3 * 0.8f, 23);
 					}
 				}
 			}
@@ -806,17 +806,17 @@ namespace Ralvelia
 			{
 				for (int j = 0; j < 4; j++)
 				{
-					Vector2 a3 = this.game.AngleToVector((float)j * 1.5707964f) * 20f;
-					Color color2 = HSBColor.ConvertToColor(this.anim_state + 0.25f * (float)j, 0.8f, 1f);
-					this.game.DrawQuadUI(this.position + a3, 18f, 18f, color2, this.alpha * this.anim_state3, 7);
+					Vector2 offset = this.game.AngleToVector((float)j * 1.5707964f) * 20f;
+					Color color = HSBColor.ConvertToColor(this.anim_state + 0.25f * (float)j, 0.8f, 1f);
+					this.game.DrawQuadUI(this.position + offset, 18f, 18f, color, this.alpha * this.anim_state3, 7);
 				}
 			}
 			else
 			{
 				for (int k = 0; k < 7; k++)
 				{
-					Color color3 = HSBColor.ConvertToColor(this.anim_state + 0.1f * (float)k, 0.8f, 1f);
-					this.game.DrawQuadUI(this.position + Vector2.up * 4f + Vector2.right * ((3f - (float)k) * 12f), 10f, 36f, color3, this.alpha * this.anim_state3, 20);
+					Color color = HSBColor.ConvertToColor(this.anim_state + 0.1f * (float)k, 0.8f, 1f);
+					this.game.DrawQuadUI(this.position + Vector2.up * 4f + Vector2.right * ((3f - (float)k) * 12f), 10f, 36f, color, this.alpha * this.anim_state3, 20);
 				}
 			}
 		}
@@ -826,35 +826,35 @@ namespace Ralvelia
 			// This is the shared slide-in: (1 - alpha)² is 1 when hidden and 0 when fully visible.
 			// The sign of the offset makes elements enter from the left and leave to the right.
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
 			Color color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_highlight2, this.anim_state);
 			this.game.DrawQuadUI(this.position, 600f - this.anim_state4 * 250f, 15f, this.game.C_ui_highlight2, this.alpha * 0.4f, 58);
 			this.game.DrawQuadUI(this.position, 250f + this.anim_state4 * 250f, 35f, color, this.alpha, 62);
-			this.game.DrawQuadUI(this.position + a, 88f, 32f, this.game.C_ui_outline2, this.alpha, 74);
-			Vector2 vector = Vector2.up * -40f;
-			this.DrawStringSmall(this.display_string, this.position + vector, 0.9f, StringOffset.CENTER, this.game.C_ui_outline2);
-			vector.y = 1f;
-			this.DrawStringLargeOutline(this.display_string2, this.position + vector - a, 1f, StringOffset.CENTER, this.game.C_ui_outline1, this.game.C_ui_highlight2);
+			this.game.DrawQuadUI(this.position + offset, 88f, 32f, this.game.C_ui_outline2, this.alpha, 74);
+			Vector2 label_offset = Vector2.up * -40f;
+			this.DrawStringSmall(this.display_string, this.position + label_offset, 0.9f, StringOffset.CENTER, this.game.C_ui_outline2);
+			label_offset.y = 1f;
+			this.DrawStringLargeOutline(this.display_string2, this.position + label_offset - offset, 1f, StringOffset.CENTER, this.game.C_ui_outline1, this.game.C_ui_highlight2);
 		}
 
 		public void DrawAchievementAdd()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
 			Color color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_highlight2, this.anim_state);
 			this.game.DrawQuadUI(this.position, 600f - this.anim_state4 * 250f, 15f, this.game.C_ui_highlight2, this.alpha * 0.4f, 58);
 			this.game.DrawQuadUI(this.position, 250f + this.anim_state4 * 250f, 35f, color, this.alpha, 62);
-			this.game.DrawQuadUI(this.position + a, 88f, 32f, this.game.C_ui_outline2, this.alpha, 74);
-			Vector2 vector = Vector2.up * -48f;
-			this.game.DrawQuadUI(this.position + vector, 700f, 16f, this.game.C_ui_backdrop2, this.alpha, 61);
-			vector.y += 1f;
-			this.DrawStringSmall(this.display_string, this.position + vector, 1.15f, StringOffset.CENTER, this.game.C_ui_highlight1);
-			vector.y -= 30f;
-			this.game.DrawQuadUI(this.position + vector, 500f, 14f, this.game.C_ui_backdrop1, this.alpha, 60);
-			vector.y += 1f;
-			this.DrawStringSmall("ACHIEVEMENT", this.position + vector, 1f, StringOffset.CENTER, this.game.C_ui_outline2);
-			vector.y = 1f;
-			this.DrawStringLargeOutline(this.display_string2, this.position + vector - a, 1f, StringOffset.CENTER, this.game.C_ui_outline1, this.game.C_ui_highlight2);
+			this.game.DrawQuadUI(this.position + offset, 88f, 32f, this.game.C_ui_outline2, this.alpha, 74);
+			Vector2 label_offset = Vector2.up * -48f;
+			this.game.DrawQuadUI(this.position + label_offset, 700f, 16f, this.game.C_ui_backdrop2, this.alpha, 61);
+			label_offset.y += 1f;
+			this.DrawStringSmall(this.display_string, this.position + label_offset, 1.15f, StringOffset.CENTER, this.game.C_ui_highlight1);
+			label_offset.y -= 30f;
+			this.game.DrawQuadUI(this.position + label_offset, 500f, 14f, this.game.C_ui_backdrop1, this.alpha, 60);
+			label_offset.y += 1f;
+			this.DrawStringSmall("ACHIEVEMENT", this.position + label_offset, 1f, StringOffset.CENTER, this.game.C_ui_outline2);
+			label_offset.y = 1f;
+			this.DrawStringLargeOutline(this.display_string2, this.position + label_offset - offset, 1f, StringOffset.CENTER, this.game.C_ui_outline1, this.game.C_ui_highlight2);
 		}
 
 		public void DrawStoryScroll(bool major)
@@ -863,19 +863,19 @@ namespace Ralvelia
 			{
 				// anim_state3 is the scroll distance set in Update, so the line starts 250 units
 				// below the origin and moves upward.
-				Vector2 a = Vector2.up * (250f - this.anim_state3);
-				this.game.DrawQuadUI(this.position + a, 600f, 20f, (!major) ? this.game.C_ui_backdrop2 : this.game.C_ui_outline1, this.alpha, 62);
-				this.game.DrawQuadUI(this.position + a, 800f, 40f, this.game.C_ui_highlight1, this.alpha * this.anim_state2, 58);
-				a.y += 1f;
-				a.x -= 400f;
+				Vector2 offset = Vector2.up * (250f - this.anim_state3);
+				this.game.DrawQuadUI(this.position + offset, 600f, 20f, (!major) ? this.game.C_ui_backdrop2 : this.game.C_ui_outline1, this.alpha, 62);
+				this.game.DrawQuadUI(this.position + offset, 800f, 40f, this.game.C_ui_highlight1, this.alpha * this.anim_state2, 58);
+				offset.y += 1f;
+				offset.x -= 400f;
 				if (major)
 				{
-					a.x -= 20f;
-					this.DrawStringSmall(this.display_string, this.position + a, 1.2f, StringOffset.LEFT, this.game.C_ui_highlight1);
+					offset.x -= 20f;
+					this.DrawStringSmall(this.display_string, this.position + offset, 1.2f, StringOffset.LEFT, this.game.C_ui_highlight1);
 				}
 				else
 				{
-					this.DrawStringSmall(this.display_string, this.position + a, 1.1f, StringOffset.LEFT, this.game.C_ui_outline2);
+					this.DrawStringSmall(this.display_string, this.position + offset, 1.1f, StringOffset.LEFT, this.game.C_ui_outline2);
 				}
 			}
 		}
@@ -884,20 +884,20 @@ namespace Ralvelia
 		{
 			// The x offset depends on y, giving lines lower on screen a leftward slant. Worked
 			// numbers: at y = 360 the offset is -40.
-			Vector2 a = Vector2.right * ((360f - this.position.y) * -0.25f - 40f);
-			this.game.DrawQuadUI(this.position + a, 600f, 20f, this.game.C_ui_backdrop2, this.alpha, 62);
-			this.game.DrawQuadUI(this.position + a, 800f, 40f, this.game.C_ui_highlight1, this.alpha * this.anim_state2, 58);
-			a.y += 1f;
-			a.x -= 400f;
-			this.DrawStringSmall(this.display_string, this.position + a, 1.1f, StringOffset.LEFT, this.game.C_ui_outline2);
+			Vector2 offset = Vector2.right * ((360f - this.position.y) * -0.25f - 40f);
+			this.game.DrawQuadUI(this.position + offset, 600f, 20f, this.game.C_ui_backdrop2, this.alpha, 62);
+			this.game.DrawQuadUI(this.position + offset, 800f, 40f, this.game.C_ui_highlight1, this.alpha * this.anim_state2, 58);
+			offset.y += 1f;
+			offset.x -= 400f;
+			this.DrawStringSmall(this.display_string, this.position + offset, 1.1f, StringOffset.LEFT, this.game.C_ui_outline2);
 		}
 
 		public void DrawStoryBars()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
-			this.game.DrawQuadUI(this.position + a - Vector2.up * 300f, 800f, 14f, this.game.C_ui_backdrop2, this.alpha, 60);
-			this.game.DrawQuadUI(this.position + a + Vector2.up * 300f, 800f, 14f, this.game.C_ui_backdrop2, this.alpha, 60);
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
+			this.game.DrawQuadUI(this.position + offset - Vector2.up * 300f, 800f, 14f, this.game.C_ui_backdrop2, this.alpha, 60);
+			this.game.DrawQuadUI(this.position + offset + Vector2.up * 300f, 800f, 14f, this.game.C_ui_backdrop2, this.alpha, 60);
 		}
 
 		public void DrawSliderControl()
@@ -905,10 +905,10 @@ namespace Ralvelia
 			float slide_range = this.game.button_large.x - 120f;
 			// anim_state4 is the slider value from 0 to 1, set by the caller. Worked numbers: 1
 			// puts the knob at the centre and 0 puts it a full track width minus 120 to the left.
-			Vector2 a = Vector2.right * ((this.anim_state4 - 1f) * slide_range);
+			Vector2 offset = Vector2.right * ((this.anim_state4 - 1f) * slide_range);
 			this.game.DrawQuadUI(this.position, this.game.button_large.x, this.game.button_large.y - 5f, this.game.C_ui_backdrop1, this.alpha * 1f, 61);
 			Color color = Color.Lerp(this.game.C_ui_outline2, this.game.C_ui_highlight1, this.anim_state);
-			this.game.DrawQuadUI(this.position + a, 70f, this.game.button_large.y - 20f, color, this.alpha * 0.9f, 61);
+			this.game.DrawQuadUI(this.position + offset, 70f, this.game.button_large.y - 20f, color, this.alpha * 0.9f, 61);
 			this.DrawStringSmall(this.display_string, this.position - Vector2.up * 45f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline1);
 		}
 
@@ -918,15 +918,15 @@ namespace Ralvelia
 			// position is clamped to 0..1 so the thumb stays within the 600-unit track.
 			float x = SCROLLER_WIDTH * this.anim_state3;
 			this.anim_state4 = Mathf.Clamp01(this.anim_state4);
-			Vector2 a = Vector2.right * ((this.anim_state4 - 0.5f) * (SCROLLER_WIDTH - x));
+			Vector2 offset = Vector2.right * ((this.anim_state4 - 0.5f) * (SCROLLER_WIDTH - x));
 			this.game.DrawQuadUI(this.position, 330f, 14f, this.game.C_ui_backdrop1, this.alpha * 1f, 61);
 			Color color = Color.Lerp(this.game.C_ui_outline2, this.game.C_ui_highlight2, this.anim_state);
-			this.game.DrawQuadUI(this.position + a, x * 0.5f, 8f, color, this.alpha * 1f, 60);
+			this.game.DrawQuadUI(this.position + offset, x * 0.5f, 8f, color, this.alpha * 1f, 60);
 		}
 
 		public void DrawAchievements()
 		{
-			Vector2 vector = this.position - Vector2.up * 235f;
+			Vector2 pos = this.position - Vector2.up * 235f;
 			float row_spacing = 29f;
 			Achievements achievements = this.game.achievements;
 			// The loop covers a fixed 19 rows, so the achievement arrays must hold at least 19
@@ -935,43 +935,43 @@ namespace Ralvelia
 			{
 				if (achievements.achieve_coming_soon[i] && this.game.dark_coming_soon)
 				{
-					this.game.DrawQuadUI(vector, 600f, 14f, this.game.C_ui_backdrop1, this.alpha * 0.8f, 60);
-					this.DrawStringSmall("NEW ACHIEVEMENT COMING SOON", vector, 1.1f, StringOffset.CENTER, this.game.C_ui_outline1);
+					this.game.DrawQuadUI(pos, 600f, 14f, this.game.C_ui_backdrop1, this.alpha * 0.8f, 60);
+					this.DrawStringSmall("NEW ACHIEVEMENT COMING SOON", pos, 1.1f, StringOffset.CENTER, this.game.C_ui_outline1);
 				}
 				else
 				{
-					this.DrawAchievement(achievements.achieve_complete[i], achievements.achieve_vp[i], achievements.achieve_names[i], this.game.ConvertToScore(achievements.achieve_value[i]), vector);
+					this.DrawAchievement(achievements.achieve_complete[i], achievements.achieve_vp[i], achievements.achieve_names[i], this.game.ConvertToScore(achievements.achieve_value[i]), pos);
 				}
-				vector.y += row_spacing;
+				pos.y += row_spacing;
 			}
 		}
 
 		public void DrawAchievement(bool achieved, int vp, string s, string s2, Vector2 pos)
 		{
 			Color color;
-			Color color2;
+			Color text_color;
 			if (achieved)
 			{
 				color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight1, this.anim_state);
-				color2 = this.game.C_ui_highlight2;
+				text_color = this.game.C_ui_highlight2;
 				this.game.DrawQuadUI(pos, 700f, 16f, color, this.alpha, 61);
 			}
 			else
 			{
 				color = this.game.C_ui_backdrop1;
-				color2 = this.game.C_ui_outline2;
+				text_color = this.game.C_ui_outline2;
 				this.game.DrawQuadUI(pos, 600f, 14f, color, this.alpha * 0.8f, 60);
 			}
 			if (achieved)
 			{
-				this.DrawStringSmall(s, pos - Vector2.right * 475f, 1.1f, StringOffset.LEFT, color2);
+				this.DrawStringSmall(s, pos - Vector2.right * 475f, 1.1f, StringOffset.LEFT, text_color);
 				this.DrawStringSmall(s2, pos + Vector2.right * 475f, 1f, StringOffset.RIGHT, this.game.C_ui_highlight1);
 			}
 			else
 			{
 				this.DrawVP(pos - Vector2.right * 420f, 1f, this.game.ConvertToScore(vp), true);
-				this.DrawStringSmall(s, pos - Vector2.right * 355f, 1f, StringOffset.LEFT, color2);
-				this.DrawStringSmall(s2, pos + Vector2.right * 475f, 1f, StringOffset.RIGHT, color2);
+				this.DrawStringSmall(s, pos - Vector2.right * 355f, 1f, StringOffset.LEFT, text_color);
+				this.DrawStringSmall(s2, pos + Vector2.right * 475f, 1f, StringOffset.RIGHT, text_color);
 			}
 		}
 
@@ -979,9 +979,9 @@ namespace Ralvelia
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
 			Color color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight1, this.anim_state);
-			Color color2 = (!this.unlocked) ? this.game.C_ui_outline1 : this.game.C_ui_highlight2;
+			Color arrow_color = (!this.unlocked) ? this.game.C_ui_outline1 : this.game.C_ui_highlight2;
 			this.game.DrawQuadUI(this.position, this.game.button_small.x, this.game.button_small.y, color, this.alpha, 62);
-			this.game.DrawQuadUIRotated(this.position, 24f, 28f, (!this.special) ? 3.1415927f : 0f, color2, this.alpha, 63);
+			this.game.DrawQuadUIRotated(this.position, 24f, 28f, (!this.special) ? 3.1415927f : 0f, arrow_color, this.alpha, 63);
 		}
 
 		public void DrawMenuFade()
@@ -995,40 +995,40 @@ namespace Ralvelia
 		public void DrawMenuImage()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -200f : 200f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -200f : 200f));
 			Color color = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
-			Color color2 = (!this.unlocked) ? this.game.C_ui_outline1 : this.game.C_ui_highlight2;
-			this.game.DrawQuadUI(this.position + a, this.game.button_wave.x - 10f, this.game.button_wave.y - 10f, color, this.alpha, 61);
-			this.game.DrawQuadUI(this.position + a, this.anim_state2, this.anim_state3, color2, this.alpha, this.special2);
+			Color image_color = (!this.unlocked) ? this.game.C_ui_outline1 : this.game.C_ui_highlight2;
+			this.game.DrawQuadUI(this.position + offset, this.game.button_wave.x - 10f, this.game.button_wave.y - 10f, color, this.alpha, 61);
+			this.game.DrawQuadUI(this.position + offset, this.anim_state2, this.anim_state3, image_color, this.alpha, this.special2);
 		}
 
 		public void DrawMenuCrystal()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -200f : 200f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -200f : 200f));
 			Color color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight1, this.anim_state);
 			if (this.special)
 			{
-				this.game.DrawQuadUI(this.position + a, this.game.button_large.x, this.game.button_large.y, color, this.alpha, 62);
+				this.game.DrawQuadUI(this.position + offset, this.game.button_large.x, this.game.button_large.y, color, this.alpha, 62);
 				if (this.display_string != string.Empty)
 				{
-					this.DrawStringSmall(this.display_string, this.position + a, 1.3f, StringOffset.CENTER, this.game.C_ui_highlight2);
+					this.DrawStringSmall(this.display_string, this.position + offset, 1.3f, StringOffset.CENTER, this.game.C_ui_highlight2);
 				}
 				else
 				{
-					this.game.DrawQuadUI(this.position + a, 32f, 32f, this.game.C_ui_highlight2, this.alpha, this.special2);
+					this.game.DrawQuadUI(this.position + offset, 32f, 32f, this.game.C_ui_highlight2, this.alpha, this.special2);
 				}
 			}
 			else
 			{
-				this.game.DrawQuadUI(this.position + a, this.game.button_small.x * 0.5f, this.game.button_small.y, color, this.alpha, 62);
+				this.game.DrawQuadUI(this.position + offset, this.game.button_small.x * 0.5f, this.game.button_small.y, color, this.alpha, 62);
 				if (this.display_string != string.Empty)
 				{
-					this.DrawStringSmall(this.display_string, this.position + a, 0.9f, StringOffset.CENTER, this.game.C_ui_highlight2);
+					this.DrawStringSmall(this.display_string, this.position + offset, 0.9f, StringOffset.CENTER, this.game.C_ui_highlight2);
 				}
 				else
 				{
-					this.game.DrawQuadUI(this.position + a, 25f, 25f, this.game.C_ui_highlight2, this.alpha, 77);
+					this.game.DrawQuadUI(this.position + offset, 25f, 25f, this.game.C_ui_highlight2, this.alpha, 77);
 				}
 			}
 		}
@@ -1089,63 +1089,63 @@ namespace Ralvelia
 		public void DrawScreenTitle()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 vector = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
-			this.DrawHeader(this.position + vector, this.display_string, this.anim_state);
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f));
+			this.DrawHeader(this.position + offset, this.display_string, this.anim_state);
 			if (this.display_string2 != string.Empty)
 			{
-				this.game.DrawQuadUI(this.position + vector - Vector2.up * 40f, 450f, 16f, this.game.C_ui_backdrop1, this.alpha, 60);
-				this.DrawStringSmall(this.display_string2, this.position + vector - Vector2.up * 39f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.game.DrawQuadUI(this.position + offset - Vector2.up * 40f, 450f, 16f, this.game.C_ui_backdrop1, this.alpha, 60);
+				this.DrawStringSmall(this.display_string2, this.position + offset - Vector2.up * 39f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
 			if (this.display_string3 != string.Empty)
 			{
-				this.game.DrawQuadUI(this.position + vector + Vector2.up * 40f, 450f, 16f, this.game.C_ui_backdrop1, this.alpha, 60);
-				this.DrawStringSmall(this.display_string3, this.position + vector + Vector2.up * 41f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.game.DrawQuadUI(this.position + offset + Vector2.up * 40f, 450f, 16f, this.game.C_ui_backdrop1, this.alpha, 60);
+				this.DrawStringSmall(this.display_string3, this.position + offset + Vector2.up * 41f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
 		}
 
 		public void DrawSelectBackdrop()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -550f : 550f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -550f : 550f));
 			Color c = this.game.C_ui_outline1;
-			this.game.DrawQuadUI(this.position + a + Vector2.up * 185f, 700f, 6f, c, this.alpha * 0.8f, 60);
-			this.game.DrawQuadUI(this.position + a - Vector2.up * 185f, 700f, 6f, c, this.alpha * 0.8f, 60);
+			this.game.DrawQuadUI(this.position + offset + Vector2.up * 185f, 700f, 6f, c, this.alpha * 0.8f, 60);
+			this.game.DrawQuadUI(this.position + offset - Vector2.up * 185f, 700f, 6f, c, this.alpha * 0.8f, 60);
 		}
 
 		public void DrawWaveItem()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
 			Color color = (!this.unlocked) ? this.game.C_ui_backdrop1 : this.game.C_ui_backdrop2;
-			this.game.DrawQuadUI(this.position + a, this.game.button_wave.x * 1.1f, this.game.button_wave.y * 1f, color, this.alpha * 1f, 62);
+			this.game.DrawQuadUI(this.position + offset, this.game.button_wave.x * 1.1f, this.game.button_wave.y * 1f, color, this.alpha * 1f, 62);
 			if (this.flash)
 			{
 				color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_outline2, this.anim_state);
-				this.game.DrawQuadUI(this.position + a, this.game.button_wave.x * 1f, this.game.button_wave.y * 0.9f, color, this.alpha * 0.7f, 60);
+				this.game.DrawQuadUI(this.position + offset, this.game.button_wave.x * 1f, this.game.button_wave.y * 0.9f, color, this.alpha * 0.7f, 60);
 			}
-			Color color2;
+			Color caption_color;
 			if (this.unlocked)
 			{
 				color = ((!this.flash) ? this.game.C_ui_highlight1 : this.game.C_ui_highlight2);
-				color2 = ((!this.flash) ? this.game.C_ui_outline1 : this.game.C_ui_outline2);
+				caption_color = ((!this.flash) ? this.game.C_ui_outline1 : this.game.C_ui_outline2);
 			}
 			else
 			{
 				color = this.game.C_ui_backdrop1;
-				color2 = this.game.C_ui_backdrop1;
+				caption_color = this.game.C_ui_backdrop1;
 			}
-			a.y = -20f;
-			this.DrawStringSmall(this.display_string, this.position + a, 2f, StringOffset.CENTER, color);
-			a.y = 15f;
-			this.DrawStringSmall("POINTS", this.position + a, 0.75f, StringOffset.CENTER, color2);
-			a.y = 35f;
-			this.DrawStringSmall(this.display_string2, this.position + a, 1f, StringOffset.CENTER, color2);
+			offset.y = -20f;
+			this.DrawStringSmall(this.display_string, this.position + offset, 2f, StringOffset.CENTER, color);
+			offset.y = 15f;
+			this.DrawStringSmall("POINTS", this.position + offset, 0.75f, StringOffset.CENTER, caption_color);
+			offset.y = 35f;
+			this.DrawStringSmall(this.display_string2, this.position + offset, 1f, StringOffset.CENTER, caption_color);
 		}
 
 		public void DrawModeArrow()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
 			Color color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_outline1, this.anim_state);
 			if (!this.special)
 			{
@@ -1169,26 +1169,26 @@ namespace Ralvelia
 			{
 				this.anim_state3 = 1f;
 			}
-			this.game.DrawQuadUIRotated(this.position + a, 21f, 24f, (!this.special) ? 3.1415927f : 0f, color, this.alpha * this.anim_state3, 63);
+			this.game.DrawQuadUIRotated(this.position + offset, 21f, 24f, (!this.special) ? 3.1415927f : 0f, color, this.alpha * this.anim_state3, 63);
 		}
 
 		public void DrawModeScore()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.game.mode_select_scroll + this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
-			a.x -= 300f;
-			this.game.DrawQuadUI(this.position + a, 350f, 18f, this.game.C_ui_backdrop0, this.alpha, 60);
-			a.y += 1f;
-			this.DrawStringSmall(this.display_string, this.position + a, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
-			a.y = -25f;
-			this.DrawStringSmall("HIGH 1-LIFE SCORE", this.position + a, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
-			a.x += 600f;
-			a.y = 0f;
-			this.game.DrawQuadUI(this.position + a, 350f, 18f, this.game.C_ui_backdrop0, this.alpha, 60);
-			a.y += 1f;
-			this.DrawStringSmall(this.display_string2, this.position + a, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
-			a.y = -25f;
-			this.DrawStringSmall("COMPOSITE SCORE", this.position + a, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
+			Vector2 offset = Vector2.right * (this.game.mode_select_scroll + this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			offset.x -= 300f;
+			this.game.DrawQuadUI(this.position + offset, 350f, 18f, this.game.C_ui_backdrop0, this.alpha, 60);
+			offset.y += 1f;
+			this.DrawStringSmall(this.display_string, this.position + offset, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
+			offset.y = -25f;
+			this.DrawStringSmall("HIGH 1-LIFE SCORE", this.position + offset, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
+			offset.x += 600f;
+			offset.y = 0f;
+			this.game.DrawQuadUI(this.position + offset, 350f, 18f, this.game.C_ui_backdrop0, this.alpha, 60);
+			offset.y += 1f;
+			this.DrawStringSmall(this.display_string2, this.position + offset, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
+			offset.y = -25f;
+			this.DrawStringSmall("COMPOSITE SCORE", this.position + offset, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
 		}
 
 		public void DrawModeItem()
@@ -1199,35 +1199,35 @@ namespace Ralvelia
 				return;
 			}
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.game.mode_select_scroll + this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			Vector2 offset = Vector2.right * (this.game.mode_select_scroll + this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
 			Color color = (!this.unlocked) ? this.game.C_ui_backdrop1 : this.game.C_ui_backdrop2;
-			a.y = 75f;
-			this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 20f, 14f, this.game.C_ui_backdrop1, this.alpha, 60);
-			this.DrawStringSmall(this.display_string3, this.position + a + Vector2.up * 1f, 1f, StringOffset.CENTER, ((!this.unlocked) ? this.game.C_ui_outline1 : this.game.C_ui_outline2));
+			offset.y = 75f;
+			this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 20f, 14f, this.game.C_ui_backdrop1, this.alpha, 60);
+			this.DrawStringSmall(this.display_string3, this.position + offset + Vector2.up * 1f, 1f, StringOffset.CENTER, ((!this.unlocked) ? this.game.C_ui_outline1 : this.game.C_ui_outline2));
 			if (this.special3)
 			{
-				a.y = -45f;
+				offset.y = -45f;
 				// special2 is a 1-based mode number, so the game lookups use special2 - 1.
-				this.DrawStringSmall(this.game.GetWorldName2(this.game.GetStartWave(this.special2 - 1), this.special), this.position + a, 0.9f, StringOffset.CENTER, this.game.C_ui_outline2);
-				a.y = -22f;
-				this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 20f, 15f, this.game.C_ui_backdrop1, this.alpha, 60);
-				this.DrawStringSmall("UNLOCK EARLY", this.position + a, 0.9f, StringOffset.CENTER, this.game.C_ui_outline2);
-				a.y = 25f;
-				this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 10f, 35f, this.game.C_ui_backdrop2, this.alpha, 62);
+				this.DrawStringSmall(this.game.GetWorldName2(this.game.GetStartWave(this.special2 - 1), this.special), this.position + offset, 0.9f, StringOffset.CENTER, this.game.C_ui_outline2);
+				offset.y = -22f;
+				this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 20f, 15f, this.game.C_ui_backdrop1, this.alpha, 60);
+				this.DrawStringSmall("UNLOCK EARLY", this.position + offset, 0.9f, StringOffset.CENTER, this.game.C_ui_outline2);
+				offset.y = 25f;
+				this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 10f, 35f, this.game.C_ui_backdrop2, this.alpha, 62);
 				if (this.flash)
 				{
 					color = this.game.C_ui_highlight1;
-					this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 10f, 35f, color, this.alpha * (0.5f + 0.5f * this.anim_state), 61);
+					this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 10f, 35f, color, this.alpha * (0.5f + 0.5f * this.anim_state), 61);
 				}
-				this.DrawVP(this.position + a, 1.8f, this.game.ConvertToScore(this.game.GetModeUnlockCost(this.special2 - 1)), false);
+				this.DrawVP(this.position + offset, 1.8f, this.game.ConvertToScore(this.game.GetModeUnlockCost(this.special2 - 1)), false);
 				return;
 			}
-			a.y = -5f;
-			this.game.DrawQuadUI(this.position + a, this.game.button_mode.x, this.game.button_mode.y, color, this.alpha * 0.8f, 62);
+			offset.y = -5f;
+			this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x, this.game.button_mode.y, color, this.alpha * 0.8f, 62);
 			if (this.flash)
 			{
 				color = this.game.C_ui_highlight1;
-				this.game.DrawQuadUI(this.position + a, this.game.button_mode.x, this.game.button_mode.y, color, this.alpha * (0.5f + 0.5f * this.anim_state), 61);
+				this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x, this.game.button_mode.y, color, this.alpha * (0.5f + 0.5f * this.anim_state), 61);
 			}
 			if (this.unlocked && !this.special3)
 			{
@@ -1237,11 +1237,11 @@ namespace Ralvelia
 			{
 				color = this.game.C_ui_backdrop1;
 			}
-			a.y = -20f;
+			offset.y = -20f;
 			// Mode 6 shows no number. Note that display_string2 is overwritten on every draw.
 			if (this.special2 == 6)
 			{
-				a.y += 20f;
+				offset.y += 20f;
 				this.display_string2 = string.Empty;
 			}
 			else
@@ -1250,85 +1250,85 @@ namespace Ralvelia
 			}
 			if (this.special)
 			{
-				a.y -= 15f;
-				this.DrawStringSmall("DARK", this.position + a, 1.2f, StringOffset.CENTER, color);
-				a.y += 30f;
-				this.DrawStringSmall(this.display_string, this.position + a, 1.2f, StringOffset.CENTER, color);
+				offset.y -= 15f;
+				this.DrawStringSmall("DARK", this.position + offset, 1.2f, StringOffset.CENTER, color);
+				offset.y += 30f;
+				this.DrawStringSmall(this.display_string, this.position + offset, 1.2f, StringOffset.CENTER, color);
 			}
 			else
 			{
-				this.DrawStringSmall(this.display_string, this.position + a, 1.2f, StringOffset.CENTER, color);
+				this.DrawStringSmall(this.display_string, this.position + offset, 1.2f, StringOffset.CENTER, color);
 			}
-			a.y += 38f;
-			this.DrawStringSmall(this.display_string2, this.position + a, 2f, StringOffset.CENTER, color);
+			offset.y += 38f;
+			this.DrawStringSmall(this.display_string2, this.position + offset, 2f, StringOffset.CENTER, color);
 		}
 
 		public void DrawSurvivalInfo()
 		{
-			Vector2 vector;
-			vector.x = RGame.SCREEN_CENTER.x - 200f;
-			vector.y = RGame.SCREEN_CENTER.y - 220f;
+			Vector2 pos;
+			pos.x = RGame.SCREEN_CENTER.x - 200f;
+			pos.y = RGame.SCREEN_CENTER.y - 220f;
 			// Upgrades are split into two columns: the first half on the left and the rest on the
 			// right.
 			for (int i = 0; i < RGame.MAX_UPGRADES / 2; i++)
 			{
-				this.DrawUpgradeMinor(vector, this.game.preset_upgrades[i], i, this.anim_state);
-				vector.y += 70f;
+				this.DrawUpgradeMinor(pos, this.game.preset_upgrades[i], i, this.anim_state);
+				pos.y += 70f;
 			}
-			vector.y -= 20f;
-			this.DrawStringSmall("BEST SCORE", vector, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
-			vector.y += 30f;
-			this.game.DrawQuadUI(vector, 200f, 15f, this.game.C_ui_backdrop1, this.alpha, 60);
-			this.DrawStringSmall(this.game.ConvertToScore(this.game.survival_score[this.game.survival_mode_num]), vector, 1f, StringOffset.CENTER, this.game.C_ui_highlight1);
-			vector.x = RGame.SCREEN_CENTER.x + 200f;
-			vector.y = RGame.SCREEN_CENTER.y - 220f;
+			pos.y -= 20f;
+			this.DrawStringSmall("BEST SCORE", pos, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
+			pos.y += 30f;
+			this.game.DrawQuadUI(pos, 200f, 15f, this.game.C_ui_backdrop1, this.alpha, 60);
+			this.DrawStringSmall(this.game.ConvertToScore(this.game.survival_score[this.game.survival_mode_num]), pos, 1f, StringOffset.CENTER, this.game.C_ui_highlight1);
+			pos.x = RGame.SCREEN_CENTER.x + 200f;
+			pos.y = RGame.SCREEN_CENTER.y - 220f;
 			for (int j = RGame.MAX_UPGRADES / 2; j < RGame.MAX_UPGRADES; j++)
 			{
-				this.DrawUpgradeMinor(vector, this.game.preset_upgrades[j], j, this.anim_state);
-				vector.y += 70f;
+				this.DrawUpgradeMinor(pos, this.game.preset_upgrades[j], j, this.anim_state);
+				pos.y += 70f;
 			}
-			vector.y -= 20f;
-			this.DrawStringSmall("HIGHEST WAVE", vector, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
-			vector.y += 30f;
-			this.game.DrawQuadUI(vector, 200f, 15f, this.game.C_ui_backdrop1, this.alpha, 60);
-			this.DrawStringSmall(this.game.ConvertToScore(this.game.survival_wave[this.game.survival_mode_num]), vector, 1f, StringOffset.CENTER, this.game.C_ui_highlight1);
+			pos.y -= 20f;
+			this.DrawStringSmall("HIGHEST WAVE", pos, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
+			pos.y += 30f;
+			this.game.DrawQuadUI(pos, 200f, 15f, this.game.C_ui_backdrop1, this.alpha, 60);
+			this.DrawStringSmall(this.game.ConvertToScore(this.game.survival_wave[this.game.survival_mode_num]), pos, 1f, StringOffset.CENTER, this.game.C_ui_highlight1);
 		}
 
 		public void DrawUpgradeMinor(Vector2 pos, int points, int upgrade_slot, float blink)
 		{
 			Player player = this.game.player_manager.player[0];
-			Vector2 vector = pos - Vector2.up * 30f;
-			this.game.DrawQuadUI(vector, 200f, 13f, this.game.C_ui_backdrop1, this.alpha, 60);
-			this.DrawStringSmall(player.upgrade_string[upgrade_slot], vector, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
-			vector = pos - Vector2.right * 60f;
+			Vector2 draw_pos = pos - Vector2.up * 30f;
+			this.game.DrawQuadUI(draw_pos, 200f, 13f, this.game.C_ui_backdrop1, this.alpha, 60);
+			this.DrawStringSmall(player.upgrade_string[upgrade_slot], draw_pos, 0.9f, StringOffset.CENTER, this.game.C_ui_outline1);
+			draw_pos = pos - Vector2.right * 60f;
 			float full_size = 16f + blink * 1f;
 			Color color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_highlight2, blink);
 			for (int i = 0; i < 4; i++)
 			{
 				if (points > i)
 				{
-					this.game.DrawQuadUI(vector, full_size, full_size, color, this.alpha, 56);
+					this.game.DrawQuadUI(draw_pos, full_size, full_size, color, this.alpha, 56);
 				}
 				else
 				{
-					this.game.DrawQuadUI(vector, 15f, 15f, this.game.C_ui_backdrop2, this.alpha, 75);
+					this.game.DrawQuadUI(draw_pos, 15f, 15f, this.game.C_ui_backdrop2, this.alpha, 75);
 				}
-				vector.x += 40f;
+				draw_pos.x += 40f;
 			}
 		}
 
 		public void DrawSurvivalItem()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
 			Color color = (!this.unlocked) ? this.game.C_ui_backdrop0 : this.game.C_ui_backdrop1;
 			if (this.flash)
 			{
 				color = this.game.C_ui_highlight1;
-				this.game.DrawQuadUI(this.position + a + Vector2.up * (this.game.button_mode.y - 8f), this.game.button_mode.x, 4f, color, this.alpha, 60);
-				this.game.DrawQuadUI(this.position + a - Vector2.up * (this.game.button_mode.y - 8f), this.game.button_mode.x, 4f, color, this.alpha, 60);
+				this.game.DrawQuadUI(this.position + offset + Vector2.up * (this.game.button_mode.y - 8f), this.game.button_mode.x, 4f, color, this.alpha, 60);
+				this.game.DrawQuadUI(this.position + offset - Vector2.up * (this.game.button_mode.y - 8f), this.game.button_mode.x, 4f, color, this.alpha, 60);
 			}
-			this.game.DrawQuadUI(this.position + a, this.game.button_mode.x, this.game.button_mode.y, color, this.alpha * 0.8f, 60);
+			this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x, this.game.button_mode.y, color, this.alpha * 0.8f, 60);
 			if (this.unlocked && !this.special)
 			{
 				color = this.game.C_ui_highlight2;
@@ -1337,115 +1337,115 @@ namespace Ralvelia
 			{
 				color = this.game.C_ui_backdrop1;
 			}
-			this.DrawStringSmall("SURVIVAL", this.position + a - Vector2.up * 45f, 1f, StringOffset.CENTER, color);
-			this.DrawStringLarge(this.display_string, this.position + a + Vector2.up * 5f, 1.5f, StringOffset.CENTER, color);
+			this.DrawStringSmall("SURVIVAL", this.position + offset - Vector2.up * 45f, 1f, StringOffset.CENTER, color);
+			this.DrawStringLarge(this.display_string, this.position + offset + Vector2.up * 5f, 1.5f, StringOffset.CENTER, color);
 			if (this.special)
 			{
 				if (this.unlocked)
 				{
-					this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 10f, 35f, this.game.C_ui_outline1, this.alpha, 61);
-					this.DrawVP(this.position + a, 1.8f, this.game.ConvertToScore(250L), false);
+					this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 10f, 35f, this.game.C_ui_outline1, this.alpha, 61);
+					this.DrawVP(this.position + offset, 1.8f, this.game.ConvertToScore(250L), false);
 				}
 				else
 				{
-					this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 10f, 35f, this.game.C_ui_backdrop2, this.alpha, 62);
-					this.game.DrawQuadUI(this.position + a, 79.200005f, 28.800001f, this.game.C_ui_backdrop2, this.alpha, 74);
-					this.DrawStringSmall(this.game.ConvertToScore(250L), this.position + a, 1.4f, StringOffset.CENTER, this.game.C_ui_outline2);
+					this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 10f, 35f, this.game.C_ui_backdrop2, this.alpha, 62);
+					this.game.DrawQuadUI(this.position + offset, 79.200005f, 28.800001f, this.game.C_ui_backdrop2, this.alpha, 74);
+					this.DrawStringSmall(this.game.ConvertToScore(250L), this.position + offset, 1.4f, StringOffset.CENTER, this.game.C_ui_outline2);
 				}
 			}
-			a.y = 60f;
-			this.game.DrawQuadUI(this.position + a, this.game.button_mode.x - 10f, 15f, (!this.unlocked || this.special) ? this.game.C_ui_outline1 : this.game.C_ui_highlight1, this.alpha, 60);
-			this.DrawStringSmall(this.display_string2, this.position + a, 1f, StringOffset.CENTER, (!this.unlocked || this.special) ? this.game.C_ui_backdrop2 : this.game.C_ui_backdrop1);
+			offset.y = 60f;
+			this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x - 10f, 15f, (!this.unlocked || this.special) ? this.game.C_ui_outline1 : this.game.C_ui_highlight1, this.alpha, 60);
+			this.DrawStringSmall(this.display_string2, this.position + offset, 1f, StringOffset.CENTER, (!this.unlocked || this.special) ? this.game.C_ui_backdrop2 : this.game.C_ui_backdrop1);
 		}
 
 		public void DrawDifficultyItem()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
 			Color color = (!this.unlocked) ? this.game.C_ui_backdrop1 : this.game.C_ui_backdrop2;
-			this.game.DrawQuadUI(this.position + a, this.game.button_mode.x * 0.9f, this.game.button_mode.y * 0.7f, color, this.alpha * 1f, 62);
+			this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x * 0.9f, this.game.button_mode.y * 0.7f, color, this.alpha * 1f, 62);
 			if (this.flash)
 			{
 				color = Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_outline2, this.anim_state);
-				this.game.DrawQuadUI(this.position + a, this.game.button_mode.x * 0.85f, this.game.button_mode.y * 0.63f, color, this.alpha * 0.7f, 60);
+				this.game.DrawQuadUI(this.position + offset, this.game.button_mode.x * 0.85f, this.game.button_mode.y * 0.63f, color, this.alpha * 0.7f, 60);
 			}
-			Color color2;
+			Color caption_color;
 			if (this.unlocked)
 			{
 				color = ((!this.flash) ? this.game.C_ui_highlight1 : this.game.C_ui_highlight2);
-				color2 = ((!this.flash) ? this.game.C_ui_outline1 : this.game.C_ui_outline2);
+				caption_color = ((!this.flash) ? this.game.C_ui_outline1 : this.game.C_ui_outline2);
 			}
 			else
 			{
 				color = this.game.C_ui_backdrop1;
-				color2 = this.game.C_ui_backdrop1;
+				caption_color = this.game.C_ui_backdrop1;
 			}
-			a.y = -20f;
-			this.DrawStringSmall(this.display_string, this.position + a, 1.5f, StringOffset.CENTER, color);
-			a.y = 30f;
-			this.DrawStringSmall(this.display_string2, this.position + a, 1f, StringOffset.CENTER, color2);
+			offset.y = -20f;
+			this.DrawStringSmall(this.display_string, this.position + offset, 1.5f, StringOffset.CENTER, color);
+			offset.y = 30f;
+			this.DrawStringSmall(this.display_string2, this.position + offset, 1f, StringOffset.CENTER, caption_color);
 		}
 
 		public void DrawUpgradePlayer()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 vector = this.position - Vector2.up * 276f;
+			Vector2 pos = this.position - Vector2.up * 276f;
 			Player player = this.game.player_manager.player[0];
 			int upgrade_points = player.upgrade_points;
 			Color color = (upgrade_points <= 0) ? this.game.C_ui_backdrop0 : this.game.C_ui_backdrop1;
-			this.game.DrawQuadUI(vector, 600f, 14f, color, this.alpha, 60);
+			this.game.DrawQuadUI(pos, 600f, 14f, color, this.alpha, 60);
 			color = ((upgrade_points <= 0) ? this.game.C_ui_outline1 : Color.Lerp(this.game.C_ui_highlight1, this.game.C_ui_highlight2, this.anim_state2));
-			this.DrawStringSmall("UPGRADE POINTS: " + upgrade_points.ToString(), vector + Vector2.up * 1f, 1f, StringOffset.CENTER, color);
+			this.DrawStringSmall("UPGRADE POINTS: " + upgrade_points.ToString(), pos + Vector2.up * 1f, 1f, StringOffset.CENTER, color);
 			for (int i = 0; i < RGame.MAX_UPGRADES / 2; i++)
 			{
-				vector.x = this.game.US_LEFT_COLUMN;
+				pos.x = this.game.US_LEFT_COLUMN;
 				// The row index uses i % 5, which assumes at most five upgrades per column.
-				vector.y = this.game.US_ROW_TOP + this.game.US_ROW_SPACING * (float)(i % 5);
-				this.DrawUpgradePoints(vector, player.upgrade[i], i, this.anim_state2);
+				pos.y = this.game.US_ROW_TOP + this.game.US_ROW_SPACING * (float)(i % 5);
+				this.DrawUpgradePoints(pos, player.upgrade[i], i, this.anim_state2);
 			}
 			for (int j = RGame.MAX_UPGRADES / 2; j < RGame.MAX_UPGRADES; j++)
 			{
-				vector.x = this.game.US_RIGHT_COLUMN;
-				vector.y = this.game.US_ROW_TOP + this.game.US_ROW_SPACING * (float)(j % 5);
-				this.DrawUpgradePoints(vector, player.upgrade[j], j, this.anim_state2);
+				pos.x = this.game.US_RIGHT_COLUMN;
+				pos.y = this.game.US_ROW_TOP + this.game.US_ROW_SPACING * (float)(j % 5);
+				this.DrawUpgradePoints(pos, player.upgrade[j], j, this.anim_state2);
 			}
-			vector.x = 640f;
-			vector.y = 670f;
+			pos.x = 640f;
+			pos.y = 670f;
 			color = Color.Lerp(this.game.C_ui_backdrop0, this.game.C_ui_outline1, this.anim_state3);
-			this.game.DrawQuadUI(vector, 800f, 34f, color, this.alpha, 60);
+			this.game.DrawQuadUI(pos, 800f, 34f, color, this.alpha, 60);
 		}
 
 		public void DrawUpgradePoints(Vector2 pos, int points, int upgrade_slot, float blink)
 		{
 			Player player = this.game.player_manager.player[0];
-			Vector2 a = Vector2.up * (this.game.US_BUTTON_SIZE + 8f);
-			this.game.DrawQuadUI(pos - a, 340f, 12f, this.game.C_ui_backdrop0, this.alpha, 60);
+			Vector2 offset = Vector2.up * (this.game.US_BUTTON_SIZE + 8f);
+			this.game.DrawQuadUI(pos - offset, 340f, 12f, this.game.C_ui_backdrop0, this.alpha, 60);
 			if (upgrade_slot < RGame.MAX_UPGRADES / 2)
 			{
-				this.DrawStringSmall(player.upgrade_string[upgrade_slot], pos - a + Vector2.right * (this.game.US_COLUMN_SPACING * 3.75f), 1f, StringOffset.RIGHT, this.game.C_ui_outline1);
+				this.DrawStringSmall(player.upgrade_string[upgrade_slot], pos - offset + Vector2.right * (this.game.US_COLUMN_SPACING * 3.75f), 1f, StringOffset.RIGHT, this.game.C_ui_outline1);
 			}
 			else
 			{
-				this.DrawStringSmall(player.upgrade_string[upgrade_slot], pos - a - Vector2.right * (this.game.US_COLUMN_SPACING * 3.75f), 1f, StringOffset.LEFT, this.game.C_ui_outline1);
+				this.DrawStringSmall(player.upgrade_string[upgrade_slot], pos - offset - Vector2.right * (this.game.US_COLUMN_SPACING * 3.75f), 1f, StringOffset.LEFT, this.game.C_ui_outline1);
 			}
-			a = Vector2.right * (this.game.US_COLUMN_SPACING * -4.5f);
+			offset = Vector2.right * (this.game.US_COLUMN_SPACING * -4.5f);
 			Color c;
 			if (points > 0)
 			{
 				c = this.game.C_ui_outline1;
-				this.game.DrawQuadUI(pos + a, 27f, 27f, c, this.alpha, 75);
+				this.game.DrawQuadUI(pos + offset, 27f, 27f, c, this.alpha, 75);
 			}
 			else
 			{
-				this.game.DrawQuadUI(pos + a, 27f, 27f, this.game.C_ui_backdrop1, this.alpha, 75);
+				this.game.DrawQuadUI(pos + offset, 27f, 27f, this.game.C_ui_backdrop1, this.alpha, 75);
 				// upgrade_column 0 is the remove or zero cell; columns 1..4 map to level index i =
 				// column - 1.
 				if (this.game.upgrade_column == 0 && upgrade_slot == this.game.upgrade_select)
 				{
-					this.game.DrawQuadUI(pos + a, 32f, 32f, this.game.C_ui_backdrop1, this.alpha, 75);
+					this.game.DrawQuadUI(pos + offset, 32f, 32f, this.game.C_ui_backdrop1, this.alpha, 75);
 				}
 			}
-			a.x += this.game.US_COLUMN_SPACING * 1.5f;
+			offset.x += this.game.US_COLUMN_SPACING * 1.5f;
 			for (int i = 0; i < 4; i++)
 			{
 				int level_cost = 0;
@@ -1459,61 +1459,61 @@ namespace Ralvelia
 					if (points > i)
 					{
 						c = Color.Lerp(this.game.C_ui_highlight2, this.game.C_ui_outline2, blink);
-						this.game.DrawQuadUI(pos + a, 44f + blink * 2f, 44f + blink * 2f, c, this.alpha, 56);
+						this.game.DrawQuadUI(pos + offset, 44f + blink * 2f, 44f + blink * 2f, c, this.alpha, 56);
 						c = this.game.C_ui_highlight1;
 						c.a = this.alpha;
-						this.game.DrawStringAlignCenter(level_cost.ToString(), pos + a, this.game.US_BUTTON_SIZE * 0.6f, c);
+						this.game.DrawStringAlignCenter(level_cost.ToString(), pos + offset, this.game.US_BUTTON_SIZE * 0.6f, c);
 					}
 					else
 					{
 						// Levels the player cannot afford yet, where points are less than the
 						// cumulative cost, are drawn dimmed.
 						c = ((player.upgrade_points < total_cost) ? this.game.C_ui_backdrop0 : this.game.C_ui_outline1);
-						this.game.DrawQuadUI(pos + a, 42f, 42f, c, this.alpha, 75);
+						this.game.DrawQuadUI(pos + offset, 42f, 42f, c, this.alpha, 75);
 						c = ((player.upgrade_points < total_cost) ? this.game.C_ui_backdrop1 : this.game.C_ui_outline2);
 						c.a = this.alpha;
-						this.game.DrawStringAlignCenter(level_cost.ToString(), pos + a, this.game.US_BUTTON_SIZE * 0.5f, c);
+						this.game.DrawStringAlignCenter(level_cost.ToString(), pos + offset, this.game.US_BUTTON_SIZE * 0.5f, c);
 					}
 					if (i == this.game.upgrade_column - 1 && upgrade_slot == this.game.upgrade_select)
 					{
-						this.game.DrawQuadUI(pos + a, 49f, 49f, c, this.alpha, 75);
+						this.game.DrawQuadUI(pos + offset, 49f, 49f, c, this.alpha, 75);
 					}
 				}
-				a.x += this.game.US_COLUMN_SPACING * 2f;
+				offset.x += this.game.US_COLUMN_SPACING * 2f;
 			}
 		}
 
 		public void DrawBackgroundUI()
 		{
-			Vector2 a = Vector2.up * -130f;
+			Vector2 offset = Vector2.up * -130f;
 			string s = "WAVE " + this.game.GetWaveNumName(this.game.wave_num);
-			this.DrawStringLarge(s, this.position + a, 1.25f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE2);
-			a.y -= 40f;
+			this.DrawStringLarge(s, this.position + offset, 1.25f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE2);
+			offset.y -= 40f;
 			s = this.game.GetWorldName(this.game.wave_num);
-			this.DrawStringLarge(s, this.position + a, 0.5f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE1);
-			a.y += 80f;
-			this.DrawStringLarge(this.game.d_name[this.game.difficulty] + " - " + this.game.ScoreMultiplier().ToString() + "X", this.position + a, 0.5f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE1);
-			a.y += 80f;
-			this.DrawStringLarge("TOTAL SCORE", this.position + a, 0.5f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE1);
-			a.y += 40f;
-			this.DrawStringLarge(this.game.ConvertToScore(this.game.score_total), this.position + a, 1.25f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE2);
-			a.y += 80f;
-			a.x = -300f;
-			this.DrawStringLarge("CHAPTER SCORE", this.position + a, 0.5f, StringOffset.LEFT, this.game.C_ui_backdrop1, this.BG_FADE1);
-			a.x = 300f;
-			this.DrawStringLarge(this.game.ConvertToScore(this.game.score_chapter), this.position + a, 0.5f, StringOffset.RIGHT, this.game.C_ui_backdrop1, this.BG_FADE1);
-			a.y += 50f;
-			a.x = -300f;
-			this.DrawStringLarge("VICTORY POINTS", this.position + a, 0.5f, StringOffset.LEFT, this.game.C_ui_backdrop1, this.BG_FADE1);
-			a.x = 300f;
-			this.DrawStringLarge(this.game.ConvertToScore(this.game.victory_points), this.position + a, 0.5f, StringOffset.RIGHT, this.game.C_ui_backdrop1, this.BG_FADE1);
+			this.DrawStringLarge(s, this.position + offset, 0.5f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE1);
+			offset.y += 80f;
+			this.DrawStringLarge(this.game.d_name[this.game.difficulty] + " - " + this.game.ScoreMultiplier().ToString() + "X", this.position + offset, 0.5f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE1);
+			offset.y += 80f;
+			this.DrawStringLarge("TOTAL SCORE", this.position + offset, 0.5f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE1);
+			offset.y += 40f;
+			this.DrawStringLarge(this.game.ConvertToScore(this.game.score_total), this.position + offset, 1.25f, StringOffset.CENTER, this.game.C_ui_backdrop1, this.BG_FADE2);
+			offset.y += 80f;
+			offset.x = -300f;
+			this.DrawStringLarge("CHAPTER SCORE", this.position + offset, 0.5f, StringOffset.LEFT, this.game.C_ui_backdrop1, this.BG_FADE1);
+			offset.x = 300f;
+			this.DrawStringLarge(this.game.ConvertToScore(this.game.score_chapter), this.position + offset, 0.5f, StringOffset.RIGHT, this.game.C_ui_backdrop1, this.BG_FADE1);
+			offset.y += 50f;
+			offset.x = -300f;
+			this.DrawStringLarge("VICTORY POINTS", this.position + offset, 0.5f, StringOffset.LEFT, this.game.C_ui_backdrop1, this.BG_FADE1);
+			offset.x = 300f;
+			this.DrawStringLarge(this.game.ConvertToScore(this.game.victory_points), this.position + offset, 0.5f, StringOffset.RIGHT, this.game.C_ui_backdrop1, this.BG_FADE1);
 		}
 
 		public void DrawScoreboard()
 		{
-			Vector2 a = Vector2.zero;
-			a = Vector2.up * -280f;
-			this.DrawHeader(this.position + a, "ACHIEVEMENTS", this.anim_state);
+			Vector2 offset = Vector2.zero;
+			offset = Vector2.up * -280f;
+			this.DrawHeader(this.position + offset, "ACHIEVEMENTS", this.anim_state);
 			this.DrawAchievements();
 		}
 
@@ -1529,27 +1529,27 @@ namespace Ralvelia
 		{
 			// The slide uses last frame's anim_state4, because the value is refreshed further
 			// below.
-			Vector2 vector = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? (-this.game.button_large.x) : this.game.button_large.x));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? (-this.game.button_large.x) : this.game.button_large.x));
 			Color color = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
-			this.game.DrawQuadUI(this.position + vector, this.game.button_large.x, this.game.button_large.y, color, this.alpha, 62);
+			this.game.DrawQuadUI(this.position + offset, this.game.button_large.x, this.game.button_large.y, color, this.alpha, 62);
 			color = this.game.C_ui_outline2;
 			if (this.flash)
 			{
 				color = this.game.C_ui_highlight1;
-				this.game.DrawQuadUI(this.position + vector, this.game.button_large.x, this.game.button_large.y, color, this.alpha, 61);
+				this.game.DrawQuadUI(this.position + offset, this.game.button_large.x, this.game.button_large.y, color, this.alpha, 61);
 			}
 			if (this.special)
 			{
-				this.DrawVP(this.position + vector, 1.85f, string.Empty, false);
+				this.DrawVP(this.position + offset, 1.85f, string.Empty, false);
 			}
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
 			if (this.unlocked)
 			{
-				this.DrawStringSmall(this.display_string, this.position + vector + Vector2.up * 1f, 2f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				this.DrawStringSmall(this.display_string, this.position + offset + Vector2.up * 1f, 2f, StringOffset.CENTER, this.game.C_ui_highlight2);
 			}
 			else
 			{
-				this.DrawStringSmall(this.display_string, this.position + vector + Vector2.up * 1f, 2f, StringOffset.CENTER, this.game.C_ui_outline1);
+				this.DrawStringSmall(this.display_string, this.position + offset + Vector2.up * 1f, 2f, StringOffset.CENTER, this.game.C_ui_outline1);
 			}
 		}
 
@@ -1562,20 +1562,20 @@ namespace Ralvelia
 		public void DrawMenuItem2(string s, Vector2 pos, bool flash, bool unlocked, float pulse, float growth, float slide)
 		{
 			Color c = this.game.C_ui_backdrop2;
-			Vector2 zero = Vector2.zero;
+			Vector2 size = Vector2.zero;
 			// Menu items slide by one button width. Unlike the other Draw methods, this draws with
 			// DrawQuad and an explicit alpha in the colour.
 			Vector2 b = Vector2.right * (slide * ((!this.fade_die) ? (-this.game.button_small.x) : this.game.button_small.x));
-			zero.x = this.game.button_small.x;
-			zero.y = this.game.button_small.y;
+			size.x = this.game.button_small.x;
+			size.y = this.game.button_small.y;
 			c.a = this.alpha;
-			this.game.DrawQuad(pos + b, zero, c, 62);
+			this.game.DrawQuad(pos + b, size, c, 62);
 			c = this.game.C_ui_outline2;
 			if (flash)
 			{
 				c = this.game.C_ui_highlight1;
 				c.a = this.alpha * (0.5f + 0.5f * pulse);
-				this.game.DrawQuad(pos + b, zero, c, 61);
+				this.game.DrawQuad(pos + b, size, c, 61);
 			}
 			// special2 = 1 adds a VP badge and special2 = 2 adds a NEW! tag. special greys the
 			// label.
@@ -1601,46 +1601,46 @@ namespace Ralvelia
 		public void DrawMenuOption()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (300f + this.anim_state4 * ((!this.fade_die) ? (-this.game.button_small.x) : this.game.button_small.x));
+			Vector2 offset = Vector2.right * (300f + this.anim_state4 * ((!this.fade_die) ? (-this.game.button_small.x) : this.game.button_small.x));
 			Color color = Color.Lerp(this.game.C_ui_outline1, this.game.C_ui_highlight1, this.anim_state);
-			this.game.DrawQuadUI(this.position + a, this.game.button_small.x, this.game.button_small.y, color, this.alpha, 62);
-			this.DrawStringSmall(this.display_string, this.position + a - Vector2.right * 750f, 1.5f, StringOffset.LEFT, this.game.C_ui_highlight2);
-			this.DrawStringSmall(this.display_string2, this.position + a + Vector2.right * 0f, 1.5f, StringOffset.CENTER, this.game.C_ui_highlight2);
+			this.game.DrawQuadUI(this.position + offset, this.game.button_small.x, this.game.button_small.y, color, this.alpha, 62);
+			this.DrawStringSmall(this.display_string, this.position + offset - Vector2.right * 750f, 1.5f, StringOffset.LEFT, this.game.C_ui_highlight2);
+			this.DrawStringSmall(this.display_string2, this.position + offset + Vector2.right * 0f, 1.5f, StringOffset.CENTER, this.game.C_ui_highlight2);
 		}
 
 		public void DrawMenuControl()
 		{
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? (-this.game.button_small.x) : this.game.button_small.x));
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? (-this.game.button_small.x) : this.game.button_small.x));
 			Color c = this.game.C_ui_backdrop2;
-			Vector2 zero = Vector2.zero;
-			zero.x = this.game.button_small.x;
-			zero.y = this.game.button_small.y;
+			Vector2 size = Vector2.zero;
+			size.x = this.game.button_small.x;
+			size.y = this.game.button_small.y;
 			c.a = this.alpha;
-			this.game.DrawQuad(this.position + a, zero, c, 62);
+			this.game.DrawQuad(this.position + offset, size, c, 62);
 			c = this.game.C_ui_outline2;
 			if (this.flash)
 			{
 				c = this.game.C_ui_highlight1;
 				c.a = this.alpha * (0.5f + 0.5f * this.anim_state);
-				this.game.DrawQuad(this.position + a, zero, c, 61);
+				this.game.DrawQuad(this.position + offset, size, c, 61);
 			}
 			if (this.unlocked)
 			{
-				this.DrawStringSmall(this.display_string, this.position + a, 1.3f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				this.DrawStringSmall(this.display_string, this.position + offset, 1.3f, StringOffset.CENTER, this.game.C_ui_highlight2);
 				c = ((!this.flash) ? this.game.C_ui_outline2 : this.game.C_ui_highlight2);
 			}
 			else
 			{
-				this.DrawStringSmall(this.display_string, this.position + a, 1.3f, StringOffset.CENTER, this.game.C_ui_highlight2);
+				this.DrawStringSmall(this.display_string, this.position + offset, 1.3f, StringOffset.CENTER, this.game.C_ui_highlight2);
 				c = ((!this.flash) ? this.game.C_ui_outline1 : this.game.C_ui_highlight1);
 			}
-			a.y += 43f;
-			this.game.DrawQuadUI(this.position + a, 600f, 16f, this.game.C_ui_backdrop1, this.alpha * 0.5f, 60);
-			a.y += 35f;
-			this.game.DrawQuadUI(this.position + a, 600f, 16f, this.game.C_ui_backdrop1, this.alpha * 0.5f, 60);
-			a.y += 35f;
-			this.game.DrawQuadUI(this.position + a, 600f, 16f, this.game.C_ui_backdrop1, this.alpha * 0.5f, 60);
+			offset.y += 43f;
+			this.game.DrawQuadUI(this.position + offset, 600f, 16f, this.game.C_ui_backdrop1, this.alpha * 0.5f, 60);
+			offset.y += 35f;
+			this.game.DrawQuadUI(this.position + offset, 600f, 16f, this.game.C_ui_backdrop1, this.alpha * 0.5f, 60);
+			offset.y += 35f;
+			this.game.DrawQuadUI(this.position + offset, 600f, 16f, this.game.C_ui_backdrop1, this.alpha * 0.5f, 60);
 		}
 
 		public void DrawTitleCrossfire()
@@ -1677,50 +1677,50 @@ namespace Ralvelia
 			// frame with different sizes.
 			this.PM_SIZE = size;
 			Player player = this.game.player_manager.player[0];
-			Vector2 zero = Vector2.zero;
-			Color color2;
+			Vector2 offset = Vector2.zero;
+			Color glow_color;
 			Color c;
 			// The colours start black and are set either once here or per segment in rainbow mode.
 			// The per-segment rainbow colours shift the hue by 0.1 per index from
 			// rainbow_super_cycle.
-			Color color = color2 = (c = Color.black);
+			Color color = glow_color = (c = Color.black);
 			if (!this.game.rainbow_super)
 			{
 				c = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.775f, 0.825f), 1f, 0.75f);
-				color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.7f, 0.9f), 0.7f, 1f);
+				glow_color = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.7f, 0.9f), 0.7f, 1f);
 				color = HSBColor.ConvertToColor(0.8f, 1f, 0.5f);
 			}
 			int count = player.super_segments;
 			int segments_full = player.segments_full;
 			// Segments are spaced 2 * PM_SIZE apart and centred on pos. Worked numbers: with 3
 			// segments and size 12 the first sits at x = -24, then 0, then +24.
-			zero.x = (float)(count - 1) * -this.PM_SIZE;
+			offset.x = (float)(count - 1) * -this.PM_SIZE;
 			for (int i = 0; i < count; i++)
 			{
 				if (this.game.rainbow_super)
 				{
 					float hue = this.game.rainbow_super_cycle + (float)i * 0.1f;
 					c = HSBColor.ConvertToColor(hue, 1f, 0.725f);
-					color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(hue - 0.1f, hue + 0.1f), 0.65f, 1f);
+					glow_color = HSBColor.ConvertToColor(UnityEngine.Random.Range(hue - 0.1f, hue + 0.1f), 0.65f, 1f);
 					color = HSBColor.ConvertToColor(hue, 1f, 0.45f);
 				}
 				if (segments_full > i)
 				{
-					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, c, this.alpha, 67);
-					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, color2, this.alpha, 66);
+					this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, c, this.alpha, 67);
+					this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_FULL, this.PM_SIZE * PM_POWER_FULL, 0.7853982f, glow_color, this.alpha, 66);
 				}
 				else if (segments_full + 1 > i)
 				{
-					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color, this.alpha, 67);
+					this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color, this.alpha, 67);
 					// The segment now filling shows an inner diamond scaled by anim_state, so
 					// callers drive the fill level through anim_state (0 = empty, 1 = full).
-					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_EMPTY * this.anim_state, this.PM_SIZE * PM_POWER_EMPTY * this.anim_state, 0.7853982f, c, this.alpha, 66);
+					this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_EMPTY * this.anim_state, this.PM_SIZE * PM_POWER_EMPTY * this.anim_state, 0.7853982f, c, this.alpha, 66);
 				}
 				else
 				{
-					this.game.DrawQuadUIRotated(pos + zero, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color, this.alpha, 67);
+					this.game.DrawQuadUIRotated(pos + offset, this.PM_SIZE * PM_POWER_EMPTY, this.PM_SIZE * PM_POWER_EMPTY, 0.7853982f, color, this.alpha, 67);
 				}
-				zero.x += this.PM_SIZE * 2f;
+				offset.x += this.PM_SIZE * 2f;
 			}
 			// A pulse of anim_state3 above 0.01 draws a shrinking burst on the newest full segment
 			// (index segments_full - 1). Worked numbers: at anim_state3 = 1 the burst is 1.1 times
@@ -1728,7 +1728,7 @@ namespace Ralvelia
 			// 6.1 times and its opacity follows 1 - (1 - t)^3.
 			if (this.anim_state3 > 0.01f)
 			{
-				zero.x = (float)(count - 1) * -this.PM_SIZE;
+				offset.x = (float)(count - 1) * -this.PM_SIZE;
 				for (int j = 0; j < count; j++)
 				{
 					if (segments_full - 1 == j)
@@ -1736,34 +1736,34 @@ namespace Ralvelia
 						if (this.game.rainbow_super)
 						{
 							float hue = this.game.rainbow_super_cycle + (float)j * 0.1f;
-							color2 = HSBColor.ConvertToColor(UnityEngine.Random.Range(hue - 0.1f, hue + 0.1f), 0.65f, 1f);
+							glow_color = HSBColor.ConvertToColor(UnityEngine.Random.Range(hue - 0.1f, hue + 0.1f), 0.65f, 1f);
 						}
 						float burst_size = (6.1f - this.anim_state3 * 5f) * this.PM_SIZE * PM_POWER_FULL;
-						float a = 1f - (1f - this.anim_state3) * (1f - this.anim_state3) * (1f - this.anim_state3);
-						this.game.DrawQuadUIRotated(pos + zero, burst_size, burst_size, 0.7853982f, color2, a * this.alpha, 66);
+						float burst_alpha = 1f - (1f - this.anim_state3) * (1f - this.anim_state3) * (1f - this.anim_state3);
+						this.game.DrawQuadUIRotated(pos + offset, burst_size, burst_size, 0.7853982f, glow_color, burst_alpha * this.alpha, 66);
 					}
-					zero.x += this.PM_SIZE * 2f;
+					offset.x += this.PM_SIZE * 2f;
 				}
 			}
 			// The health row sits 2 * PM_SIZE above or below the power row, on the side chosen by
 			// player.flipped, and uses the same centred spacing.
-			zero = Vector2.up * ((!player.flipped) ? (this.PM_SIZE * 2f) : (-this.PM_SIZE * 2f));
+			offset = Vector2.up * ((!player.flipped) ? (this.PM_SIZE * 2f) : (-this.PM_SIZE * 2f));
 			count = player.GetHealthMax();
 			int health = player.health;
-			zero.x = (float)(count - 1) * -this.PM_SIZE;
+			offset.x = (float)(count - 1) * -this.PM_SIZE;
 			for (int k = 0; k < count; k++)
 			{
 				if (health > k)
 				{
 					c = HSBColor.ConvertToColor(0.6f, 0.6f, 1f);
-					this.game.DrawQuadUI(pos + zero, this.PM_SIZE, this.PM_SIZE, c, this.alpha, 69);
+					this.game.DrawQuadUI(pos + offset, this.PM_SIZE, this.PM_SIZE, c, this.alpha, 69);
 				}
 				else
 				{
 					c = HSBColor.ConvertToColor(0.6f, 0.7f, 1f);
-					this.game.DrawQuadUI(pos + zero, this.PM_SIZE, this.PM_SIZE, c, this.alpha, 68);
+					this.game.DrawQuadUI(pos + offset, this.PM_SIZE, this.PM_SIZE, c, this.alpha, 68);
 				}
-				zero.x += this.PM_SIZE * 2f;
+				offset.x += this.PM_SIZE * 2f;
 			}
 		}
 
@@ -1781,33 +1781,33 @@ namespace Ralvelia
 
 		public void DrawRoundBonus()
 		{
-			Color a = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
+			Color color = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
 			// anim_state3 runs from 3 when hidden to 1 when fully visible. None of the Draw code
 			// shown reads it.
 			this.anim_state3 = 3f - 2f * this.alpha;
-			this.game.DrawQuadUI(this.position, 500f, 24f, a, this.alpha, 62);
+			this.game.DrawQuadUI(this.position, 500f, 24f, color, this.alpha, 62);
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a2 = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
-			this.DrawStringSmall(this.display_string, this.position + a2 - Vector2.right * 350f, 1.3f, StringOffset.LEFT, this.game.C_ui_highlight2);
-			this.DrawStringSmall(this.display_string2, this.position + a2 + Vector2.right * 350f, 1.3f, StringOffset.RIGHT, this.game.C_ui_highlight2);
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			this.DrawStringSmall(this.display_string, this.position + offset - Vector2.right * 350f, 1.3f, StringOffset.LEFT, this.game.C_ui_highlight2);
+			this.DrawStringSmall(this.display_string2, this.position + offset + Vector2.right * 350f, 1.3f, StringOffset.RIGHT, this.game.C_ui_highlight2);
 		}
 
 		public void DrawBigPopup()
 		{
-			Color a = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
+			Color color = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
 			this.anim_state3 = 3f - 2f * this.alpha;
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a2 = Vector2.right * ((this.special ? this.game.mode_select_scroll : 0f) + this.anim_state4 * ((!this.fade_die) ? -450f : 450f));
-			this.game.DrawQuadUI(this.position + a2, 500f, 36f, a, this.alpha, 61);
+			Vector2 offset = Vector2.right * ((this.special ? this.game.mode_select_scroll : 0f) + this.anim_state4 * ((!this.fade_die) ? -450f : 450f));
+			this.game.DrawQuadUI(this.position + offset, 500f, 36f, color, this.alpha, 61);
 			if (this.display_string2 != string.Empty)
 			{
-				this.DrawStringSmall(this.display_string2, this.position + a2 + Vector2.up * 50f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.DrawStringSmall(this.display_string2, this.position + offset + Vector2.up * 50f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
 			if (this.display_string3 != string.Empty)
 			{
-				this.DrawStringSmall(this.display_string3, this.position + a2 - Vector2.up * 48f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.DrawStringSmall(this.display_string3, this.position + offset - Vector2.up * 48f, 1.2f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
-			this.DrawStringLarge(this.display_string, this.position + a2 + Vector2.up * 1f, 1.2f, StringOffset.CENTER, this.game.C_ui_highlight2);
+			this.DrawStringLarge(this.display_string, this.position + offset + Vector2.up * 1f, 1.2f, StringOffset.CENTER, this.game.C_ui_highlight2);
 		}
 
 		public void DrawSmallPopup()
@@ -1819,36 +1819,36 @@ namespace Ralvelia
 				this.game.DrawQuadUI(this.position, 650f, 18f, color, this.alpha, 60);
 			}
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f)) + Vector2.up * 1f;
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -250f : 250f)) + Vector2.up * 1f;
 			if (this.unlocked)
 			{
-				this.DrawStringSmall(this.display_string, this.position + a, 1f, StringOffset.CENTER, this.game.C_ui_highlight1);
+				this.DrawStringSmall(this.display_string, this.position + offset, 1f, StringOffset.CENTER, this.game.C_ui_highlight1);
 			}
 			else
 			{
-				this.DrawStringSmall(this.display_string, this.position + a, 1f, StringOffset.CENTER, this.game.C_ui_outline1);
+				this.DrawStringSmall(this.display_string, this.position + offset, 1f, StringOffset.CENTER, this.game.C_ui_outline1);
 			}
 			if (this.display_string2 != string.Empty)
 			{
-				this.DrawStringSmall(this.display_string2, this.position + a + Vector2.up * 28f, 1f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.DrawStringSmall(this.display_string2, this.position + offset + Vector2.up * 28f, 1f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
 		}
 
 		public void DrawMediumPopup()
 		{
-			Color a = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
+			Color color = Color.Lerp(this.game.C_ui_backdrop2, this.game.C_ui_highlight1, this.anim_state);
 			this.anim_state3 = 3f - 2f * this.alpha;
-			this.game.DrawQuadUI(this.position, 450f, 22f, a, this.alpha, 60);
+			this.game.DrawQuadUI(this.position, 450f, 22f, color, this.alpha, 60);
 			this.anim_state4 = (1f - this.alpha) * (1f - this.alpha);
-			Vector2 a2 = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
-			this.DrawStringSmall(this.display_string, this.position + a2 + Vector2.up * 1f, 1.8f, StringOffset.CENTER, this.game.C_ui_highlight2);
+			Vector2 offset = Vector2.right * (this.anim_state4 * ((!this.fade_die) ? -350f : 350f));
+			this.DrawStringSmall(this.display_string, this.position + offset + Vector2.up * 1f, 1.8f, StringOffset.CENTER, this.game.C_ui_highlight2);
 			if (this.display_string2 != string.Empty)
 			{
-				this.DrawStringSmall(this.display_string2, this.position + a2 - Vector2.up * 31f, 1.1f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.DrawStringSmall(this.display_string2, this.position + offset - Vector2.up * 31f, 1.1f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
 			if (this.display_string3 != string.Empty)
 			{
-				this.DrawStringSmall(this.display_string3, this.position + a2 + Vector2.up * 33f, 1.1f, StringOffset.CENTER, this.game.C_ui_outline2);
+				this.DrawStringSmall(this.display_string3, this.position + offset + Vector2.up * 33f, 1.1f, StringOffset.CENTER, this.game.C_ui_outline2);
 			}
 		}
 
